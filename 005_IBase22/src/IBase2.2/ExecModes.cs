@@ -1,0 +1,10 @@
+namespace Pelbevex.DE.IBase
+{
+    public enum ExecModes
+    {
+        ExecuteNonQuery = 1,
+        ExecuteScalar,
+        ExecuteReaderOrDataSet,
+        None=9999
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Data;
+using System.ComponentModel;
+namespace Pelbevex.DE.Model{
+	/// <summary>
+	/// 实体业务类 TasksBusinessEntity。
+	/// </summary>
+	[Serializable]
+	[DesignerCategory("Code")]
+	public class TasksBusinessEntity : DataSet{
+		//数据实体属性声明
+		private TasksDataEntity tableTasksDataEntity;
+
+		public TasksBusinessEntity(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):base(info, context){}
+
+		/// <summary>
+		/// 构造函数。
+		/// </summary>
+		public TasksBusinessEntity(){
+			//初始化数据集配置信息
+			this.InitDataSetSettings();
+			this.DataSetName = DS_DATASET;
+			this.InitBusinessEntity_Tasks();
+		}
+
+		//DataSet数据集名称定义
+		public static string DS_DATASET="TasksBusinessEntity";
+
+		//初始化数据集中的数据实体
+		public void InitBusinessEntity_Tasks(){
+			this.tableTasksDataEntity=new TasksDataEntity();
+			this.Tables.Add(this.tableTasksDataEntity);
+		}
+
+		public void InitBusinessEntitys_(){
+			this.InitBusinessEntity_Tasks();
+		}
+
+		//实体对象属性。
+		[Browsable(false)]
+		[DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+		public TasksDataEntity TableTasksDataEntity{
+			get{
+				if(null == this.tableTasksDataEntity){ 
+					throw new Exception("数据实体 TasksDataEntity 尚未初始化。");
+				}
+				return this.tableTasksDataEntity;
+			}
+		}
+
+		//初始化数据集配置信息
+		private void InitDataSetSettings(){
+			this.Namespace="Galrelio";
+			this.Locale = new System.Globalization.CultureInfo("zh-CN");
+			this.CaseSensitive=false;
+			this.EnforceConstraints=true;
+		}
+	}
+}
