@@ -175,7 +175,7 @@ namespace Pelbevex.DE.Factory {
         /// <returns>返回实例化后的对象</returns>
         public static object CreateInstance(string assemblyName,string fullClassName,object[] args) {
 
-            string assemblyPath = Application.StartupPath + "\\" + ConfigManager.PluginPath + "\\" + assemblyName + ".dll";
+            string assemblyPath = Path.Combine(Application.StartupPath, ConfigManager.PluginPath, assemblyName + ".dll");
 
             if (!File.Exists(assemblyPath)) {
                 throw new Exception("未能找到插件「" + assemblyPath + "」");
