@@ -411,21 +411,33 @@ namespace Pelbevex.DE.DataaccessDAL
 
         #region 删除与维护
 
+        /// <summary>
+        /// 删除数据表（名称列表），出错时抛出异常
+        /// </summary>
         public void DropTable(List<string> names)
         {
             Drop("TABLE", names, true);
         }
 
+        /// <summary>
+        /// 删除视图（名称列表），出错时抛出异常
+        /// </summary>
         public void DropView(List<string> names)
         {
             Drop("VIEW", names, true);
         }
 
+        /// <summary>
+        /// 删除自定义函数（名称列表），出错时抛出异常
+        /// </summary>
         public void DropFunction(List<string> names)
         {
             Drop("FUNCTION", names, false);
         }
 
+        /// <summary>
+        /// 删除存储过程（名称列表），出错时抛出异常
+        /// </summary>
         public void DropProcedures(List<string> names)
         {
             Drop("PROCEDURE", names, false);
