@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Net;
 using Pelbevex.DE.IBase;
 using Pelbevex.DE.ICode;
 using Pelbevex.DE.IDAL;
@@ -225,19 +224,19 @@ namespace Pelbevex.DE.CodeSqlscript
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("\t\t<table border=\"1\" cellspacing=\"0\" cellpadding=\"4\" style=\"border-collapse:collapse;width:96%;margin:7px;font-size:12px;\">\n");
-            sb.Append("\t\t\t<caption style=\"text-align:left;font-size:14px;font-weight:bold;padding:4px;\">数据表「").Append(WebUtility.HtmlEncode(table)).Append("」</caption>\n");
+            sb.Append("\t\t\t<caption style=\"text-align:left;font-size:14px;font-weight:bold;padding:4px;\">数据表「").Append(Html(table)).Append("」</caption>\n");
             sb.Append("\t\t\t<tr style=\"background:#e0e0e0;\"><th>序号</th><th>列名</th><th>数据类型</th><th>允许空</th><th>默认值</th><th>标识</th><th>主键</th><th>说明</th></tr>\n");
             int index = 0;
             foreach (DataRow row in Live(dataColumns))
             {
                 index++;
-                sb.Append("\t\t\t<tr><td>").Append(index).Append("</td><td>").Append(WebUtility.HtmlEncode(Str(row, "name")))
-                    .Append("</td><td>").Append(WebUtility.HtmlEncode(ColumnType(row)))
+                sb.Append("\t\t\t<tr><td>").Append(index).Append("</td><td>").Append(Html(Str(row, "name")))
+                    .Append("</td><td>").Append(Html(ColumnType(row)))
                     .Append("</td><td>").Append(Bool(row, "Primarykey") || !Bool(row, "Isnullable") ? "否" : "是")
-                    .Append("</td><td>").Append(WebUtility.HtmlEncode(Str(row, "Defaultvalue")))
+                    .Append("</td><td>").Append(Html(Str(row, "Defaultvalue")))
                     .Append("</td><td>").Append(Bool(row, "identity") ? "是" : "&nbsp;")
                     .Append("</td><td>").Append(Bool(row, "Primarykey") ? "是" : "&nbsp;")
-                    .Append("</td><td>").Append(WebUtility.HtmlEncode(Str(row, "Columnremark"))).Append("&nbsp;</td></tr>\n");
+                    .Append("</td><td>").Append(Html(Str(row, "Columnremark"))).Append("&nbsp;</td></tr>\n");
             }
             sb.Append("\t\t</table>\n");
             return sb.ToString();
@@ -347,6 +346,11 @@ namespace Pelbevex.DE.CodeSqlscript
         {
             string name = "p_" + Str(row, "name");
             return Regex.IsMatch(name, @"^\w+$") ? name : Quote(name);
+        }
+
+        private static string Html(string value)
+        {
+            return value.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
 
         internal static string Quote(string name)
