@@ -277,7 +277,9 @@ namespace Pelbevex.DE.CodeSqlscript
             }
             if (type.AllowChangeLength)
             {
-                return name + "(" + (Int(row, "Length") > 0 ? Int(row, "Length") : type.DefaultLength) + ")";
+                //bit 的位数在精度中
+                int length = Int(row, "Length") > 0 ? Int(row, "Length") : Int(row, "Precisionvalue");
+                return name + "(" + (length > 0 ? length : type.DefaultLength) + ")";
             }
             return name;
         }

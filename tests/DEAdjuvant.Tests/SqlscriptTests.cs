@@ -153,7 +153,7 @@ namespace DEAdjuvant.Tests
                 , "UP_Sel_" + table + "_Paging", ExecModes.ExecuteReaderOrDataSet, SPTypes.SelectPaging, "")), "UP_Sel_" + table + "_Paging");
 
             DataTable page = Call(paging + "(NULL, 2, 2)");
-            Assert.Equal("d c", page.Rows[0]["name"] + " " + page.Rows[1]["name"]);
+            Assert.Equal("c b", page.Rows[0]["name"] + " " + page.Rows[1]["name"]);
             Assert.Equal("b", Call(paging + "('b', 1, 2)").Rows[0]["name"]);
         }
 
@@ -164,14 +164,14 @@ namespace DEAdjuvant.Tests
             DataTable columns = design.DataColumns.Tables[0];
             columns.Select("name = 'note'")[0].Delete();
             columns.Select("name = 'price'")[0]["Name"] = "amount";
-            design.InsertColumn();
+            design.InsertColumn();   //在当前行（第一行）前
             design.AddTempColumn_Checked();
 
             dal.ExecuteNonQuery(design.GetModifyTableSQL(), false);
             design.Refresh();
 
-            Assert.Equal(new string[] { "id", "name", "amount", "Column4", "Checked" }, Array.ConvertAll(design.DataColumns.Tables[0].Select(), r => r["Name"].ToString()));
-            Assert.Equal(new string[] { "id", "name", "amount", "Column4" }, Array.ConvertAll(dal.GetColumns(table).Tables[0].Select(), r => r["Name"].ToString()));
+            Assert.Equal(new string[] { "Column4", "id", "name", "amount", "Checked" }, Array.ConvertAll(design.DataColumns.Tables[0].Select(), r => r["Name"].ToString()));
+            Assert.Equal(new string[] { "Column4", "id", "name", "amount" }, Array.ConvertAll(dal.GetColumns(table).Tables[0].Select(), r => r["Name"].ToString()));
             Assert.Equal("Checked", design.GetTempColumns().Tables[0].Rows[0]["Name"]);
             Assert.Equal(string.Empty, design.GetModifyTableSQL());
         }
