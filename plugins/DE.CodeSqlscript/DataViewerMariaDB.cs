@@ -19,6 +19,8 @@ namespace Pelbevex.DE.CodeSqlscript
         {
             grid = new DataGridView();
             grid.Dock = DockStyle.Fill;
+            //Mono 的 DataGridView 在绑定的表中由新行添加数据时出错（程序退出）：只修改与删除
+            grid.AllowUserToAddRows = false;
             grid.DataError += new DataGridViewDataErrorEventHandler(grid_DataError);
             this.Controls.Add(grid);
         }

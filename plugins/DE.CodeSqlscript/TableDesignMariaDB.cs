@@ -58,7 +58,8 @@ namespace Pelbevex.DE.CodeSqlscript
             grid = new DataGridView();
             grid.Dock = DockStyle.Fill;
             grid.AutoGenerateColumns = false;
-            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
+            //新列由 InsertColumn（插入列）添加；Mono 的 DataGridView 在绑定的表中由新行添加数据时出错
+            grid.AllowUserToAddRows = false;
 
             AddColumn(new DataGridViewTextBoxColumn(), "Name", "列名", 130);
             colTypes = new DataGridViewComboBoxColumn();
@@ -106,9 +107,11 @@ namespace Pelbevex.DE.CodeSqlscript
             foreach (DataRow row in table.Rows)
             {
                 row[TEMP] = false;
-                if (row["Length"] == DBNull.Value)
+                //bit 的位数在精度中
+                ParmDatatype type = dataTypeCollection[row["Types"].ToString()];
+                if (row["Length"] == DBNull.Value || (type != null && type.AllowChangeLength && Convert.ToInt32(row["Length"]) == 0))
                 {
-                    row["Length"] = 0;
+                    row["Length"] = type != null && type.AllowChangeLength ? row["Precisionvalue"] : 0;
                 }
                 //数据库中有而列表中没有的类型
                 if (!colTypes.Items.Contains(row["Types"].ToString()))
@@ -260,7 +263,7 @@ namespace Pelbevex.DE.CodeSqlscript
                 {
                     row["Primarykey"] = b;
                 }
-                if (b)
+                if (b && SqlscriptMariaDB.Bool(row, "Isnullable"))
                 {
                     row["Isnullable"] = false;
                 }
