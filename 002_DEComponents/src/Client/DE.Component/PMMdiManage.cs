@@ -1,5 +1,4 @@
 using DevExpress.XtraBars;
-using Pelbevex.DE.DAL;
 
 namespace Pelbevex.DE.Components
 {
