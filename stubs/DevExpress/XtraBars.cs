@@ -520,10 +520,13 @@ namespace DevExpress.XtraBars
 			strip.Text = text;
 			strip.Visible = visible;
 			strip.Dock = isStatus ? System.Windows.Forms.DockStyle.Bottom : System.Windows.Forms.DockStyle.Top;
-			if (!isMenu && !isStatus)
+			ImageList large = manager.LargeImages as ImageList;
+			if (!isMenu && !isStatus && large != null)
 			{
-				ImageList large = manager.LargeImages as ImageList;
-				if (large != null) strip.ImageScalingSize = large.ImageSize;
+				// 大图标在文字之上：Mono 的 ToolStrip 不会随之增高，按图标与一行文字定高
+				strip.ImageScalingSize = large.ImageSize;
+				strip.AutoSize = false;
+				strip.Height = large.ImageSize.Height + strip.Font.Height + 12;
 			}
 			Rebuild();
 		}
@@ -783,7 +786,6 @@ namespace DevExpress.XtraBars
 		{
 			strip.SuspendLayout();
 			BarItem.Fill(strip.Items, links, true);
-			if (menuBarWidth > 0 && PaintMenuBar != null) strip.Padding = new Padding(menuBarWidth, 2, 1, 2);
 			strip.ResumeLayout();
 			e.Cancel = strip.Items.Count == 0;
 		}
@@ -807,14 +809,14 @@ namespace DevExpress.XtraBars
 			base.Dispose(disposing);
 		}
 
-		/// <summary>在弹出菜单左侧留出竖条，交给 PaintMenuBar 绘制</summary>
+		/// <summary>弹出菜单左侧的竖条交给 PaintMenuBar 绘制</summary>
 		private class MenuBarRenderer : ToolStripProfessionalRenderer
 		{
 			private PopupMenu owner;
 			public MenuBarRenderer(PopupMenu owner) { this.owner = owner; }
-			protected override void OnRenderToolStripBackground(ToolStripRenderEventArgs e)
+			protected override void OnRenderImageMargin(ToolStripRenderEventArgs e)
 			{
-				base.OnRenderToolStripBackground(e);
+				base.OnRenderImageMargin(e);
 				owner.OnPaintMenuBar(e.Graphics, new Rectangle(0, 0, owner.menuBarWidth, e.ToolStrip.Height));
 			}
 		}

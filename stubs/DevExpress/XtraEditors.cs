@@ -262,8 +262,8 @@ namespace DevExpress.XtraEditors
 
 		public PopupContainerEdit()
 		{
-			button.Text = "▼";
 			button.Width = 20;
+			button.Paint += new PaintEventHandler(button_Paint);
 			button.Dock = DockStyle.Right;
 			button.Click += new EventHandler(button_Click);
 			box.Dock = DockStyle.Fill;
@@ -280,6 +280,12 @@ namespace DevExpress.XtraEditors
 		{
 			get { return box.Text; }
 			set { box.Text = value == null ? "" : value.ToString(); }
+		}
+
+		private void button_Paint(object sender, PaintEventArgs e)
+		{
+			int x = button.Width / 2, y = button.Height / 2;
+			e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x - 4, y - 2), new Point(x + 4, y - 2), new Point(x, y + 2) });
 		}
 
 		private void button_Click(object sender, EventArgs e)

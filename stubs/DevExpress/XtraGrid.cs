@@ -145,6 +145,13 @@ namespace DevExpress.XtraGrid
 				BeginEdit(false);
 		}
 
+		/// <summary>下拉编辑时上下键留给下拉框（Mono 的表格会另行移动当前行并结束编辑）</summary>
+		protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+		{
+			if (IsCurrentCellInEditMode && EditingControl is ComboEditingControl && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)) return true;
+			return base.ProcessDataGridViewKey(e);
+		}
+
 		protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
 		{
 			e.ThrowException = false;
@@ -173,10 +180,12 @@ namespace DevExpress.XtraGrid
 	{
 		public override Type EditType { get { return typeof(ComboEditingControl); } }
 
+		/// <summary>不调用基类：Mono 的文本框单元格会在此换成它自己的文本编辑控件</summary>
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			ComboEditingControl c = (ComboEditingControl)DataGridView.EditingControl;
+			c.EditingControlDataGridView = DataGridView;
+			c.EditingControlRowIndex = rowIndex;
 			c.Init(((ComboEditColumn)OwningColumn).Item, initialFormattedValue == null ? "" : initialFormattedValue.ToString());
 		}
 	}
@@ -201,6 +210,8 @@ namespace DevExpress.XtraGrid
 			base.OnSelectedIndexChanged(e);
 			if (initializing) return;
 			NotifyChanged();
+			// 先把选中值写回绑定行，处理程序随后读写同一行
+			if (grid != null) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			Properties.OnSelectedIndexChanged(this);
 		}
 
