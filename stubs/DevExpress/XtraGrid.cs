@@ -137,6 +137,15 @@ namespace DevExpress.XtraGrid
 			if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell) CommitEdit(DataGridViewDataErrorContexts.Commit);
 		}
 
+		/// <summary>单元格的值一提交即结束该行的编辑，数据行里就是当前值</summary>
+		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+		{
+			base.OnCellValueChanged(e);
+			if (e.RowIndex < 0 || e.RowIndex >= Rows.Count) return;
+			DataRowView drv = Rows[e.RowIndex].DataBoundItem as DataRowView;
+			if (drv != null && drv.IsEdit) drv.EndEdit();
+		}
+
 		/// <summary>下拉列单击即进入编辑</summary>
 		protected override void OnCellClick(DataGridViewCellEventArgs e)
 		{
