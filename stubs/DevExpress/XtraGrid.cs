@@ -137,12 +137,28 @@ namespace DevExpress.XtraGrid
 			if (IsCurrentCellDirty && CurrentCell is DataGridViewCheckBoxCell) CommitEdit(DataGridViewDataErrorContexts.Commit);
 		}
 
+		/// <summary>单元格的值一提交即结束该行的编辑，数据行里就是当前值</summary>
+		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+		{
+			base.OnCellValueChanged(e);
+			if (e.RowIndex < 0 || e.RowIndex >= Rows.Count) return;
+			DataRowView drv = Rows[e.RowIndex].DataBoundItem as DataRowView;
+			if (drv != null && drv.IsEdit) drv.EndEdit();
+		}
+
 		/// <summary>下拉列单击即进入编辑</summary>
 		protected override void OnCellClick(DataGridViewCellEventArgs e)
 		{
 			base.OnCellClick(e);
 			if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && Columns[e.ColumnIndex] is ComboEditColumn && !Columns[e.ColumnIndex].ReadOnly)
 				BeginEdit(false);
+		}
+
+		/// <summary>下拉编辑时上下键留给下拉框（Mono 的表格会另行移动当前行并结束编辑）</summary>
+		protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+		{
+			if (IsCurrentCellInEditMode && EditingControl is ComboEditingControl && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)) return true;
+			return base.ProcessDataGridViewKey(e);
 		}
 
 		protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
@@ -173,10 +189,12 @@ namespace DevExpress.XtraGrid
 	{
 		public override Type EditType { get { return typeof(ComboEditingControl); } }
 
+		/// <summary>不调用基类：Mono 的文本框单元格会在此换成它自己的文本编辑控件</summary>
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 			ComboEditingControl c = (ComboEditingControl)DataGridView.EditingControl;
+			c.EditingControlDataGridView = DataGridView;
+			c.EditingControlRowIndex = rowIndex;
 			c.Init(((ComboEditColumn)OwningColumn).Item, initialFormattedValue == null ? "" : initialFormattedValue.ToString());
 		}
 	}
@@ -201,6 +219,8 @@ namespace DevExpress.XtraGrid
 			base.OnSelectedIndexChanged(e);
 			if (initializing) return;
 			NotifyChanged();
+			// 先把选中值写回绑定行，处理程序随后读写同一行
+			if (grid != null) grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			Properties.OnSelectedIndexChanged(this);
 		}
 
