@@ -130,7 +130,7 @@ namespace Pelbevex.DE.DEAdjuvant
 			get
 			{
 				if(Configuration.DESchemes.CurrentScheme == null) return string.Empty;
-				return Application.StartupPath+@"\"+Configuration.DESchemes.CurrentScheme.Name;
+				return Application.StartupPath+"/"+Configuration.DESchemes.CurrentScheme.Name;
 			}		
 		}
 
@@ -139,7 +139,7 @@ namespace Pelbevex.DE.DEAdjuvant
 		/// </summary>
 		public static string ProcedurePath
 		{
-			get{return SchemePath+@"\"+Tablename+".xml";}
+			get{return SchemePath+"/"+Tablename+".xml";}
 		}
 		#endregion
 

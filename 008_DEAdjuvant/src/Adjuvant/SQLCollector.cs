@@ -27,7 +27,7 @@ namespace Pelbevex.DE.DEAdjuvant
         
 		#endregion
 
-		static string path = Application.StartupPath + "\\SQLCollector.xml";
+		static string path = Application.StartupPath + "/SQLCollector.xml";
 		static DataSet dataSQLCollector = null;
 		#region Property
 

@@ -290,13 +290,13 @@ namespace Pelbevex.DE.DEAdjuvant
 
         private void ucUpgrader_UpgraderModesChanged(object sender, EventArgs e)
         {
-            this.DEConfigs.MdiParent.StateBar.SoftAutoUpdate = (ConfigManager.UpgraderMode == UpgraderModes.Auto);
+            DEConfigs.MdiParent.StateBar.SoftAutoUpdate = (ConfigManager.UpgraderMode == UpgraderModes.Auto);
         }
 
         private void target_SchemeChanged(object sender, EventArgs e)
         {
             UCSchemeManager target = (UCSchemeManager)sender;
-            if (target.ActionMode == UCSchemeManager.ActionModes.DeleteScheme)
+            if (target.ActionMode == UCSchemeManager.ActionModes.Remove)
             {
                 ucSchemeList.Remove(target);
                 this.panUsercontrols.Controls.Remove(target);

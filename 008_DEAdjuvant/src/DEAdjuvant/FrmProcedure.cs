@@ -138,7 +138,7 @@ namespace Pelbevex.DE.DEAdjuvant
             currentTablename = DEConfigs.Tablename;
 
             //表操作
-            if (this.pageAction == PageActions.Add)
+            if (this.pageAction == PageActions.Default)
             {
                 procedureName = BIUtility.GetProcedureName(spType, currentTablename);
                 this.Text = " 创建「" + procedureName + "」";
@@ -189,7 +189,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
             if (this.chkPager.Checked)
             {
-                proName = BIUtility.GetProcedureName(SPTypes.Select_Pager, currentTablename);
+                proName = BIUtility.GetProcedureName(SPTypes.SelectPaging, currentTablename);
 
                 if (DialogResult.Yes == Msgbox.Instance.Question("你已经启用分页，是否重新设定存储过程名称为「" + proName + "」？", "重新设定存储过程确认"))
                 {
@@ -200,7 +200,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 if (this.chkPrimary.Checked)
                 {
-                    proName = BIUtility.GetProcedureName(SPTypes.Select_PrimaryKey, currentTablename);
+                    proName = BIUtility.GetProcedureName(SPTypes.SelectByPrimary, currentTablename);
                 }
                 else
                 {
@@ -246,17 +246,17 @@ namespace Pelbevex.DE.DEAdjuvant
                 switch (this.spType)
                 {
                     case SPTypes.Update:
-                    case SPTypes.Update_PrimaryKey:
-                        proName = BIUtility.GetProcedureName(SPTypes.Update_PrimaryKey, currentTablename);
+                    case SPTypes.UpdateByPrimary:
+                        proName = BIUtility.GetProcedureName(SPTypes.UpdateByPrimary, currentTablename);
                         break;
                     case SPTypes.Delete:
-                    case SPTypes.Delete_PrimaryKey:
-                        proName = BIUtility.GetProcedureName(SPTypes.Delete_PrimaryKey, currentTablename);
+                    case SPTypes.DeleteByPrimary:
+                        proName = BIUtility.GetProcedureName(SPTypes.DeleteByPrimary, currentTablename);
                         break;
                     case SPTypes.Select:
-                    case SPTypes.Select_PrimaryKey:
-                    case SPTypes.Select_Pager:
-                        proName = BIUtility.GetProcedureName(SPTypes.Select_PrimaryKey, currentTablename);
+                    case SPTypes.SelectByPrimary:
+                    case SPTypes.SelectPaging:
+                        proName = BIUtility.GetProcedureName(SPTypes.SelectByPrimary, currentTablename);
                         break;
                 }
 
@@ -272,11 +272,11 @@ namespace Pelbevex.DE.DEAdjuvant
             switch (this.spType)
             {
                 case SPTypes.Select:
-                case SPTypes.Select_PrimaryKey:
-                case SPTypes.Select_Pager:
+                case SPTypes.SelectByPrimary:
+                case SPTypes.SelectPaging:
                     if (this.chkPager.Checked)
                     {
-                        proName = BIUtility.GetProcedureName(SPTypes.Select_Pager, currentTablename);
+                        proName = BIUtility.GetProcedureName(SPTypes.SelectPaging, currentTablename);
                     }
                     else
                     {
@@ -284,11 +284,11 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                     break;
                 case SPTypes.Delete:
-                case SPTypes.Delete_PrimaryKey:
+                case SPTypes.DeleteByPrimary:
                     proName = BIUtility.GetProcedureName(SPTypes.Delete, currentTablename);
                     break;
                 case SPTypes.Update:
-                case SPTypes.Update_PrimaryKey:
+                case SPTypes.UpdateByPrimary:
                     proName = BIUtility.GetProcedureName(SPTypes.Update, currentTablename);
                     break;
             }
@@ -343,11 +343,11 @@ namespace Pelbevex.DE.DEAdjuvant
             switch (this.spType)
             {
                 case SPTypes.Update:
-                case SPTypes.Update_PrimaryKey:
+                case SPTypes.UpdateByPrimary:
                     columnName = "set";
                     break;
                 case SPTypes.Delete:
-                case SPTypes.Delete_PrimaryKey:
+                case SPTypes.DeleteByPrimary:
                     columnName = "where";
                     break;
                 default:
@@ -499,7 +499,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
                     break;
                 case SPTypes.Update:
-                case SPTypes.Update_PrimaryKey:
+                case SPTypes.UpdateByPrimary:
                     this.chkPrimary.Visible = true;
 
                     this.colSet.Visible = true;
@@ -513,7 +513,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
                     break;
                 case SPTypes.Delete:
-                case SPTypes.Delete_PrimaryKey:
+                case SPTypes.DeleteByPrimary:
                     this.chkPrimary.Visible = true;
 
                     this.colWhere.Visible = true;
@@ -524,10 +524,10 @@ namespace Pelbevex.DE.DEAdjuvant
 
                     break;
                 case SPTypes.Select:
-                case SPTypes.Select_Pager:
-                case SPTypes.Select_PrimaryKey:
+                case SPTypes.SelectPaging:
+                case SPTypes.SelectByPrimary:
                     this.chkPager.Visible = true;
-                    this.chkPager.Checked = (this.spType == SPTypes.Select_Pager);
+                    this.chkPager.Checked = (this.spType == SPTypes.SelectPaging);
                     this.chkPrimary.Visible = true;
 
                     this.colSelect.Visible = true;
@@ -550,7 +550,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     break;
             }
 
-            if (this.spType == SPTypes.Update_PrimaryKey || this.spType == SPTypes.Delete_PrimaryKey || this.spType == SPTypes.Select_PrimaryKey)
+            if (this.spType == SPTypes.UpdateByPrimary || this.spType == SPTypes.DeleteByPrimary || this.spType == SPTypes.SelectByPrimary)
             {
                 this.chkPrimary.Checked = true;
             }
@@ -573,20 +573,20 @@ namespace Pelbevex.DE.DEAdjuvant
                     bselect = true;
                     break;
                 case SPTypes.Update:
-                case SPTypes.Update_PrimaryKey:
+                case SPTypes.UpdateByPrimary:
                     bset = true;
                     bwhere = false;
                     bselect = false;
                     break;
                 case SPTypes.Delete:
-                case SPTypes.Delete_PrimaryKey:
+                case SPTypes.DeleteByPrimary:
                     bset = false;
                     bwhere = false;
                     bselect = false;
                     break;
                 case SPTypes.Select:
-                case SPTypes.Select_Pager:
-                case SPTypes.Select_PrimaryKey:
+                case SPTypes.SelectPaging:
+                case SPTypes.SelectByPrimary:
                     bset = false;
                     bwhere = false;
                     bselect = true;
@@ -640,7 +640,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 if (this.chkPager.Checked)
                 {
-                    spType = SPTypes.Select_Pager;
+                    spType = SPTypes.SelectPaging;
                 }
                 else
                 {
@@ -657,41 +657,41 @@ namespace Pelbevex.DE.DEAdjuvant
                         codes = PluginManager.Plugin_CodeSqlscript.Create_Procedure_Insert(parmGenerateProcedure);
                         break;
                     case SPTypes.Update:
-                    case SPTypes.Update_PrimaryKey:
+                    case SPTypes.UpdateByPrimary:
                         parmGenerateProcedure.SPType = SPTypes.Update;
 
                         if (chkPrimary.Checked)
                         {
                             //现在是表示强制设定为主键
-                            parmGenerateProcedure.SPType = SPTypes.Update_PrimaryKey;
+                            parmGenerateProcedure.SPType = SPTypes.UpdateByPrimary;
                         }
 
                         codes = PluginManager.Plugin_CodeSqlscript.Create_Procedure_Update(parmGenerateProcedure);
                         break;
                     case SPTypes.Delete:
-                    case SPTypes.Delete_PrimaryKey:
+                    case SPTypes.DeleteByPrimary:
                         parmGenerateProcedure.SPType = SPTypes.Delete;
 
                         if (chkPrimary.Checked)
                         {
-                            parmGenerateProcedure.SPType = SPTypes.Delete_PrimaryKey;
+                            parmGenerateProcedure.SPType = SPTypes.DeleteByPrimary;
                         }
 
                         codes = PluginManager.Plugin_CodeSqlscript.Create_Procedure_Delete(parmGenerateProcedure);
                         break;
                     case SPTypes.Select:
-                    case SPTypes.Select_PrimaryKey:
+                    case SPTypes.SelectByPrimary:
                         parmGenerateProcedure.SPType = SPTypes.Select;
 
                         if (chkPrimary.Checked)
                         {
-                            parmGenerateProcedure.SPType = SPTypes.Select_PrimaryKey;
+                            parmGenerateProcedure.SPType = SPTypes.SelectByPrimary;
                         }
 
                         codes = PluginManager.Plugin_CodeSqlscript.Create_Procedure_Select(parmGenerateProcedure);
                         break;
-                    case SPTypes.Select_Pager:
-                        parmGenerateProcedure.SPType = SPTypes.Select_Pager;
+                    case SPTypes.SelectPaging:
+                        parmGenerateProcedure.SPType = SPTypes.SelectPaging;
                         codes = PluginManager.Plugin_CodeSqlscript.Create_Procedure_Select_Paging(parmGenerateProcedure);
                         break;
                 }
@@ -726,26 +726,26 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             switch (this.spType)
             {
-                case SPTypes.Select_Pager:
+                case SPTypes.SelectPaging:
                 case SPTypes.Select:
-                case SPTypes.Select_PrimaryKey:
-                    this.comCommand.Properties.Items.Add(ExecModes.ExecSP);
-                    this.comCommand.Properties.Items.Add(ExecModes.Sqlstring);
+                case SPTypes.SelectByPrimary:
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteReaderOrDataSet);
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteScalar);
 
                     break;
                 case SPTypes.Insert:
                 case SPTypes.Update:
-                case SPTypes.Update_PrimaryKey:
+                case SPTypes.UpdateByPrimary:
                 case SPTypes.Delete:
-                case SPTypes.Delete_PrimaryKey:
-                    this.comCommand.Properties.Items.Add(ExecModes.ExecNonquery);
-                    this.comCommand.Properties.Items.Add(ExecModes.Sqlstring);
+                case SPTypes.DeleteByPrimary:
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteNonQuery);
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteScalar);
 
                     break;
                 case SPTypes.None:
-                    this.comCommand.Properties.Items.Add(ExecModes.ExecNonquery);
-                    this.comCommand.Properties.Items.Add(ExecModes.Sqlstring);
-                    this.comCommand.Properties.Items.Add(ExecModes.ExecSP);
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteNonQuery);
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteScalar);
+                    this.comCommand.Properties.Items.Add(ExecModes.ExecuteReaderOrDataSet);
                     break;
             }
 

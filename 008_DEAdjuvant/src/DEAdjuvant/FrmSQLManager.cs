@@ -20,9 +20,9 @@ namespace Pelbevex.DE.DEAdjuvant
 		private TextEditorEx sqlEditor;
 		private PMSqlmanager pmSqlmanager;
 		private string sql_FilePath = string.Empty;
-		private SPTypes sql_Type = SPTypes.NoCreated;
+		private SPTypes sql_Type = SPTypes.None;
 		private string sql_Name = string.Empty;
-		private ExecModes sql_ExecMode = ExecModes.NoExec;
+		private ExecModes sql_ExecMode = ExecModes.None;
 		private string sql_Description = string.Empty;
 		/// <summary> 
 		/// 必需的设计器变量。
@@ -233,7 +233,7 @@ namespace Pelbevex.DE.DEAdjuvant
 			panTSQL.Controls.Add(sqlEditor);
 
 			rdProcedureList.Properties.Items.Clear();
-			rdProcedureList.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(SPTypes.Add, "添加"));
+			rdProcedureList.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(SPTypes.Insert, "添加"));
 			rdProcedureList.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(SPTypes.Update, "修改"));
 			rdProcedureList.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(SPTypes.Delete, "删除"));
 			rdProcedureList.Properties.Items.Add(new DevExpress.XtraEditors.Controls.RadioGroupItem(SPTypes.Select, "选择"));
@@ -357,7 +357,7 @@ namespace Pelbevex.DE.DEAdjuvant
 					case ObjectXTypes.Table:
 						DEConfigs.Workaround.BindDBTables(DEConfigs.Tablename);
 						break;
-					case ObjectXTypes.StoredProcedure:
+					case ObjectXTypes.Procedure:
 						DEConfigs.Workaround.currentLoadTable = DEConfigs.Tablename;
 						DEConfigs.Workaround.currentLoadKeywords = string.Empty;
 						DEConfigs.Workaround.BindProceduresByAsync();
@@ -377,9 +377,9 @@ namespace Pelbevex.DE.DEAdjuvant
 					this.sql_DataColumns = null;
 				}
 				this.sql_FilePath = string.Empty;
-				this.sql_Type = SPTypes.NoCreated;
+				this.sql_Type = SPTypes.None;
 				this.sql_Name = string.Empty;
-				this.sql_ExecMode = ExecModes.NoExec;
+				this.sql_ExecMode = ExecModes.None;
 				this.sql_Description = string.Empty;
 				taskImageIndex = 1;
 				taskTitle = status;

@@ -124,7 +124,7 @@ namespace Pelbevex.DE.DEAdjuvant
 				this.taskTitle = "ok，已成功生成代码";
 
 				DEConfigs.MdiParent.SetToolBarBarItemEnabled(
-					FrmmainToolBar.Keys.SaveToSolution.ToString(), true);
+					FrmmainToolBar.Keys.写入解决方案.ToString(), true);
 
 				SetProgressValue(100);
 			}
@@ -150,7 +150,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
 			try
 			{
-				DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.SaveToSolution.ToString(), false);
+				DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.写入解决方案.ToString(), false);
 
 				plugin_CodeOther.Generate(DEConfigs.DataColumns, DEConfigs.Tablename, PluginManager.Plugin_Dataaccess);
 
@@ -400,13 +400,13 @@ namespace Pelbevex.DE.DEAdjuvant
 			pmCode.GetBarItem(PMCode.Keys.Cut.ToString()).Enabled = tec.CopyCutEnabled;
 			pmCode.GetBarItem(PMCode.Keys.Paste.ToString()).Enabled = tec.PasteEnabled;
 
-			pmCode.GetBarItem(PMCode.Keys.SaveAs.ToString()).Enabled = codeProgramme;
-			pmCode.GetBarItem(PMCode.Keys.SelectAll.ToString()).Enabled = codeProgramme;
+			pmCode.GetBarItem(PMCode.Keys.另存为.ToString()).Enabled = codeProgramme;
+			pmCode.GetBarItem(PMCode.Keys.写入工程.ToString()).Enabled = codeProgramme;
 		}
 
 		private void FrmGenerateCode_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.SaveToSolution.ToString(), false);
+			DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.写入解决方案.ToString(), false);
 		}
 
 		public void LoadCode()

@@ -104,7 +104,7 @@ namespace Pelbevex.DE.DEAdjuvant
             if (ds == null || ds.Tables[0].Rows.Count == 0) return;
 
             RelationTableList.Add(table);
-            if (gcMode == GenerateCodeModes.WithRelationTable)
+            if (gcMode == GenerateCodeModes.Relation)
             {
                 RelationTables = PluginManager.Plugin_Dataaccess.GetPrimaryConstraint(table);
                 foreach (DataRow dr in RelationTables.Tables[0].Rows)
@@ -118,7 +118,7 @@ namespace Pelbevex.DE.DEAdjuvant
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 result = false;
-                if (gcMode == GenerateCodeModes.BatchTables)
+                if (gcMode == GenerateCodeModes.All)
                     result = true;
                 else if (RelationTableList.Contains(dr["name"].ToString().Trim()))
                     result = true;
@@ -381,7 +381,7 @@ namespace Pelbevex.DE.DEAdjuvant
             CheckedListBoxItem item = (CheckedListBoxItem)this.chkTables.SelectedItem;
             ParmItem pi = (ParmItem)item.Value;
             string table = pi.TextField.Trim();
-            BindDBTables(table, GenerateCodeModes.WithRelationTable);
+            BindDBTables(table, GenerateCodeModes.Relation);
         }
         #endregion
 

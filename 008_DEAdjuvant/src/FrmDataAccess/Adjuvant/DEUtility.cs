@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using ICSharpCode.TextEditor.Document;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
-using APIEncase.SQLParser.Element;
 
 namespace Pelbevex.DE.DEAdjuvant
 {
@@ -498,13 +497,13 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             switch (codeType)
             {
-                case CodeTypes.MicrosoftSQLServer: return TextEditorControl.CodeType.SQL;
-                case CodeTypes.Text: return TextEditorControl.CodeType.Default;
-                case CodeTypes.AdoNETOfCSharpDotNET: return TextEditorControl.CodeType.CSharpDotNET;
-                case CodeTypes.AdoNETOfVBDotNET: return TextEditorControl.CodeType.VisualBasicDotNET;
-                case CodeTypes.HTMLForm: return TextEditorControl.CodeType.HTML;
-                case CodeTypes.XMLConifg: return TextEditorControl.CodeType.XML;
-                case CodeTypes.JavaScript: return TextEditorControl.CodeType.JavaScript;
+                case CodeTypes.SQL: return TextEditorControl.CodeType.SQL;
+                case CodeTypes.TXT: return TextEditorControl.CodeType.Default;
+                case CodeTypes.CSharp: return TextEditorControl.CodeType.CSharpDotNET;
+                case CodeTypes.VB: return TextEditorControl.CodeType.VisualBasicDotNET;
+                case CodeTypes.HTML: return TextEditorControl.CodeType.HTML;
+                case CodeTypes.XML: return TextEditorControl.CodeType.XML;
+                case CodeTypes.JAVASCRIPT: return TextEditorControl.CodeType.JavaScript;
                 default: return TextEditorControl.CodeType.Default;
             }
         }
@@ -546,7 +545,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <param name="dataColumns">字段数据</param>
         public static DataSet LoadTmpColumns(DataSet dataColumns, string table)
         {
-            string tmpFilePath = DEConfigs.SchemePath + "\\" + table + ".tableex";
+            string tmpFilePath = DEConfigs.SchemePath + "/" + table + ".tableex";
             if (File.Exists(tmpFilePath))
             {
                 //反序列化一个表附加实体

@@ -443,7 +443,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
             ///创建工具栏
             createBars = new CreateBars(this, this, this.barManager1);
-            if (ConfigManager.UpgraderMode == UpgraderModes.分离模式 && File.Exists(Application.StartupPath + "\\SmartUp.exe"))
+            if (ConfigManager.UpgraderMode == UpgraderModes.分离模式 && File.Exists(Application.StartupPath + "/SmartUp.exe"))
             {
                 this.StateBar.SoftAutoUpdate = true;
             }
@@ -565,7 +565,7 @@ namespace Pelbevex.DE.DEAdjuvant
            
             switch (activeFrm.PageAction)
             {
-                case PageActions.Viewer:
+                case PageActions.Default:
                     if (activeFrm.ImageIndex >= 0)
                     {
                         e.Page.ImageIndex = activeFrm.ImageIndex;
@@ -649,13 +649,13 @@ namespace Pelbevex.DE.DEAdjuvant
                 IXtraTabPage page = xtraTabbedMdiManager1.CalcHitInfo(new Point(e.X, e.Y)).Page;
                 if (page == null || page.Text == "主页面")
                 {
-                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.关闭当前.ToString()).Enabled = false;
-                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.关闭除选中的所有页.ToString()).Enabled = false;
+                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.关闭窗口.ToString()).Enabled = false;
+                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.除此之外全部关闭.ToString()).Enabled = false;
                 }
                 else
                 {
-                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.关闭当前.ToString()).Enabled = true;
-                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.关闭除选中的所有页.ToString()).Enabled = true;
+                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.关闭窗口.ToString()).Enabled = true;
+                    this.pmMdiManage.GetBarItem(PMMdiManage.Keys.除此之外全部关闭.ToString()).Enabled = true;
                 }
             }
         }
@@ -683,13 +683,13 @@ namespace Pelbevex.DE.DEAdjuvant
             }
             if (this.Visible)
             {
-                this.pmNotify.GetBarItem(PMNotify.Keys.主菜单.ToString()).Caption = PMNotify.Keys.主菜单.ToString();
-                this.pmNotify.GetBarItem(PMNotify.Keys.主菜单.ToString()).ImageIndex = 74;
+                this.pmNotify.GetBarItem(PMNotify.Keys.隐藏主窗体.ToString()).Caption = PMNotify.Keys.隐藏主窗体.ToString();
+                this.pmNotify.GetBarItem(PMNotify.Keys.隐藏主窗体.ToString()).ImageIndex = 74;
             }
             else
             {
-                this.pmNotify.GetBarItem(PMNotify.Keys.主菜单.ToString()).Caption = PMNotify.Keys.退出.ToString();
-                this.pmNotify.GetBarItem(PMNotify.Keys.主菜单.ToString()).ImageIndex = 75;
+                this.pmNotify.GetBarItem(PMNotify.Keys.隐藏主窗体.ToString()).Caption = PMNotify.Keys.显示主窗体.ToString();
+                this.pmNotify.GetBarItem(PMNotify.Keys.隐藏主窗体.ToString()).ImageIndex = 75;
             }
 
             Rectangle rect = Screen.GetWorkingArea(this);
@@ -1488,7 +1488,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
         public void HelpCenter()
         {
-            string _link = "mk:@MSITStore:" + Application.StartupPath + "\\HELPS.CHM::/Index.htm";
+            string _link = "mk:@MSITStore:" + Application.StartupPath + "/HELPS.CHM::/Index.htm";
             this.OpenWebBrowser(_link, "帮助中心", 82);
         }
 
@@ -1511,7 +1511,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
         public void ContactAuthor()
         {
-            string _link = "mk:@MSITStore:" + Application.StartupPath + "\\HELPS.CHM::/Htmls/ContactAuthor.htm";
+            string _link = "mk:@MSITStore:" + Application.StartupPath + "/HELPS.CHM::/Htmls/ContactAuthor.htm";
             OpenWebBrowser(_link, "联系作者", 83);
         }
 
@@ -1588,15 +1588,15 @@ namespace Pelbevex.DE.DEAdjuvant
         public void OnDefaultSchemeChanged(bool enabled)
         {
             SetBarItemEnabled(FrmmainToolBar.Keys.查询分析器.ToString(),enabled);
-            SetBarItemEnabled(FrmmainToolBar.Keys.工具.ToString(),enabled);
-            SetBarItemEnabled(FrmmainToolBar.Keys.管理器.ToString(),enabled);
-            SetBarItemEnabled(FrmmainToolBar.Keys.收集器.ToString(),enabled);
-            SetBarItemEnabled(FrmmainToolBar.Keys.代码生成.ToString(),enabled);
+            SetBarItemEnabled(FrmmainToolBar.Keys.导出文档.ToString(),enabled);
+            SetBarItemEnabled(FrmmainToolBar.Keys.新建工程.ToString(),enabled);
+            SetBarItemEnabled(FrmmainToolBar.Keys.SQL收藏.ToString(),enabled);
+            SetBarItemEnabled(FrmmainToolBar.Keys.生成代码.ToString(),enabled);
             if (!enabled)
             {
                 SetBarItemEnabled(FrmmainToolBar.Keys.载入代码.ToString(),enabled);
-                SetBarItemEnabled(FrmmainToolBar.Keys.存储过程平台.ToString(), enabled);
-                SetBarItemEnabled(FrmmainToolBar.Keys.联机.ToString(), enabled);
+                SetBarItemEnabled(FrmmainToolBar.Keys.存储过程.ToString(), enabled);
+                SetBarItemEnabled(FrmmainToolBar.Keys.写入解决方案.ToString(), enabled);
 
             }
             SetMenuBarItemEnabled("T", enabled);
@@ -1628,7 +1628,7 @@ namespace Pelbevex.DE.DEAdjuvant
         public void OnDefaultDataTableChanged(bool enabled)
         {
             SetBarItemEnabled(FrmmainToolBar.Keys.载入代码.ToString(),enabled);
-            SetBarItemEnabled(FrmmainToolBar.Keys.存储过程平台.ToString(),enabled);
+            SetBarItemEnabled(FrmmainToolBar.Keys.存储过程.ToString(),enabled);
         }
 
         public void OpenWebBrowser(string url, string caption, int imageIndex)
@@ -1711,7 +1711,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
         public void SmartUpdate(UpgraderModes modes)
         {
-            string filename = Application.StartupPath + "\\SmartUp.exe";
+            string filename = Application.StartupPath + "/SmartUp.exe";
             if (!File.Exists(filename))
             {
                 return;

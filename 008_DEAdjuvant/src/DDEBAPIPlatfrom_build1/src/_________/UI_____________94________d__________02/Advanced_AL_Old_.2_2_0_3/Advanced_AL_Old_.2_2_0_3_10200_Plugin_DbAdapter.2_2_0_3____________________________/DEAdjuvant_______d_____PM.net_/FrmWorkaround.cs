@@ -550,7 +550,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
             //数据表右键菜单
             this.pmTables = new PMTables(this, this.barManager1, this.chkboxTable);
-            this.pmTables.GetBarItem(PMTables.Keys.生成增删改存储过程.ToString()).Enabled = PluginManager.Plugin_CodeSqlscript.EditorTableable;
+            this.pmTables.GetBarItem(PMTables.Keys.创建表.ToString()).Enabled = PluginManager.Plugin_CodeSqlscript.EditorTableable;
 
 
 
@@ -573,10 +573,10 @@ namespace Pelbevex.DE.DEAdjuvant
             //控件权限
             DEConfigs.MdiParent.SetMenuBarItemEnabled("T", true);   //其他菜单
 
-            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.刷新.ToString(), true);
-            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.添加.ToString(), true);
-            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.编辑.ToString(), true);
-            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.删除.ToString(), true);
+            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.新建工程.ToString(), true);
+            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.存储过程.ToString(), true);
+            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.查询分析器.ToString(), true);
+            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.导出文档.ToString(), true);
 
             //其他插件
             foreach (ParmPluginsinfo pi in DEPlugins.CodeotherList)
@@ -954,8 +954,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 //判断当前是否选中了数据表。
                 if (sender == this.chkboxTable)
                 {
-                    this.pmTables.GetBarItem(PMTables.Keys.修改.ToString()).Enabled = flag;
-                    this.pmTables.GetBarItem(PMTables.Keys.浏览数据.ToString()).Enabled = flag;
+                    this.pmTables.GetBarItem(PMTables.Keys.修改表.ToString()).Enabled = flag;
+                    this.pmTables.GetBarItem(PMTables.Keys.打开表.ToString()).Enabled = flag;
                     this.pmTables.GetBarItem(PMTables.Keys.浏览数据结构.ToString()).Enabled = flag;
                     return;
                 }
@@ -964,33 +964,33 @@ namespace Pelbevex.DE.DEAdjuvant
                 if (sender == this.chkboxProcedure)
                 {
                     bool flag1 = this.chkboxProcedure.SelectedIndex >= 0;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.添加新存储过程.ToString()).Enabled = flag;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.创建存储过程.ToString()).Enabled = flag;
                     this.pmProcedures.GetBarItem(PMProcedures.Keys.刷新.ToString()).Enabled = flag;
 
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.修改.ToString()).Enabled = flag1;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.重新编辑.ToString()).Enabled = flag1;
                     this.pmProcedures.GetBarItem(PMProcedures.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除.ToString()).Enabled = flag ? flag1 : false;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.浏览.ToString()).Enabled = flag1;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除选中.ToString()).Enabled = flag ? flag1 : false;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.预览.ToString()).Enabled = flag1;
 
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.全部删除.ToString()).Enabled = this.chkboxProcedure.Items.Count > 0;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除所有.ToString()).Enabled = this.chkboxProcedure.Items.Count > 0;
                     return;
                 }
 
                 if (sender == this.chkViews)
                 {
                     bool flag1 = this.chkViews.SelectedIndex >= 0;
-                    this.pmView.GetBarItem(PMView.Keys.创建调试视图.ToString()).Enabled = flag1;
-                    this.pmView.GetBarItem(PMView.Keys.修改.ToString()).Enabled = flag1;
-                    this.pmView.GetBarItem(PMView.Keys.删除.ToString()).Enabled = flag1;
+                    this.pmView.GetBarItem(PMView.Keys.调试.ToString()).Enabled = flag1;
+                    this.pmView.GetBarItem(PMView.Keys.重新编辑.ToString()).Enabled = flag1;
+                    this.pmView.GetBarItem(PMView.Keys.删除选中.ToString()).Enabled = flag1;
                     return;
                 }
 
                 if (sender == this.chkFunctions)
                 {
                     bool flag1 = this.chkFunctions.SelectedIndex >= 0;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.创建调试函数.ToString()).Enabled = flag1;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.修改.ToString()).Enabled = flag1;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.删除.ToString()).Enabled = flag1;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.调试.ToString()).Enabled = flag1;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.重新编辑.ToString()).Enabled = flag1;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.删除选中.ToString()).Enabled = flag1;
                     return;
                 }
             }
@@ -1336,11 +1336,11 @@ namespace Pelbevex.DE.DEAdjuvant
 
             if (this.chkboxMembers.Tag == null) return;
             MemberTypes mt = (MemberTypes)(this.chkboxMembers.Tag);
-            this.pmMembers.GetBarItem(PMMembers.Keys.全部选定.ToString()).Enabled = mt == MemberTypes.Table;
-            this.pmMembers.GetBarItem(PMMembers.Keys.截取添加数组.ToString()).Enabled = !(mt == MemberTypes.Table);
-            this.pmMembers.GetBarItem(PMMembers.Keys.全部选定ToolStripMenuItem.ToString()).Enabled = !(mt == MemberTypes.Procedure);
-            this.pmMembers.GetBarItem(PMMembers.Keys.全部选定ToolStripMenuItem1.ToString()).Enabled = !(mt == MemberTypes.View);
-            this.pmMembers.GetBarItem(PMMembers.Keys.全部选定ToolStripMenuItem2.ToString()).Enabled = !(mt == MemberTypes.Function);
+            this.pmMembers.GetBarItem(PMMembers.Keys.载入临时列.ToString()).Enabled = mt == MemberTypes.Table;
+            this.pmMembers.GetBarItem(PMMembers.Keys.数据表成员.ToString()).Enabled = !(mt == MemberTypes.Table);
+            this.pmMembers.GetBarItem(PMMembers.Keys.存储过程成员.ToString()).Enabled = !(mt == MemberTypes.Procedure);
+            this.pmMembers.GetBarItem(PMMembers.Keys.视图成员.ToString()).Enabled = !(mt == MemberTypes.View);
+            this.pmMembers.GetBarItem(PMMembers.Keys.自定义函数成员.ToString()).Enabled = !(mt == MemberTypes.Function);
 
             #endregion
 
@@ -1392,9 +1392,9 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             try
             {
-                Iqueryanalyzer testPluginForDataAccess = PluginManager.Plugin_Dataaccess;
-                Ipluginsqlcode testPluginForSqlscript = PluginManager.Plugin_CodeSqlscript;
-                Ipluginprogramcode testPluginForProduceMainProgram = PluginManager.Plugin_CodeProgramme;
+                IDAL.IDataaccess testPluginForDataAccess = PluginManager.Plugin_Dataaccess;
+                Pelbevex.DE.ICode.ICodeSqlscript testPluginForSqlscript = PluginManager.Plugin_CodeSqlscript;
+                Pelbevex.DE.ICode.ICodeProgramme testPluginForProduceMainProgram = PluginManager.Plugin_CodeProgramme;
             }
             catch (DEException deEx)
             {
@@ -2045,7 +2045,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 return;
 
 
-            DEConfigs.MdiParent.GenerateCode(fspsd.CheckedProcedureList, GenerateCodeModes.一般存储过程);
+            DEConfigs.MdiParent.GenerateCode(fspsd.CheckedProcedureList, GenerateCodeModes.Simple);
             fspsd.Dispose();
             fspsd = null;
         }
