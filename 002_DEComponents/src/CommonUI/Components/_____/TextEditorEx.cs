@@ -65,7 +65,7 @@ namespace Pelbevex.DE.Components
             this.txtEditor.CodeSelect = TextEditorControl.CodeType.Default;
             this.txtEditor.CustomContextMenu = true;
             this.txtEditor.Dock = DockStyle.Fill;
-            this.txtEditor.Encoding = ((System.Text.Encoding)(resources.GetObject("txtEditor.Encoding")));
+            this.txtEditor.Encoding = System.Text.Encoding.Default;
             this.txtEditor.Location = new Point(0, 0);
             this.txtEditor.Name = "txtEditor";
             this.txtEditor.ShowEOLMarkers = true;
