@@ -81,8 +81,6 @@ namespace DevExpress.XtraPrinting.Localization
 
 	public class PreviewLocalizer
 	{
-		private static PreviewLocalizer active = new PreviewLocalizer();
-		public static PreviewLocalizer Active { get { return active; } set { active = value == null ? new PreviewLocalizer() : value; } }
 		public virtual string Language { get { return "English"; } }
 		public virtual string GetLocalizedString(PreviewStringId id) { return id.ToString(); }
 	}

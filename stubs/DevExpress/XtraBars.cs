@@ -574,7 +574,6 @@ namespace DevExpress.XtraBars
 	{
 		private BarManager manager;
 		internal BarManagerItemsCollection(BarManager manager) { this.manager = manager; }
-		public BarItem this[int index] { get { return (BarItem)List[index]; } }
 		public int Add(BarItem item) { item.manager = manager; return List.Add(item); }
 		public void Remove(BarItem item) { if (List.Contains(item)) List.Remove(item); }
 	}
@@ -955,7 +954,6 @@ namespace DevExpress.XtraBars.Docking
 		{
 			base.OnControlAdded(e);
 			if (e.Control is DockPanel) UpdateTabs();
-			else if (tabStrip != null && e.Control != tabStrip && e.Control != header) UpdateTabs();
 			// 先加入的控件在 z 序里靠后、先停靠；标题与标签条要在最外侧
 			if (tabStrip != null) Controls.SetChildIndex(tabStrip, Controls.Count - 1);
 			Controls.SetChildIndex(header, Controls.Count - 1);

@@ -546,9 +546,7 @@ namespace DevExpress.XtraEditors.Controls
 
 	public class EditorButton
 	{
-		private ButtonPredefines kind;
-		public EditorButton(ButtonPredefines kind) { this.kind = kind; }
-		public ButtonPredefines Kind { get { return kind; } }
+		public EditorButton(ButtonPredefines kind) { }
 	}
 
 	public class EditorButtonCollection : CollectionBase
@@ -559,16 +557,13 @@ namespace DevExpress.XtraEditors.Controls
 	/// <summary>图像下拉项：值对应的图片序号</summary>
 	public class ImageComboBoxItem
 	{
-		private string description;
 		private object value;
 		private int imageIndex;
 		public ImageComboBoxItem(string description, object value, int imageIndex)
 		{
-			this.description = description;
 			this.value = value;
 			this.imageIndex = imageIndex;
 		}
-		public string Description { get { return description; } }
 		public object Value { get { return value; } }
 		public int ImageIndex { get { return imageIndex; } }
 	}
@@ -672,7 +667,6 @@ namespace DevExpress.XtraEditors.Repository
 
 	public class ImageComboBoxItemCollection : CollectionBase
 	{
-		public ImageComboBoxItem this[int index] { get { return (ImageComboBoxItem)List[index]; } }
 		public void AddRange(ImageComboBoxItem[] items) { foreach (ImageComboBoxItem i in items) List.Add(i); }
 	}
 

@@ -23,9 +23,7 @@ namespace DevExpress.XtraNavBar
 
 	public class NavBarLinkEventArgs : EventArgs
 	{
-		private NavBarItemLink link;
-		public NavBarLinkEventArgs(NavBarItemLink link) { this.link = link; }
-		public NavBarItemLink Link { get { return link; } }
+		public NavBarLinkEventArgs(NavBarItemLink link) { }
 	}
 
 	public class NavElement : Component

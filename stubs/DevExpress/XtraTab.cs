@@ -144,7 +144,6 @@ namespace DevExpress.XtraTabbedMdi
 
 	public class XtraMdiTabPageCollection : CollectionBase
 	{
-		public XtraMdiTabPage this[int index] { get { return (XtraMdiTabPage)List[index]; } }
 		internal int Add(XtraMdiTabPage page) { return List.Add(page); }
 		internal void Remove(XtraMdiTabPage page) { List.Remove(page); }
 	}

@@ -182,8 +182,6 @@ namespace DevExpress.XtraTreeList.Nodes
 		private TreeList owner;
 		private ArrayList list = new ArrayList();
 		internal TreeListNodes(TreeList owner) { this.owner = owner; }
-		public int Count { get { return list.Count; } }
-		public TreeListNode this[int index] { get { return (TreeListNode)list[index]; } }
 		internal void Add(TreeListNode node) { list.Add(node); owner.Items.Add(node.item); }
 		public void Clear() { list.Clear(); owner.Items.Clear(); }
 		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
