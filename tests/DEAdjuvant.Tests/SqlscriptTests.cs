@@ -5,6 +5,7 @@ using Pelbevex.DE.BLL;
 using Pelbevex.DE.IBase;
 using Pelbevex.DE.ICode;
 using Pelbevex.DE.IDAL;
+using Pelbevex.DE.Configuration;
 using Xunit;
 
 namespace DEAdjuvant.Tests
@@ -14,6 +15,12 @@ namespace DEAdjuvant.Tests
     /// </summary>
     public class SqlscriptTests : IDisposable
     {
+        //插件由配置创建：先读取配置（ConfigManager 的静态构造），程序中由 FrmMain 先读取
+        static SqlscriptTests()
+        {
+            ConfigManager.InitConfig(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+        }
+
         private readonly IDataaccess dal = PluginManager.Plugin_Dataaccess;
         private readonly ICodeSqlscript sqlscript = PluginManager.Plugin_CodeSqlscript;
         private readonly string table = "t_sqlscript_" + Guid.NewGuid().ToString("N").Substring(0, 8);
