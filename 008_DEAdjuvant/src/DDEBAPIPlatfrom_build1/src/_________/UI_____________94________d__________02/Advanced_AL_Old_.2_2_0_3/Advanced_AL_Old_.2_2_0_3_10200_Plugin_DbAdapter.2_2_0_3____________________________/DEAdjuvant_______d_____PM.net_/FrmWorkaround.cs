@@ -573,9 +573,9 @@ namespace Pelbevex.DE.DEAdjuvant
             //控件权限
             DEConfigs.MdiParent.SetMenuBarItemEnabled("T", true);   //其他菜单
 
-            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.新建工程.ToString(), true);
-            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.存储过程.ToString(), true);
             DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.查询分析器.ToString(), true);
+            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.SQL收藏.ToString(), true);
+            DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.生成代码.ToString(), true);
             DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.导出文档.ToString(), true);
 
             //其他插件
