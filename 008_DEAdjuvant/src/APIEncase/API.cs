@@ -18,6 +18,12 @@ namespace Pelbevex.APIEncase
             ProcessStartInfo info = new ProcessStartInfo(file.ToString(), parameters.ToString());
             info.UseShellExecute = true;
             info.Verb = operation.ToString();
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                //此处 Mono 的 UseShellExecute 调用 Windows 的 Kernel32 而失败：直接交给 xdg-open
+                info = new ProcessStartInfo("xdg-open", "\"" + file.ToString().Replace("\"", "\\\"") + "\"");
+                info.UseShellExecute = false;
+            }
             info.WorkingDirectory = directory.ToString();
             info.WindowStyle = showCmd == 0 ? ProcessWindowStyle.Hidden : ProcessWindowStyle.Normal;
             try

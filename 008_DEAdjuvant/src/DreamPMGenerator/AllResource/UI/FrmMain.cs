@@ -668,6 +668,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
         private void FrmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (this.frmClose) return;
             if (this.MdiChildren.Length == 0)
             {
                 e.Cancel = true;
@@ -876,6 +877,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 this.notifyIcon1.Text = this.Text;
                 this.WindowState = FormWindowState.Minimized;
                 this.ShowInTaskbar = false;
+                this.frmClose = true;
+                this.notifyIcon1.Visible = false;
                 Application.Exit();     
             }
             catch (Exception e)   

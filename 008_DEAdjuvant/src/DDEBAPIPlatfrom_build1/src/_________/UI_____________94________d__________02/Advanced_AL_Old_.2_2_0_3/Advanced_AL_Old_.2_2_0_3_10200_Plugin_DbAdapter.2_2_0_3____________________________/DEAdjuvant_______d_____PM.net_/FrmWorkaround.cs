@@ -1375,7 +1375,7 @@ namespace Pelbevex.DE.DEAdjuvant
         private void frmWorkspaceObj_Closing(object sender, CancelEventArgs e)
         {
             //用户界面不允许关闭，否则会连锁其他的窗体，诸如Sql编辑器窗体，等等。所以将此窗体设置为不允许关闭。
-            e.Cancel = true;
+            e.Cancel = !DEConfigs.MdiParent.FrmClose;
         }
 
         #endregion
