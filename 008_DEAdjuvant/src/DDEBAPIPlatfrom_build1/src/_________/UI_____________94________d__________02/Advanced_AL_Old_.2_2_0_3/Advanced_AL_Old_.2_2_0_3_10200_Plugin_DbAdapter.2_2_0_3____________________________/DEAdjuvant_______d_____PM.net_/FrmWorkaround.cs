@@ -1853,7 +1853,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 string name = "表「" + DEConfigs.Tablename + "」的结构";
                 string sts = DEUtility.CreateExplorerDocument(name, PluginManager.Plugin_CodeSqlscript.GetHtml(DEConfigs.DataColumns, DEConfigs.Tablename));
 
-                string fileName = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + @"\" + DEConfigs.Tablename + ".htm";
+                string fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), DEConfigs.Tablename + ".htm");
 
                 DEUtility.SaveFileWithoutDialog(sts, fileName);
                 DEConfigs.MdiParent.OpenWebBrowser(fileName, name, 80);
