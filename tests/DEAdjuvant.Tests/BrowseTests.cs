@@ -162,6 +162,20 @@ namespace DEAdjuvant.Tests
         }
 
         [Fact]
+        public void TableMembersWithNoTableChosenLeaveTheMembersEmpty()
+        {
+            MainFormTests.RunSta(delegate ()
+            {
+                using (FrmMain main = MainFormTests.CreateMain())
+                {
+                    FrmWorkaround workaround = OpenProject(main, string.Empty);
+                    workaround.BindObjectParms(MemberTypes.table);
+                    Assert.Empty(Texts(Find<CheckedListBoxControl>(workaround, "chkboxMembers")));
+                }
+            });
+        }
+
+        [Fact]
         public void DeletingTheChosenTableDropsItAndLogsATask()
         {
             string t = NewTable("id int");

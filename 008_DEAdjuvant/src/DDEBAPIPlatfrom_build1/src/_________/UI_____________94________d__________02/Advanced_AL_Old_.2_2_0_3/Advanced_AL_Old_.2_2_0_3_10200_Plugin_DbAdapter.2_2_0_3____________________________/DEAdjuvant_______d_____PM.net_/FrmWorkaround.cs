@@ -733,6 +733,7 @@ namespace Pelbevex.DE.DEAdjuvant
             DataSet ds = null;
             
             this.ClearMemberInfos();
+            if (this.chkboxTable.SelectedIndex < 0) return;
             if (refresh)
             {
                 ds = PluginManager.Plugin_Dataaccess.GetColumns(DEConfigs.Tablename);
