@@ -56,6 +56,8 @@ namespace Pelbevex.DE.CodeSqlscript
         /// </summary>
         public override void DeleteData()
         {
+            //正在编辑的单元格先结束编辑，否则其值会写到删除后的当前行
+            grid.EndEdit();
             List<DataRow> rows = new List<DataRow>();
             foreach (DataGridViewCell cell in grid.SelectedCells)
             {

@@ -290,6 +290,8 @@ namespace Pelbevex.DE.CodeSqlscript
 
         public override void DelSelected()
         {
+            //正在编辑的单元格先结束编辑，否则其值会写到删除后的当前行
+            grid.EndEdit();
             foreach (DataRow row in SelectedRows())
             {
                 row.Delete();

@@ -138,8 +138,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 string name = InputTableName("保存数据表");
                 if (name.Length == 0) return;
                 tableDesign.Table = name;
-                SetSerializePath();
             }
+            SetSerializePath();
             try
             {
                 string sql = tableDesign.GetModifyTableSQL();
