@@ -128,6 +128,32 @@ namespace DEAdjuvant.Tests
                         r => r["Name"] + " " + r["Types"] + " " + r["Primarykey"])));
                     Assert.Equal(table, design.Table);
                     Assert.Contains(table, MainPageTables(main));
+                    //保存后为已有的表：没有更改时不执行空的脚本
+                    design.保存数据表();
+                    Assert.Contains("数据表「" + table + "」的结构没有更改。", Output(main));
+                }
+            });
+        }
+
+        [Fact]
+        public void NewTableThatMariaDBRefusesIsReportedAndNotCreated()
+        {
+            RunSta(delegate ()
+            {
+                using (FrmMain main = CreateMain())
+                {
+                    main.创建表();
+                    FrmTableDesign design = Child<FrmTableDesign>(main);
+                    AbstractTableDesign control = Find<AbstractTableDesign>(design);
+                    design.插入列();
+                    design.插入列();
+                    DataGridView grid = (DataGridView)control.DesignControl;
+                    grid.Rows[1].Cells["Name"].Value = grid.Rows[0].Cells["Name"].Value;   //列名重复
+                    control.Table = table;
+                    design.保存数据表();
+
+                    Assert.Contains("Sorry，保存数据表「" + table + "」失败", Output(main));
+                    Assert.DoesNotContain(table, MainPageTables(main));
                 }
             });
         }
