@@ -24,4 +24,4 @@ SQL
 EXE=008_DEAdjuvant/bin/Debug/net48/DEAdjuvant.exe
 [ -f "$EXE" ] || dotnet build DEAdjuvant.sln
 cd "$(dirname "$EXE")"
-if [ -n "$DISPLAY" ]; then exec mono DEAdjuvant.exe; else exec xvfb-run -a mono DEAdjuvant.exe; fi
+if [ -n "$DISPLAY" ]; then exec mono DEAdjuvant.exe; else MONO_WINFORMS_XIM_STYLE=disabled exec xvfb-run -a mono DEAdjuvant.exe; fi
