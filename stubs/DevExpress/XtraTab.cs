@@ -58,7 +58,12 @@ namespace DevExpress.XtraTab
 		}
 
 		public void AddRange(XtraTabPage[] pages) { foreach (XtraTabPage p in pages) Add(p); }
-		public void RemoveAt(int index) { Inner.RemoveAt(index); }
+		/// <summary>移除选中的页前先选中前一页（Mono 的 TabControl 移除含焦点的选中页时重绘越界）</summary>
+		public void RemoveAt(int index)
+		{
+			if (index == owner.SelectedIndex && index > 0) owner.SelectedIndex = index - 1;
+			Inner.RemoveAt(index);
+		}
 		public IEnumerator GetEnumerator() { return Inner.GetEnumerator(); }
 	}
 

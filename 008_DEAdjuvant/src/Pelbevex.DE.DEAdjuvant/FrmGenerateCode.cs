@@ -246,7 +246,7 @@ namespace Pelbevex.DE.DEAdjuvant
 					try
 					{
 						path = DESchemes.CurrentScheme.Projectpath(item.Caption).Trim();
-						if (!path.EndsWith(@"\")) path += @"\";
+						if (!path.EndsWith("/")) path += "/";
 
 						fileName = item.ClassName.Trim() + PluginManager.Plugin_CodeProgramme.FileExtension;
 
@@ -306,6 +306,7 @@ namespace Pelbevex.DE.DEAdjuvant
 		private void CreateControls(CodeTypes codeType, List<ParmGenerateCode> generateCodeList)
 		{
 			int i = 0;
+			if (dlg != null) { dlg.Dispose(); dlg = null; }
 
 			foreach (ParmGenerateCode item in generateCodeList)
 			{
@@ -321,6 +322,7 @@ namespace Pelbevex.DE.DEAdjuvant
 				if (xtraTabControl1.TabPages.Count <= i) break;
 
 				XtraTabPage tp = xtraTabControl1.TabPages[i];
+				tp.Text = generateCodeList[i].Caption.Trim();
 
 				TextEditorEx etc = (TextEditorEx)tp.Controls[0];
 
@@ -400,8 +402,8 @@ namespace Pelbevex.DE.DEAdjuvant
 			pmCode.GetBarItem(PMCode.Keys.Cut.ToString()).Enabled = tec.CopyCutEnabled;
 			pmCode.GetBarItem(PMCode.Keys.Paste.ToString()).Enabled = tec.PasteEnabled;
 
-			pmCode.GetBarItem(PMCode.Keys.另存为.ToString()).Enabled = codeProgramme;
 			pmCode.GetBarItem(PMCode.Keys.写入工程.ToString()).Enabled = codeProgramme;
+			pmCode.GetBarItem(PMCode.Keys.载入代码.ToString()).Enabled = codeProgramme;
 		}
 
 		private void FrmGenerateCode_FormClosed(object sender, FormClosedEventArgs e)
@@ -425,7 +427,7 @@ namespace Pelbevex.DE.DEAdjuvant
 				string caption = te.Tag.ToString();
 
 				path = DESchemes.CurrentScheme.Projectpath(caption).Trim();
-				if (!path.EndsWith(@"\")) path += @"\";
+				if (!path.EndsWith("/")) path += "/";
 
 				fileName = BIUtility.GetParmGenerateCode(caption,
 					PluginManager.Plugin_CodeProgramme.GenerateCodeList).ClassName.Trim() + PluginManager.Plugin_CodeProgramme.FileExtension;
@@ -461,7 +463,7 @@ namespace Pelbevex.DE.DEAdjuvant
 					return;
 				}
 
-				if (!path.EndsWith(@"\")) path += @"\";
+				if (!path.EndsWith("/")) path += "/";
 
 				path += BIUtility.GetParmGenerateCode(caption,
 					PluginManager.Plugin_CodeProgramme.GenerateCodeList).ClassName.Trim() + PluginManager.Plugin_CodeProgramme.FileExtension;

@@ -184,7 +184,7 @@ namespace Pelbevex.DE.DEAdjuvant
             string filepath = string.Empty;
             string error = string.Empty;
 
-            string tempPath = System.IO.Path.GetTempPath() + "\\" + DateTime.Now.Ticks.ToString();
+            string tempPath = System.IO.Path.GetTempPath() + "/" + DateTime.Now.Ticks.ToString();
             System.IO.Directory.CreateDirectory(tempPath);
             SortedList<string, string> slBittyCodes = new SortedList<string, string>();
 
@@ -258,10 +258,10 @@ namespace Pelbevex.DE.DEAdjuvant
 
                         if (fileContent.Trim().Length > 0)
                         {//写入文件
-                            if (!System.IO.Directory.Exists(tempPath + "\\" + genCode.Caption))
-                                System.IO.Directory.CreateDirectory(tempPath + "\\" + genCode.Caption);
+                            if (!System.IO.Directory.Exists(tempPath + "/" + genCode.Caption))
+                                System.IO.Directory.CreateDirectory(tempPath + "/" + genCode.Caption);
 
-                            filepath = tempPath + "\\" + genCode.Caption + "\\" + genCode.ClassName + PluginManager.Plugin_CodeProgramme.FileExtension;
+                            filepath = tempPath + "/" + genCode.Caption + "/" + genCode.ClassName + PluginManager.Plugin_CodeProgramme.FileExtension;
                             DEUtility.SaveFileWithoutDialog(fileContent, filepath);
 
                             progressValue = preProgressValue + (int)(tmpValue * (CompletedTable * PluginManager.Plugin_CodeProgramme.GenerateCodeList.Count + fileIndex));
@@ -282,11 +282,11 @@ namespace Pelbevex.DE.DEAdjuvant
                 tmpValue = (float)(100 - preProgressValue) / fileNumbers;
                 foreach (ParmGenerateCode genCode in PluginManager.Plugin_CodeProgramme.GenerateCodeList)
                 {
-                    string currentdir = tempPath + "\\" + genCode.Caption;
+                    string currentdir = tempPath + "/" + genCode.Caption;
                     foreach (string file in System.IO.Directory.GetFiles(currentdir))
                     {
-                        System.IO.File.Copy(file, DESchemes.CurrentScheme.Projectpath(genCode.Caption) + "\\" + System.IO.Path.GetFileName(file), true);
-                        DEUtility.AddToProj(DESchemes.CurrentScheme.Projectpath(genCode.Caption) + "\\" + System.IO.Path.GetFileName(file));
+                        System.IO.File.Copy(file, DESchemes.CurrentScheme.Projectpath(genCode.Caption) + "/" + System.IO.Path.GetFileName(file), true);
+                        DEUtility.AddToProj(DESchemes.CurrentScheme.Projectpath(genCode.Caption) + "/" + System.IO.Path.GetFileName(file));
 
                         progressValue = preProgressValue + (int)(tmpValue * CompletedTable);
                         SendMessages("正在保存文件「" + System.IO.Path.GetFileName(file) + "」...", progressValue);
