@@ -18,7 +18,7 @@ namespace DEAdjuvant.Tests
     /// </summary>
     public class MainFormTests
     {
-        private static void RunSta(ThreadStart body)
+        internal static void RunSta(ThreadStart body)
         {
             Exception error = null;
             Thread thread = new Thread(delegate ()
@@ -32,7 +32,7 @@ namespace DEAdjuvant.Tests
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
-        private static FrmMain CreateMain()
+        internal static FrmMain CreateMain()
         {
             FieldInfo sharedMemory = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.Program").GetField("sharedMemory");
             if (sharedMemory.GetValue(null) == null)

@@ -596,6 +596,8 @@ namespace Pelbevex.DE.DEAdjuvant
             }
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(projFile);
+            //SDK 风格的工程默认编译目录下的全部 .cs 文件，再加入即重复
+            if (xmldoc.DocumentElement.HasAttribute("Sdk") && xmldoc.InnerXml.IndexOf("<EnableDefaultCompileItems>false", StringComparison.OrdinalIgnoreCase) < 0) return;
             foreach (XmlNode refernceNode in xmldoc.DocumentElement.ChildNodes)
             {
                 if (refernceNode.Name.Trim() == "ItemGroup")
