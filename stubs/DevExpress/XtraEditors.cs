@@ -436,7 +436,9 @@ namespace DevExpress.XtraEditors
 		public int Add(CheckedListBoxItem item)
 		{
 			item.owner = owner;
-			return owner.BaseItems.Add(item, item.initial);
+			int index = owner.BaseItems.Add(item, item.initial);
+			owner.Invalidate();   //Mono 不一定重绘选中项之后加入即勾选的项
+			return index;
 		}
 
 		public int Add(object value, bool isChecked)
