@@ -716,7 +716,7 @@ namespace DevExpress.XtraEditors.Repository
 		private PopupContainerControl popupControl;
 		public bool CloseOnLostFocus { get { return closeOnLostFocus; } set { closeOnLostFocus = value; } }
 		public bool CloseOnOuterMouseClick { get { return closeOnOuterMouseClick; } set { closeOnOuterMouseClick = value; } }
-		public PopupContainerControl PopupControl { get { return popupControl; } set { popupControl = value; } }
+		public PopupContainerControl PopupControl { get { return popupControl; } set { popupControl = value; if (value != null) value.Visible = false; } }
 	}
 
 	public class RepositoryItemCheckEdit : RepositoryItem

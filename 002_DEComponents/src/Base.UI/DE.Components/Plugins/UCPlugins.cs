@@ -227,11 +227,11 @@ namespace Pelbevex.DE.Components
 
                 //开始检测是否为合法的插件
                 pluginFullPath = fileDialog.FileName;
-                pluginDefaultPath = Application.StartupPath + @"\" + ConfigManager.PluginPath.Trim();
+                pluginDefaultPath = Path.Combine(Application.StartupPath, ConfigManager.PluginPath.Trim());
                 //将文件拷贝到默认的文件目录下
                 if (pluginDefaultPath != Path.GetDirectoryName(pluginFullPath).Trim())
                 {
-                    pluginNewFullPath = pluginDefaultPath + @"\" + Path.GetFileName(pluginFullPath);
+                    pluginNewFullPath = Path.Combine(pluginDefaultPath, Path.GetFileName(pluginFullPath));
 
                     if (File.Exists(pluginNewFullPath))
                     {

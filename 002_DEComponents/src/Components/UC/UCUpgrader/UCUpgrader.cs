@@ -64,7 +64,7 @@ namespace Pelbevex.DE.Components
             if (rgModes.SelectedIndex < 0)
                 return;
             UpgraderModes mode = (UpgraderModes)rgModes.Properties.Items[rgModes.SelectedIndex].Value;
-            ConfigManager.SaveAppSettings(ConfigManager.AppSettingsKey_UpgraderMode, mode.ToString());
+            ConfigManager.SaveAppSettings(ConfigManager.AppSettingsKey_UpgraderMode, ((int)mode).ToString());
             if (UpgraderModesChanged != null)
                 UpgraderModesChanged(this, EventArgs.Empty);
         }

@@ -1,0 +1,417 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using DevExpress.LookAndFeel;
+using DevExpress.XtraEditors;
+using DevExpress.XtraTreeList;
+using Pelbevex.APIEncase;
+using Pelbevex.DE.Common;
+using Pelbevex.DE.Components;
+using Pelbevex.DE.Configuration;
+using Pelbevex.DE.DEAdjuvant;
+using Xunit;
+
+namespace DEAdjuvant.Tests
+{
+    /// <summary>
+    /// 系统配置（issue 13）：方案、插件管理、界面风格与升级模式，经 FrmMain 打开的 FrmConfig 与主菜单。
+    /// 配置写入临时副本；共享的静态状态（方案、插件、事件、外观）在测试后还原。
+    /// </summary>
+    public class SettingsTests
+    {
+        private const string Caption = " -- .net项目开发工具(V2.2.0.3)";
+        private static readonly Type DEConfigs = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.DEConfigs");
+
+        /// <summary>程序弹出的模态框：消息框记下文字并答「是」；打开文件框选 FileToOpen 并按「打开」</summary>
+        private sealed class Answerer : IDisposable
+        {
+            public readonly List<string> Messages = new List<string>();
+            public string FileToOpen;
+            private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+
+            public Answerer()
+            {
+                timer.Interval = 20;
+                timer.Tick += new EventHandler(Tick);
+                timer.Start();
+            }
+
+            private void Tick(object sender, EventArgs e)
+            {
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                {
+                    Form form = Application.OpenForms[i];
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FieldInfo owner = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (!form.Visible) continue;
+                    if (text != null)
+                    {
+                        Messages.Add((string)text.GetValue(form));
+                        form.DialogResult = DialogResult.Yes;
+                    }
+                    else if (owner != null && owner.GetValue(form) is FileDialog)
+                    {
+                        // Mono 的文件框：在「文件名」框里填上完整路径，按「打开」
+                        Control(owner.GetValue(form), "fileNameComboBox").Text = FileToOpen;
+                        ((Button)Control(owner.GetValue(form), "openSaveButton")).PerformClick();
+                    }
+                }
+            }
+
+            private static Control Control(object dialog, string field)
+            {
+                return (Control)typeof(FileDialog).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            }
+
+            public void Dispose() { timer.Dispose(); }
+        }
+
+        private static void WithMain(Action<FrmMain, string, Answerer> body, params string[] extraSchemes)
+        {
+            Exception error = null;
+            Thread thread = new Thread(delegate ()
+            {
+                try { WithMainOnSta(body, extraSchemes); }
+                catch (Exception e) { error = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        private static void WithMainOnSta(Action<FrmMain, string, Answerer> body, string[] extraSchemes)
+        {
+            string paintStyle = ConfigManager.PaintStyle;       // 先载入配置
+            UpgraderModes upgraderMode = ConfigManager.UpgraderMode;
+            string configPath = ConfigManager.ConfigPath;
+            // Mono 的 OpenExeConfiguration 取 AppDomain 的配置文件：指向临时副本
+            AppDomainSetup setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AppDomain.CurrentDomain, null);
+            string appConfig = setup.ConfigurationFile, path = Path.GetTempFileName();
+            File.Copy(appConfig, path, true);
+            setup.ConfigurationFile = path;
+            List<Scheme> schemes = new List<Scheme>(DESchemes.SchemeList);
+            List<bool> defaults = schemes.ConvertAll(s => s.IsDefault);
+            List<ParmPluginsinfo>[] plugins = { DEPlugins.DataaccessList, DEPlugins.CodesqlscriptList, DEPlugins.CodeprogrammeList, DEPlugins.CodeotherList };
+            List<ParmPluginsinfo>[] saved = Array.ConvertAll(plugins, l => new List<ParmPluginsinfo>(l));
+            FieldInfo schemeChanged = typeof(DESchemes).GetField("SchemeChanged", BindingFlags.NonPublic | BindingFlags.Static);
+            FieldInfo pluginChanged = typeof(DEPlugins).GetField("PluginChanged", BindingFlags.NonPublic | BindingFlags.Static);
+            object schemeHandlers = schemeChanged.GetValue(null), pluginHandlers = pluginChanged.GetValue(null);
+            PropertyInfo[] mdi = { DEConfigs.GetProperty("MdiParent"), DEConfigs.GetProperty("Workaround") };
+            object[] mdiForms = Array.ConvertAll(mdi, p => p.GetValue(null, null));
+            try
+            {
+                // 先前测试的主窗体已释放，但仍挂在静态事件上
+                schemeChanged.SetValue(null, null);
+                pluginChanged.SetValue(null, null);
+                mdi[1].SetValue(null, null, null);
+                DESchemes.SchemeList.AddRange(Array.ConvertAll(extraSchemes, CopyOfCurrent));
+                FieldInfo sharedMemory = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.Program").GetField("sharedMemory");
+                if (sharedMemory.GetValue(null) == null)
+                {
+                    sharedMemory.SetValue(null, MemoryMappedFile.CreateMMF("Local\\sharedMemory_DEAdjuvant.Tests", MemoryMappedFile.FileAccess.ReadWrite, 8));
+                }
+                using (FrmMain main = new FrmMain())
+                using (Answerer answers = new Answerer())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    ConfigManager.InitConfig(path);
+                    body(main, path, answers);
+                }
+            }
+            finally
+            {
+                ConfigManager.SaveAppSettings(ConfigManager.AppSettingsKey_PaintStyle, paintStyle);
+                ConfigManager.SaveAppSettings(ConfigManager.AppSettingsKey_UpgraderMode, ((int)upgraderMode).ToString());
+                LookAndFeelDesigner.Instance.SetPaintStyle(paintStyle);
+                setup.ConfigurationFile = appConfig;
+                DESchemes.SchemeList.Clear();
+                DESchemes.SchemeList.AddRange(schemes);
+                for (int i = 0; i < schemes.Count; i++) schemes[i].IsDefault = defaults[i];
+                for (int i = 0; i < plugins.Length; i++) { plugins[i].Clear(); plugins[i].AddRange(saved[i]); }
+                schemeChanged.SetValue(null, schemeHandlers);
+                pluginChanged.SetValue(null, pluginHandlers);
+                for (int i = 0; i < mdi.Length; i++) mdi[i].SetValue(null, mdiForms[i], null);
+                ConfigManager.InitConfig(configPath);
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>窗体上（导航条、菜单、工具栏）文字为 text 的项</summary>
+        private static ToolStripItem Item(Control root, string text)
+        {
+            foreach (Control c in root.Controls)
+            {
+                ToolStripItem found = c is ToolStrip ? Item(((ToolStrip)c).Items, text) : null;
+                if (found == null) found = Item(c, text);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static ToolStripItem Item(ToolStripItemCollection items, string text)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                if (item.Text.Trim() == text) return item;
+                ToolStripItem found = item is ToolStripDropDownItem ? Item(((ToolStripDropDownItem)item).DropDownItems, text) : null;
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        private static void Click(Control root, string text)
+        {
+            ToolStripItem item = Item(root, text);
+            Assert.NotNull(item);
+            item.PerformClick();
+        }
+
+        private static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true)[0];
+        }
+
+        private static XmlNode Node(string config, string xpath)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(config);
+            return doc.SelectSingleNode(xpath);
+        }
+
+        private static XmlNode SchemeNode(string config, string name)
+        {
+            return Node(config, "/configuration/DESchemes/Scheme[@name='" + name + "']");
+        }
+
+        private static string AppSetting(string config, string key)
+        {
+            return Node(config, "/configuration/appSettings/add[@key='" + key + "']/@value").Value;
+        }
+
+        private static Scheme CopyOfCurrent(string name)
+        {
+            Scheme current = DESchemes.CurrentScheme, copy = new Scheme();
+            copy.Name = name;
+            copy.Remark_Description = "settings test";
+            copy.DataBase_ConnectionString = current.DataBase_ConnectionString;
+            copy.Handlers_DataAccess_PluginsID = current.Handlers_DataAccess_PluginsID;
+            copy.Handlers_CodeSQLScript_PluginsID = current.Handlers_CodeSQLScript_PluginsID;
+            copy.Handlers_CodeProgramme_PluginsID = current.Handlers_CodeProgramme_PluginsID;
+            return copy;
+        }
+
+        /// <summary>系统配置里「创建一个新方案」，填上名称、备注、三个插件、各层的写入路径与数据库连接</summary>
+        private static UCSchemeManager NewScheme(FrmConfig config, string name, string projectPath)
+        {
+            Click(config, "创建一个新方案");
+            UCSchemeManager page = Find<UCSchemeManager>(config, "UCSchemeManager");
+            Find<TextEdit>(page, "txtName").Text = name;
+            Find<MemoEdit>(page, "txtDescription").Text = "settings test";
+            Find<ComboBoxEdit>(page, "comDataaccess").SelectedIndex = 0;
+            Find<ComboBoxEdit>(page, "comCodeSQLScript").SelectedIndex = 0;
+            Find<ComboBoxEdit>(page, "comCodeProgramme").SelectedIndex = 0;
+            foreach (Control c in Find<Control>(page, "gcPath").Controls)
+            {
+                if (c is TextEdit) c.Text = projectPath;
+            }
+            Find<ComboBoxEdit>(page, "txtDBConnstring").Text = DESchemes.CurrentScheme.DataBase_ConnectionString;
+            return page;
+        }
+
+        [Fact]
+        public void SchemeSavedAsDefaultIsWrittenAndReloadsTheMainPageOnIt()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                string projectPath = Path.GetTempPath().TrimEnd('/');
+                main.CreateNewProject();
+                using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGSchemes))
+                {
+                    frm.Show();
+                    UCSchemeManager page = NewScheme(frm, "SettingsNew", projectPath);
+                    Find<CheckEdit>(page, "chkApply").Checked = true;
+
+                    Find<SimpleButton>(page, "btSave").PerformClick();
+
+                    Assert.Equal(new string[] { "你将要保存当前方案，是否确定？", "ok，方案保存成功。" }, answers.Messages);
+                    Assert.Equal("SettingsNew", DESchemes.CurrentScheme.Name);
+                    XmlNode saved = SchemeNode(config, "SettingsNew");
+                    Assert.Equal("True", saved.Attributes["default"].Value);
+                    Assert.Equal(projectPath, saved.SelectSingleNode("ProjectPath/add[@key='Model']/@value").Value);
+                    Assert.Equal("<数据库>.Model", saved.SelectSingleNode("Namespace/add[@key='Model']/@value").Value);
+                    Assert.Equal("False", SchemeNode(config, "MariaDB").Attributes["default"].Value);
+                    Assert.Equal("SettingsNew" + Caption, main.Text);
+                    Assert.NotNull(Item(main, "SettingsNew"));
+                    Form workaround = Array.Find(main.MdiChildren, f => f is FrmWorkaround);
+                    Assert.True(workaround.Enabled);
+                    Assert.NotNull(Item(frm, "2. SettingsNew"));
+                }
+            });
+        }
+
+        [Fact]
+        public void SchemeWithAMissingProjectPathIsRefusedAndNotSaved()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGSchemes))
+                {
+                    frm.Show();
+                    UCSchemeManager page = NewScheme(frm, "SettingsRefused", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+
+                    Find<SimpleButton>(page, "btSave").PerformClick();
+
+                    Assert.Equal(new string[] { "「代码写入路径--Model」的路径不存在。" }, answers.Messages);
+                    Assert.Null(SchemeNode(config, "SettingsRefused"));
+                    Assert.Single(DESchemes.SchemeList);
+                }
+            });
+        }
+
+        [Fact]
+        public void TestConnectionAnswersForAGoodAndABadConnectionString()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGSchemes))
+                {
+                    frm.Show();
+                    UCSchemeManager page = NewScheme(frm, "SettingsConnect", Path.GetTempPath());
+                    Find<SimpleButton>(page, "btDBConnection").PerformClick();
+                    Find<ComboBoxEdit>(page, "txtDBConnstring").Text = DESchemes.CurrentScheme.DataBase_ConnectionString.Replace("Password=", "Password=wrong");
+                    Find<SimpleButton>(page, "btDBConnection").PerformClick();
+
+                    Assert.Equal(2, answers.Messages.Count);
+                    Assert.Equal("ok，数据库连接成功!", answers.Messages[0]);
+                    Assert.StartsWith("Sorry，数据库连接失败", answers.Messages[1]);
+                }
+            });
+        }
+
+        [Fact]
+        public void DeletingASchemeRemovesItFromTheConfigAndItsPage()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGSchemes))
+                {
+                    frm.Show();
+                    Click(frm, "2. SettingsDeleted");
+                    UCSchemeManager page = Find<UCSchemeManager>(frm, "UCSchemeManager");
+                    Assert.Equal("SettingsDeleted", page.CurrentScheme.Name);
+
+                    Find<SimpleButton>(page, "btDelete").PerformClick();
+
+                    Assert.Equal(new string[] { "你将要删除当前方案，是否确定？" }, answers.Messages);
+                    Assert.Null(DESchemes.SchemeList.Find(s => s.Name == "SettingsDeleted"));
+                    Assert.Null(SchemeNode(config, "SettingsDeleted"));
+                    Assert.NotNull(SchemeNode(config, "MariaDB"));
+                    Assert.True(page.IsDisposed);
+                    Assert.Null(Item(frm, "2. SettingsDeleted"));
+                    Assert.Equal("MariaDB" + Caption, main.Text);
+                }
+            }, "SettingsDeleted");
+        }
+
+        [Fact]
+        public void SchemeChosenInTheMainMenuIsSavedAndTheMainPageOpensOnIt()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                Click(main, "SettingsOther");
+
+                Assert.Equal("SettingsOther", DESchemes.CurrentScheme.Name);
+                Assert.Equal("True", SchemeNode(config, "SettingsOther").Attributes["default"].Value);
+                Assert.Equal("False", SchemeNode(config, "MariaDB").Attributes["default"].Value);
+                Assert.Equal("SettingsOther" + Caption, main.Text);
+                Assert.Contains(main.MdiChildren, f => f is FrmWorkaround);
+                Assert.Empty(answers.Messages);
+            }, "SettingsOther");
+        }
+
+        [Fact]
+        public void PluginManagerRemovesAndInstallsTheOtherCodePluginAndTheMenuFollows()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+                Directory.CreateDirectory(folder);
+                answers.FileToOpen = Path.Combine(folder, "DE.CodeOther.dll");
+                File.Copy(Path.Combine(ConfigManager.PluginPath, "DE.CodeOther.dll"), answers.FileToOpen);
+                try
+                {
+                    using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGPlugins))
+                    {
+                        frm.Show();
+                        Click(frm, "生成其它代码");
+                        UCPlugins page = Find<UCPlugins>(frm, "UCPlugins");
+                        TreeList tree = Find<TreeList>(page, "treeList1");
+                        tree.Items[0].Selected = true;
+
+                        page.PluginRemove();
+                        Assert.Empty(DEPlugins.CodeotherList);
+                        Assert.Null(Node(config, "//DEPlugins/CodeOther/add"));
+                        Assert.Null(Item(main, "HTML 录入表单"));
+
+                        page.PluginSetup();
+                        ParmPluginsinfo installed = Assert.Single(DEPlugins.CodeotherList);
+                        Assert.Equal("Pelbevex.DE.CodeOther.HtmlForm", installed.FullClassName);
+                        Assert.Equal("DE.CodeOther", installed.AssemblyName);
+                        Assert.Equal("Pelbevex.DE.CodeOther.HtmlForm,DE.CodeOther", Node(config, "//DEPlugins/CodeOther/add[@id='" + installed.ID + "']/@type").Value);
+                        Assert.Single(tree.Items);
+                        Assert.Equal(new string[] { "你将要删除当前选择的插件，是否确定？", "ok，已成功删除当前插件。",
+                            "在插件目录下发现同名文件「DE.CodeOther.dll」，是否覆盖？", "ok，插件已经安装成功。" }, answers.Messages);
+                    }
+                    Assert.NotNull(Item(main, "HTML 录入表单"));
+                }
+                finally
+                {
+                    Directory.Delete(folder, true);
+                }
+            });
+        }
+
+        [Fact]
+        public void PaintStyleChosenInTheMenuIsAppliedAndSaved()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                Click(main, "Skin: Caramel");
+
+                Assert.Equal("Skin: Caramel", ConfigManager.PaintStyle);
+                Assert.Equal("Skin: Caramel", AppSetting(config, ConfigManager.AppSettingsKey_PaintStyle));
+                UserLookAndFeel lookAndFeel = LookAndFeelDesigner.Instance.DefaultLookAndFeelObj.LookAndFeel;
+                Assert.Equal(LookAndFeelStyle.Skin, lookAndFeel.Style);
+                Assert.Equal("Caramel", lookAndFeel.SkinName);
+            });
+        }
+
+        [Fact]
+        public void UpgradeModeChosenOnTheUpgradePageIsSavedAsANumberAndShownInTheStatusBar()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGConfigs))
+                {
+                    frm.OpenUpgraderForm();
+                    frm.Show();
+                    RadioGroup modes = Find<RadioGroup>(frm, "rgModes");
+                    Assert.Equal(1, modes.SelectedIndex);
+
+                    modes.SelectedIndex = 0;
+
+                    Assert.Equal(UpgraderModes.Auto, ConfigManager.UpgraderMode);
+                    Assert.Equal("0", AppSetting(config, ConfigManager.AppSettingsKey_UpgraderMode));
+                    Assert.True(main.StateBar.SoftAutoUpdate);
+                }
+            });
+        }
+    }
+}
