@@ -696,7 +696,7 @@ namespace Pelbevex.DE.DEAdjuvant
                         break;
                 }
 
-                DEConfigs.SqlManager.BindEditor(codes, dataColumns.Copy(), DEConfigs.SchemePath + "\\" + currentTablename + ".xml", parmGenerateProcedure.SPType, procedureName, execMode, txtDescription.Text);
+                DEConfigs.SqlManager.BindEditor(codes, dataColumns.Copy(), DEConfigs.SchemePath + "/" + currentTablename + ".xml", parmGenerateProcedure.SPType, procedureName, execMode, txtDescription.Text);
 
                 //创建完成提示
                 outputString = "ok，已成功创建存储过程「" + procedureName + "」的代码。";
@@ -1302,7 +1302,7 @@ namespace Pelbevex.DE.DEAdjuvant
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddRange(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) }); //原图不在源码中：空白占位图
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "blank.gif");
             this.imageList1.Images.SetKeyName(1, "Security.png");

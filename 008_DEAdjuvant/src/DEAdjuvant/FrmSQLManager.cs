@@ -369,7 +369,7 @@ namespace Pelbevex.DE.DEAdjuvant
 						DEConfigs.Workaround.BindDBFunctions();
 						break;
 				}
-				if (objname.Trim().ToLower() == sql_Name.Trim().ToLower()) {
+				if (this.sql_DataColumns != null && objname.Trim().ToLower() == sql_Name.Trim().ToLower()) {
 					DEUtility.SaveParms(this.sql_DataColumns, this.sql_FilePath, this.sql_Type, this.sql_Name, this.sql_ExecMode, this.sql_Description);
 				}
 				if (this.sql_DataColumns != null) {

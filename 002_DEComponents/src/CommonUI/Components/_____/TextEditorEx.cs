@@ -219,7 +219,7 @@ namespace Pelbevex.DE.Components
         /// </summary>
         public bool PasteEnabled
         {
-            get { return Clipboard.GetDataObject().GetDataPresent(DataFormats.Text); }
+            get { return Clipboard.ContainsText(); }
         }
 
         /// <summary>
