@@ -1,0 +1,305 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Pelbevex.APIEncase;
+using Pelbevex.DE.BLL;
+using Pelbevex.DE.Configuration;
+using Pelbevex.DE.Components;
+using Pelbevex.DE.DEAdjuvant;
+using Pelbevex.DE.IBase;
+using Pelbevex.DE.IDAL;
+using Xunit;
+
+namespace DEAdjuvant.Tests
+{
+    /// <summary>
+    /// SQL 工具：存储过程向导、SQL操作平台、查询分析器与SQL收藏，经由 FrmMain 打开（需要 ./start.sh db 准备的数据库）
+    /// </summary>
+    public class SqlToolsTests
+    {
+        private static IDataaccess Dal
+        {
+            get
+            {
+                Assert.NotEmpty(ConfigManager.PluginPath);
+                return PluginManager.Plugin_Dataaccess;
+            }
+        }
+
+        private static void RunSta(ThreadStart body)
+        {
+            Exception error = null;
+            Thread thread = new Thread(delegate ()
+            {
+                try { body(); }
+                catch (Exception e) { error = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        private static PropertyInfo Config(string name)
+        {
+            return typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.DEConfigs").GetProperty(name, BindingFlags.Static | BindingFlags.Public);
+        }
+
+        /// <summary>
+        /// 如 Program 所建的主窗体；上一个主窗体留下的平台与分析器引用先清掉
+        /// </summary>
+        private static FrmMain CreateMain()
+        {
+            FieldInfo sharedMemory = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.Program").GetField("sharedMemory");
+            if (sharedMemory.GetValue(null) == null)
+            {
+                sharedMemory.SetValue(null, MemoryMappedFile.CreateMMF("Local\\sharedMemory_DEAdjuvant.Tests", MemoryMappedFile.FileAccess.ReadWrite, 8));
+            }
+            Config("SqlManager").SetValue(null, null, null);
+            Config("Isqlw").SetValue(null, null, null);
+            FrmMain main = new FrmMain();
+            main.Show();
+            Application.DoEvents();
+            return main;
+        }
+
+        private static T Child<T>(FrmMain main) where T : Form
+        {
+            foreach (Form form in main.MdiChildren)
+            {
+                if (form is T) return (T)form;
+            }
+            throw new Exception(typeof(T).Name + " 未打开");
+        }
+
+        private static Control Find(Control root, string name)
+        {
+            return root.Controls.Find(name, true)[0];
+        }
+
+        private static T FindType<T>(Control root) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                if (c is T) return (T)c;
+                T found = FindType<T>(c);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 处理消息直到条件成立（执行与刷新在后台线程中进行，结果 Invoke 回界面）
+        /// </summary>
+        private static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "等待超时");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static bool Listed(CheckedListBoxControl list, string text)
+        {
+            for (int i = 0; i < list.Items.Count; i++)
+            {
+                if (list.Items[i].Value.ToString() == text) return true;
+            }
+            return false;
+        }
+
+        private static string NewTable()
+        {
+            string table = "sqlt_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Assert.True(Dal.ExecuteNonQuery("CREATE TABLE " + table + " (id int AUTO_INCREMENT PRIMARY KEY, name varchar(20) NOT NULL);"
+                + " INSERT INTO " + table + " (name) VALUES ('甲'), ('乙')", false));
+            return table;
+        }
+
+        [Fact]
+        public void WizardInsertExecutedInThePlatformIsCreatedListedAndReopenedWithItsSettings()
+        {
+            string table = NewTable();
+            string procedure = "UP_Ins_" + table;
+            string settings = null;
+            try
+            {
+                RunSta(delegate ()
+                {
+                    using (FrmMain main = CreateMain())
+                    {
+                        main.CreateNewProject();
+                        FrmWorkaround workaround = Child<FrmWorkaround>(main);
+                        workaround.BindDBTables(table);
+                        workaround.CreateProcedure_Insert();
+
+                        FrmProcedure wizard = Child<FrmProcedure>(main);
+                        Assert.Equal(" 创建「" + procedure + "」", wizard.Text);
+                        ((ComboBoxEdit)Find(wizard, "comCommand")).SelectedItem = ExecModes.ExecuteScalar;
+                        Find(wizard, "txtDescription").Text = "新增";
+                        ((Button)Find(wizard, "btOk")).PerformClick();
+
+                        FrmSQLManager platform = Child<FrmSQLManager>(main);
+                        Assert.Contains("PROCEDURE `" + procedure + "`", platform.SqlEditor.Text);
+                        platform.执行();
+                        Until(delegate () { return Find(main, "txtOutput").Text.Contains("命令已成功完成"); });
+                        CheckedListBoxControl procedures = (CheckedListBoxControl)Find(workaround, "chkboxProcedure");
+                        Until(delegate () { return Listed(procedures, procedure); });
+
+                        Assert.Contains(Dal.GetProcedures(table, string.Empty), delegate (ParmGenerateProcedure p) { return p.Name == procedure; });
+                        settings = (string)Config("ProcedurePath").GetValue(null, null);
+                        Assert.Contains("Name=\"" + procedure + "\"", File.ReadAllText(settings));
+
+                        //重新编辑：类型、执行方式与说明照旧
+                        wizard.frmClosedConfirm = false;
+                        wizard.Close();
+                        procedures.SelectedIndex = 0;
+                        workaround.ModifyProcedure();
+                        FrmProcedure edit = Child<FrmProcedure>(main);
+                        Assert.Equal(" 修改「" + procedure + "」", edit.Text);
+                        Assert.Equal(SPTypes.Insert, edit.SPType);
+                        Assert.Equal(ExecModes.ExecuteScalar, ((ComboBoxEdit)Find(edit, "comCommand")).SelectedItem);
+                        Assert.Equal("新增", Find(edit, "txtDescription").Text);
+
+                        //调试（F5）：查询分析器以 CALL 打开
+                        workaround.DebugProcedure();
+                        FrmIsqlw isqlw = Child<FrmIsqlw>(main);
+                        Assert.Equal(procedure, isqlw.ProcedureID);
+                        Assert.Contains("CALL " + procedure + "(NULL);", FindType<TextEditorEx>(isqlw).Text);
+                    }
+                });
+            }
+            finally
+            {
+                Dal.DropProcedures(new List<string> { procedure });
+                Dal.DropTable(new List<string> { table });
+                if (settings != null) File.Delete(settings);
+            }
+        }
+
+        [Fact]
+        public void SelectInTheQueryAnalyserShowsTheRowsAndTheMessage()
+        {
+            string table = NewTable();
+            try
+            {
+                RunSta(delegate ()
+                {
+                    using (FrmMain main = CreateMain())
+                    {
+                        main.Open查询分析器(false, string.Empty, string.Empty, "SELECT name FROM " + table + " ORDER BY id");
+                        FrmIsqlw isqlw = Child<FrmIsqlw>(main);
+                        isqlw.执行();
+                        Until(delegate () { return Find(isqlw, "txtMessages").Text.Length > 0; });
+
+                        Assert.Equal("(2 行受影响)" + Environment.NewLine + "命令已成功完成。", Find(isqlw, "txtMessages").Text);
+                        DataTable rows = (DataTable)FindType<DataGridView>(isqlw).DataSource;
+                        Assert.Equal(new object[] { "甲", "乙" }, new object[] { rows.Rows[0]["name"], rows.Rows[1]["name"] });
+                    }
+                });
+            }
+            finally
+            {
+                Dal.DropTable(new List<string> { table });
+            }
+        }
+
+        [Fact]
+        public void PlainSqlExecutedInThePlatformSucceedsWithoutWizardSettings()
+        {
+            RunSta(delegate ()
+            {
+                using (FrmMain main = CreateMain())
+                {
+                    main.Open存储过程平台(false);
+                    FrmSQLManager platform = Child<FrmSQLManager>(main);
+                    platform.BindEditor("SELECT 1");
+                    platform.执行();
+                    Until(delegate () { return Find(main, "txtOutput").Text.Contains("命令已成功完成") || Find(main, "txtOutput").Text.Contains("失败"); });
+                    Assert.Contains("命令已成功完成", Find(main, "txtOutput").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void PasteIsOfferedOnlyWhenTheClipboardHoldsText()
+        {
+            RunSta(delegate ()
+            {
+                using (FrmMain main = CreateMain())
+                {
+                    main.Open存储过程平台(false);
+                    FrmSQLManager platform = Child<FrmSQLManager>(main);
+                    Clipboard.Clear();
+                    Assert.False(platform.SqlEditor.PasteEnabled);
+
+                    platform.BindEditor("SELECT 1");
+                    platform.SqlEditor.CurrentTextEditor.ActiveTextAreaControl.TextArea.SelectAll();
+                    platform.SqlEditor.Copy();
+                    Assert.True(platform.SqlEditor.PasteEnabled);
+                }
+            });
+        }
+
+        [Fact]
+        public void SnippetCollectedFromThePlatformIsSavedInTheFileAndReadBackByTheCollector()
+        {
+            string path = Path.Combine(Application.StartupPath, "SQLCollector.xml");
+            byte[] before = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            string title = "snip_" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            try
+            {
+                RunSta(delegate ()
+                {
+                    using (FrmMain main = CreateMain())
+                    {
+                        main.Open存储过程平台(false);
+                        FrmSQLManager platform = Child<FrmSQLManager>(main);
+                        platform.BindEditor("SELECT 42");
+
+                        //收藏对话框是模式的：打开后填写标题并确定
+                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                        timer.Interval = 50;
+                        timer.Tick += delegate (object sender, EventArgs e)
+                        {
+                            foreach (Form form in Application.OpenForms)
+                            {
+                                if (!(form is FrmSQLCollectorDialog)) continue;
+                                timer.Stop();
+                                Find(form, "txtTitle").Text = title;
+                                ((Button)Find(form, "btOk")).PerformClick();
+                                return;
+                            }
+                        };
+                        timer.Start();
+                        platform.收藏();
+                        timer.Dispose();
+                        Assert.Contains("title=\"" + title + "\"", File.ReadAllText(path));
+
+                        main.OpenSQLCollector();
+                        Child<FrmSQLCollector>(main).刷新();
+                        DataRow[] rows = SQLCollector.SQLDataTable.Select("title = '" + title + "'");
+                        Assert.Single(rows);
+                        Assert.Equal("SELECT 42", rows[0]["content"]);
+                        Assert.NotNull(rows[0].GetParentRow(SQLCollector.RELATION_Category));
+                    }
+                });
+            }
+            finally
+            {
+                if (before == null) File.Delete(path); else File.WriteAllBytes(path, before);
+                SQLCollector.Clear();
+                SQLCollector.LoadData();
+            }
+        }
+    }
+}
