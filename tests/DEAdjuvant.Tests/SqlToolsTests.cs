@@ -180,7 +180,7 @@ namespace DEAdjuvant.Tests
             }
             finally
             {
-                Dal.DropProcedures(new List<string> { procedure });
+                try { Dal.DropProcedures(new List<string> { procedure }); } catch (Exception) { }
                 Dal.DropTable(new List<string> { table });
                 if (settings != null) File.Delete(settings);
             }
