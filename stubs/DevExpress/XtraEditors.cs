@@ -490,6 +490,12 @@ namespace DevExpress.XtraEditors
 			base.OnItemCheck(ice);
 		}
 
+		/// <summary>至少一行高：Mono 的 ListBox 不足一行高时（如所在窗体尚未铺开），选中最后一项会把 TopIndex 移出列表（GetItemRectangle 越界）</summary>
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			base.SetBoundsCore(x, y, width, Math.Max(height, ItemHeight + Height - ClientSize.Height), specified);
+		}
+
 		public void BeginInit() { }
 		public void EndInit() { }
 	}
