@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Pelbevex.APIEncase;
 using Pelbevex.DE.BLL;
 using Pelbevex.DE.Configuration;
 using Pelbevex.DE.Components;
@@ -32,20 +30,6 @@ namespace DEAdjuvant.Tests
             }
         }
 
-        private static void RunSta(ThreadStart body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(delegate ()
-            {
-                try { body(); }
-                catch (Exception e) { error = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
         private static PropertyInfo Config(string name)
         {
             return typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.DEConfigs").GetProperty(name, BindingFlags.Static | BindingFlags.Public);
@@ -56,17 +40,9 @@ namespace DEAdjuvant.Tests
         /// </summary>
         private static FrmMain CreateMain()
         {
-            FieldInfo sharedMemory = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.Program").GetField("sharedMemory");
-            if (sharedMemory.GetValue(null) == null)
-            {
-                sharedMemory.SetValue(null, MemoryMappedFile.CreateMMF("Local\\sharedMemory_DEAdjuvant.Tests", MemoryMappedFile.FileAccess.ReadWrite, 8));
-            }
             Config("SqlManager").SetValue(null, null, null);
             Config("Isqlw").SetValue(null, null, null);
-            FrmMain main = new FrmMain();
-            main.Show();
-            Application.DoEvents();
-            return main;
+            return MainFormTests.CreateMain();
         }
 
         private static T Child<T>(FrmMain main) where T : Form
@@ -133,7 +109,7 @@ namespace DEAdjuvant.Tests
             string settings = null;
             try
             {
-                RunSta(delegate ()
+                MainFormTests.RunSta(delegate ()
                 {
                     using (FrmMain main = CreateMain())
                     {
@@ -192,7 +168,7 @@ namespace DEAdjuvant.Tests
             string table = NewTable();
             try
             {
-                RunSta(delegate ()
+                MainFormTests.RunSta(delegate ()
                 {
                     using (FrmMain main = CreateMain())
                     {
@@ -216,7 +192,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void PlainSqlExecutedInThePlatformSucceedsWithoutWizardSettings()
         {
-            RunSta(delegate ()
+            MainFormTests.RunSta(delegate ()
             {
                 using (FrmMain main = CreateMain())
                 {
@@ -233,7 +209,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void PasteIsOfferedOnlyWhenTheClipboardHoldsText()
         {
-            RunSta(delegate ()
+            MainFormTests.RunSta(delegate ()
             {
                 using (FrmMain main = CreateMain())
                 {
@@ -258,7 +234,7 @@ namespace DEAdjuvant.Tests
             string title = "snip_" + Guid.NewGuid().ToString("N").Substring(0, 10);
             try
             {
-                RunSta(delegate ()
+                MainFormTests.RunSta(delegate ()
                 {
                     using (FrmMain main = CreateMain())
                     {

@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Pelbevex.APIEncase;
 using Pelbevex.DE.BLL;
 using Pelbevex.DE.Common;
 using Pelbevex.DE.DEAdjuvant;
@@ -29,32 +26,12 @@ namespace DEAdjuvant.Tests
             PluginManager.Plugin_Dataaccess.ExecuteNonQuery("DROP TABLE IF EXISTS `" + table + "`", false);
         }
 
-        private static void RunSta(ThreadStart body)
-        {
-            Exception error = null;
-            Thread thread = new Thread(delegate ()
-            {
-                try { body(); }
-                catch (Exception e) { error = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
-        }
-
         /// <summary>
         /// 如 Program 创建主窗体，并打开主页面（新建工程）
         /// </summary>
         private static FrmMain CreateMain()
         {
-            FieldInfo sharedMemory = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.Program").GetField("sharedMemory");
-            if (sharedMemory.GetValue(null) == null)
-            {
-                sharedMemory.SetValue(null, MemoryMappedFile.CreateMMF("Local\\sharedMemory_DEAdjuvant.Tests", MemoryMappedFile.FileAccess.ReadWrite, 8));
-            }
-            FrmMain main = new FrmMain();
-            main.Show();
+            FrmMain main = MainFormTests.CreateMain();
             main.CreateNewProject();
             Application.DoEvents();
             return main;
@@ -102,7 +79,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void NewTableWithTwoColumnsAndAKeyIsCreatedAndListedOnTheMainPage()
         {
-            RunSta(delegate ()
+            MainFormTests.RunSta(delegate ()
             {
                 using (FrmMain main = CreateMain())
                 {
@@ -138,7 +115,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void NewTableThatMariaDBRefusesIsReportedAndNotCreated()
         {
-            RunSta(delegate ()
+            MainFormTests.RunSta(delegate ()
             {
                 using (FrmMain main = CreateMain())
                 {
@@ -172,7 +149,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void ModifiedTableIsAlteredAndItsSavedTempColumnsLoadOnTheMainPage()
         {
-            RunSta(delegate ()
+            MainFormTests.RunSta(delegate ()
             {
                 using (FrmMain main = CreateMain())
                 {
@@ -209,7 +186,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void DataViewerSavesAChangedAndADeletedRow()
         {
-            RunSta(delegate ()
+            MainFormTests.RunSta(delegate ()
             {
                 using (FrmMain main = CreateMain())
                 {
