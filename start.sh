@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# 启动 DEAdjuvant：启动本机 MariaDB，建立配置中的数据库与用户，需要时编译，然后在 Mono 下运行。
+# 启动 DEAdjuvant：启动本机 MariaDB，建立配置中的数据库与用户，编译（增量），然后在 Mono 下运行。
 #   ./start.sh        启动程序（没有显示器时在 xvfb-run 下）
 #   ./start.sh db     只准备数据库
 set -e
@@ -22,6 +22,6 @@ SQL
 [ "$1" = db ] && exit 0
 
 EXE=008_DEAdjuvant/bin/Debug/net48/DEAdjuvant.exe
-[ -f "$EXE" ] || dotnet build DEAdjuvant.sln
+dotnet build DEAdjuvant.sln
 cd "$(dirname "$EXE")"
 if [ -n "$DISPLAY" ]; then exec mono DEAdjuvant.exe; else MONO_WINFORMS_XIM_STYLE=disabled exec xvfb-run -a mono DEAdjuvant.exe; fi

@@ -162,10 +162,5 @@ namespace Pelbevex.DE.Components
 					break;
 			}
 		}
-
-		protected override void Dispose(bool disposing)
-		{
-			base.Dispose(disposing);
-		}
 	}
 }

@@ -255,10 +255,10 @@ namespace Pelbevex.DE.Configuration
         {
             StringBuilder strXml = new StringBuilder();
             strXml.Append("<Scheme name=\"" + Utility.XMLDataTransferred(name) + "\" default=\"" + isDefault.ToString() + "\">");
-            strXml.Append("<Database ConnectionString=\"" + dataBase_ConnectionString + "\" />");
-            strXml.Append("<Caching Enabled=\"" + enableCaching.ToString() + "\" FullClass=\"" + commonNamespace + "\" />");
+            strXml.Append("<Database ConnectionString=\"" + Utility.XMLDataTransferred(dataBase_ConnectionString) + "\" />");
+            strXml.Append("<Caching Enabled=\"" + enableCaching.ToString() + "\" FullClass=\"" + Utility.XMLDataTransferred(commonNamespace) + "\" />");
             strXml.Append("<BLLAbstract Enabled=\"" + bllAbstract.ToString() + "\" />");
-            strXml.Append("<TableTagPrefix Value=\"" + tableTagPrefix + "\" />");
+            strXml.Append("<TableTagPrefix Value=\"" + Utility.XMLDataTransferred(tableTagPrefix) + "\" />");
             strXml.Append("<Handlers>");
             strXml.Append("<DataAccess PluginsID=\"" + handlers_DataAccess_PluginsID.ToString() + "\"/>");
             strXml.Append("<CodeSQLScript PluginsID=\"" + handlers_CodeSQLScript_PluginsID.ToString() + "\"/>");

@@ -373,17 +373,17 @@ namespace Pelbevex.DE.Components
                 if (info.ID.Trim() == DESchemes.CurrentScheme.Handlers_DataAccess_PluginsID.Trim())
                 {
                     DESchemes.CurrentScheme.Handlers_DataAccess_PluginsID = string.Empty;
-                    DESchemes.Changed();
+                    ConfigManager.SaveDESchemes();
                 }
                 else if (info.ID.Trim() == DESchemes.CurrentScheme.Handlers_CodeSQLScript_PluginsID.Trim())
                 {
                     DESchemes.CurrentScheme.Handlers_CodeSQLScript_PluginsID = string.Empty;
-                    DESchemes.Changed();
+                    ConfigManager.SaveDESchemes();
                 }
                 else if (info.ID.Trim() == DESchemes.CurrentScheme.Handlers_CodeProgramme_PluginsID.Trim())
                 {
                     DESchemes.CurrentScheme.Handlers_CodeProgramme_PluginsID = string.Empty;
-                    DESchemes.Changed();
+                    ConfigManager.SaveDESchemes();
                 }
 
                 //重新绑定插件

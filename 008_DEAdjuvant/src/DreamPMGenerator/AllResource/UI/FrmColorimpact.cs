@@ -51,14 +51,6 @@ namespace Pelbevex.DE.DEAdjuvant
         }
 
         /// <summary>
-        /// 最近吸取的颜色
-        /// </summary>
-        public Color Color
-        {
-            get { return color; }
-        }
-
-        /// <summary>
         /// 开始吸取：显示屏幕快照，单击取色，Esc 取消
         /// </summary>
         public void Start()
