@@ -68,6 +68,8 @@ namespace Pelbevex.DE.DEAdjuvant
 		{
 			base.OnShown(e);
 			this.Refresh();
+			this.lblCaption.Update();
+			this.lblMessages.Update();
 		}
 	}
 }
