@@ -691,11 +691,29 @@ namespace Pelbevex.DE.DataaccessDAL
         #region 查询与保存数据
 
         /// <summary>
-        /// 执行查询，返回各结果集（查询分析器、数据浏览器）
+        /// 执行查询，返回各结果集（查询分析器、数据浏览器）；ExtendedProperties["RecordsAffected"] 为所影响的行数（没有增删改时为 -1）
         /// </summary>
         public DataSet ExecuteDataSet(string sql)
         {
-            return Query(sql);
+            DataSet ds = new DataSet();
+            using (DbConnection conn = Open())
+            using (DbDataReader reader = Command(conn, sql).ExecuteReader())
+            {
+                new ReaderAdapter().Fill(ds, reader);
+                ds.ExtendedProperties["RecordsAffected"] = reader.RecordsAffected;
+            }
+            return ds;
+        }
+
+        /// <summary>
+        /// 如 DataAdapter.Fill 从读取器填充各结果集（Table、Table1 …），读取器随后给出所影响的行数
+        /// </summary>
+        private class ReaderAdapter : DbDataAdapter
+        {
+            public int Fill(DataSet ds, IDataReader reader)
+            {
+                return Fill(ds, "Table", reader, 0, 0);
+            }
         }
 
         /// <summary>

@@ -163,7 +163,7 @@ namespace DEAdjuvant.Tests
         }
 
         [Fact]
-        public void SelectInTheQueryAnalyserShowsTheRowsAndTheMessage()
+        public void QueryAnalyserShowsTheRowsOfASelectAndTheRowCountOfAnUpdate()
         {
             string table = NewTable();
             try
@@ -180,6 +180,13 @@ namespace DEAdjuvant.Tests
                         Assert.Equal("(2 行受影响)" + Environment.NewLine + "命令已成功完成。", Find(isqlw, "txtMessages").Text);
                         DataTable rows = (DataTable)FindType<DataGridView>(isqlw).DataSource;
                         Assert.Equal(new object[] { "甲", "乙" }, new object[] { rows.Rows[0]["name"], rows.Rows[1]["name"] });
+
+                        //没有返回行的语句：所影响的行数
+                        isqlw.SQLText = "UPDATE " + table + " SET name = '丙' WHERE id = 1";
+                        Find(isqlw, "txtMessages").Text = string.Empty;
+                        isqlw.执行();
+                        Until(delegate () { return Find(isqlw, "txtMessages").Text.Length > 0; });
+                        Assert.Equal("(1 行受影响)" + Environment.NewLine + "命令已成功完成。", Find(isqlw, "txtMessages").Text);
                     }
                 });
             }
@@ -242,14 +249,28 @@ namespace DEAdjuvant.Tests
                         FrmSQLManager platform = Child<FrmSQLManager>(main);
                         platform.BindEditor("SELECT 42");
 
-                        //收藏对话框是模式的：打开后填写标题并确定
+                        //收藏对话框是模式的：先不填标题确定（提示后对话框仍在），再填写标题并确定
                         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                         timer.Interval = 50;
+                        string message = null;
                         timer.Tick += delegate (object sender, EventArgs e)
                         {
                             foreach (Form form in Application.OpenForms)
                             {
-                                if (!(form is FrmSQLCollectorDialog)) continue;
+                                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                                if (text != null && form.Visible)
+                                {
+                                    message = (string)text.GetValue(form);
+                                    form.DialogResult = DialogResult.OK;
+                                    return;
+                                }
+                                if (!(form is FrmSQLCollectorDialog) || message == string.Empty) continue;
+                                if (message == null)
+                                {
+                                    message = string.Empty;
+                                    form.BeginInvoke(new MethodInvoker(((Button)Find(form, "btOk")).PerformClick));
+                                    return;
+                                }
                                 timer.Stop();
                                 Find(form, "txtTitle").Text = title;
                                 ((Button)Find(form, "btOk")).PerformClick();
@@ -259,6 +280,7 @@ namespace DEAdjuvant.Tests
                         timer.Start();
                         platform.收藏();
                         timer.Dispose();
+                        Assert.Equal("请输入收藏的标题。", message);
                         Assert.Contains("title=\"" + title + "\"", File.ReadAllText(path));
 
                         main.OpenSQLCollector();

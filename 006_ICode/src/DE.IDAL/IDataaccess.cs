@@ -94,7 +94,7 @@ namespace Pelbevex.DE.IDAL
         ObjectXTypes ExecuteNonQueryConfirm(string sql, ref string status, ref string objectName);
 
         /// <summary>
-        /// 执行查询，返回各结果集
+        /// 执行查询，返回各结果集；ExtendedProperties["RecordsAffected"] 为所影响的行数
         /// </summary>
         DataSet ExecuteDataSet(string sql);
 

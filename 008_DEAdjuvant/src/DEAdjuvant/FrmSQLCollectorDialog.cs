@@ -82,7 +82,6 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             if (this.txtTitle.Text.Trim().Length == 0)
             {
-                this.DialogResult = DialogResult.None;
                 ControlErrorTips(this.txtTitle, "请输入收藏的标题。", "输入错误");
                 return;
             }
@@ -100,10 +99,10 @@ namespace Pelbevex.DE.DEAdjuvant
                 }
                 SQLCollector.SQLDataTable.AcceptChanges();
                 SQLCollector.SaveData();
+                this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
-                this.DialogResult = DialogResult.None;
                 Msgbox.Instance.Error("保存SQL收藏时发生错误：" + ex.Message, "保存SQL收藏时出错");
                 LogManager.Log(this.GetType(), "保存SQL收藏时发生错误", ex);
             }
@@ -185,7 +184,6 @@ namespace Pelbevex.DE.DEAdjuvant
             // btOk
             // 
             this.btOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.btOk.DialogResult = DialogResult.OK;
             this.btOk.Location = new Point(316, 302);
             this.btOk.Name = "btOk";
             this.btOk.Size = new Size(75, 23);

@@ -178,6 +178,10 @@ namespace Pelbevex.DE.DEAdjuvant
                 {
                     messages += "(" + table.Rows.Count + " 行受影响)" + Environment.NewLine;
                 }
+                if (Convert.ToInt32(result.ExtendedProperties["RecordsAffected"]) > 0)
+                {
+                    messages += "(" + result.ExtendedProperties["RecordsAffected"] + " 行受影响)" + Environment.NewLine;
+                }
                 messages += "命令已成功完成。";
                 taskImageIndex = 1;
                 taskTitle = "ok，查询已成功执行";
