@@ -191,7 +191,10 @@ namespace Pelbevex.DE.CodeCSharp
                 if (row.RowState == DataRowState.Deleted) continue;
                 string name = Str(row, "name");
                 if (name.Length == 0) continue;
-                list.Add(new string[] { name, Unique(Identifier(name), used), CsType(Str(row, "types")), Str(row, "columnremark") });
+                string type = CsType(Str(row, "types"));
+                //可空列的值类型为可空类型：可存取 NULL
+                if (Str(row, "isnullable") == bool.TrueString && type != "string" && type != "byte[]") type += "?";
+                list.Add(new string[] { name, Unique(Identifier(name), used), type, Str(row, "columnremark") });
             }
             return list;
         }
@@ -617,7 +620,7 @@ namespace Pelbevex.DE.CodeCSharp
         {
             for (int i = 0; i < types.GetLength(0); i++)
             {
-                if (types[i, 0] == csType) return i;
+                if (types[i, 0] == csType.TrimEnd('?')) return i;
             }
             return types.GetLength(0) - 1;
         }

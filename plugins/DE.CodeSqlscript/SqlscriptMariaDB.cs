@@ -285,11 +285,11 @@ namespace Pelbevex.DE.CodeSqlscript
         }
 
         /// <summary>
-        /// 列定义：名称 类型 [NOT] NULL [AUTO_INCREMENT] [DEFAULT 值] [COMMENT 说明]
+        /// 列定义：名称 类型 [NOT] NULL [AUTO_INCREMENT] [DEFAULT 值] [COMMENT 说明]（type 为空时类型按 ColumnType）
         /// </summary>
-        internal static string ColumnDefinition(DataRow row)
+        internal static string ColumnDefinition(DataRow row, string type = null)
         {
-            StringBuilder sb = new StringBuilder(Quote(Str(row, "name")) + " " + ColumnType(row));
+            StringBuilder sb = new StringBuilder(Quote(Str(row, "name")) + " " + (type ?? ColumnType(row)));
             sb.Append(Bool(row, "Primarykey") || !Bool(row, "Isnullable") ? " NOT NULL" : " NULL");
             string defaultValue = Str(row, "Defaultvalue");
             if (Bool(row, "identity"))

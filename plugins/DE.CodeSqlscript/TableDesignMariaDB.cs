@@ -454,7 +454,7 @@ namespace Pelbevex.DE.CodeSqlscript
                 }
                 else if (row.RowState == DataRowState.Modified)
                 {
-                    changes.Add("CHANGE COLUMN " + SqlscriptMariaDB.Quote(row["Name", DataRowVersion.Original].ToString()) + " " + SqlscriptMariaDB.ColumnDefinition(row));
+                    changes.Add("CHANGE COLUMN " + SqlscriptMariaDB.Quote(row["Name", DataRowVersion.Original].ToString()) + " " + SqlscriptMariaDB.ColumnDefinition(row, KeptType(row)));
                 }
                 if (SqlscriptMariaDB.Bool(row, "Primarykey"))
                 {
@@ -490,6 +490,29 @@ namespace Pelbevex.DE.CodeSqlscript
 
             return changes.Count == 0 ? string.Empty
                 : "ALTER TABLE " + SqlscriptMariaDB.Quote(table) + "\n\t" + string.Join(",\n\t", changes.ToArray());
+        }
+
+        /// <summary>
+        /// 类型、长度、精度与小数位数都没有改的列在数据库中的完整类型（如 int unsigned、enum('x','y')），否则为 null
+        /// </summary>
+        private string KeptType(DataRow row)
+        {
+            foreach (string field in new string[] { "Types", "Length", "Precisionvalue", "Decimaldigitvalue" })
+            {
+                if (!row[field, DataRowVersion.Original].Equals(row[field]))
+                {
+                    return null;
+                }
+            }
+            //GetColumns 的 Tables[1] 为 information_schema.COLUMNS 的原始信息
+            foreach (DataRow column in dataColumns.Tables[1].Rows)
+            {
+                if (column["COLUMN_NAME"].Equals(row["Name", DataRowVersion.Original]))
+                {
+                    return column["COLUMN_TYPE"].ToString();
+                }
+            }
+            return null;
         }
         #endregion
     }

@@ -38,6 +38,7 @@ namespace DEAdjuvant.Tests
                 row["Length"] = 0;
                 row["Identity"] = i == 0;
                 row["Primarykey"] = i == 0;
+                row["Isnullable"] = columns[i, 1] == "decimal" || columns[i, 1] == "datetime";
                 ds.Tables[0].Rows.Add(row);
             }
             return ds;

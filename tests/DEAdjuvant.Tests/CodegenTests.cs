@@ -189,6 +189,9 @@ namespace DEAdjuvant.Tests
                     Assert.Contains("\"" + BIUtility.GetProcedureName(SPTypes.Insert, ord) + "\"", tabs["DAL"]);
                     Assert.Contains("\"" + BIUtility.GetProcedureName(SPTypes.SelectByPrimary, ord) + "\"", tabs["DAL"]);
                     Assert.DoesNotContain(BIUtility.GetProcedureName(SPTypes.DeleteByPrimary, ord), tabs["DAL"]);
+                    //可空列的值类型为可空类型
+                    Assert.Contains("public decimal? price", tabs["Model"]);
+                    Assert.Contains("public int id", tabs["Model"]);
                 }
             });
         }

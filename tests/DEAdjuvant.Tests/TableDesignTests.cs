@@ -153,10 +153,13 @@ namespace DEAdjuvant.Tests
             {
                 using (FrmMain main = CreateMain())
                 {
-                    FrmWorkaround workaround = SelectTable(main, "`id` int NOT NULL PRIMARY KEY, `name` varchar(20) NULL");
+                    FrmWorkaround workaround = SelectTable(main, "`id` int NOT NULL PRIMARY KEY, `name` varchar(20) NULL, `n` int unsigned NULL, `e` enum('x','y') NOT NULL");
                     workaround.ModifyTable();
                     FrmTableDesign design = Child<FrmTableDesign>(main);
                     DataGridView grid = (DataGridView)Find<AbstractTableDesign>(design).DesignControl;
+                    //只改说明的列保留其完整类型
+                    grid.Rows[2].Cells["Columnremark"].Value = "数量";
+                    grid.Rows[3].Cells["Columnremark"].Value = "类别";
                     //正在编辑“id”时删除它：编辑中的值不写到其后的列
                     grid.CurrentCell = grid.Rows[0].Cells["Name"];
                     grid.BeginEdit(true);
@@ -164,16 +167,16 @@ namespace DEAdjuvant.Tests
                     design.AddTempColumn_Checked();
 
                     design.生成SQL();
-                    Assert.Equal("ALTER TABLE `" + table + "`\n\tDROP COLUMN `id`", Child<FrmSQLManager>(main).SqlEditor.Text);
+                    Assert.Equal("ALTER TABLE `" + table + "`\n\tDROP COLUMN `id`,\n\tCHANGE COLUMN `n` `n` int(10) unsigned NULL COMMENT '数量',\n\tCHANGE COLUMN `e` `e` enum('x','y') NOT NULL COMMENT '类别'", Child<FrmSQLManager>(main).SqlEditor.Text);
                     design.保存数据表();
                     design.保存临时列();
                     string tableex = Path.Combine(Path.Combine(Application.StartupPath, "MariaDB"), table + ".tableex");
                     try
                     {
                         workaround.载入临时列();
-                        Assert.Equal(new string[] { "name" }, Array.ConvertAll(PluginManager.Plugin_Dataaccess.GetColumns(table).Tables[0].Select(), r => r["Name"].ToString()));
+                        Assert.Equal(new string[] { "name varchar(20)", "n int(10) unsigned", "e enum('x','y')" }, Array.ConvertAll(PluginManager.Plugin_Dataaccess.GetColumns(table).Tables[1].Select(), r => r["COLUMN_NAME"] + " " + r["COLUMN_TYPE"]));
                         CheckedListBoxItemCollection members = ((CheckedListBoxControl)workaround.Controls.Find("chkboxMembers", true)[0]).Items;
-                        Assert.Equal("name Checked", ((ParmItem)members[0].Value).TextField + " " + ((ParmItem)members[1].Value).TextField);
+                        Assert.Equal("name Checked", ((ParmItem)members[0].Value).TextField + " " + ((ParmItem)members[3].Value).TextField);
                     }
                     finally
                     {
