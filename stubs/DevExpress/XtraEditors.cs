@@ -303,9 +303,16 @@ namespace DevExpress.XtraEditors
 			popup.Visible = true;
 			ToolStripControlHost host = new ToolStripControlHost(popup);
 			host.AutoSize = false;
-			host.Size = popup.Size;
+			host.Size = popup.PreferredSize;
 			dropDown.Items.Add(host);
 			dropDown.Show(this, new Point(0, Height));
+		}
+
+		// 下拉是独立的顶层窗口，随编辑框（所在窗体）释放
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && dropDown != null) dropDown.Dispose();
+			base.Dispose(disposing);
 		}
 	}
 

@@ -309,7 +309,7 @@ namespace DevExpress.XtraTabbedMdi
 
 		private void header_MouseDown(MouseEventArgs e)
 		{
-			if (e.Button == MouseButtons.Left)
+			if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
 			{
 				XtraMdiTabPage page = (XtraMdiTabPage)CalcHitInfo(e.Location).Page;
 				if (page != null && page != selectedPage) page.MdiChild.Activate();

@@ -228,6 +228,7 @@ namespace ICSharpCode.TextEditor
         internal void Repaint()
         {
             int start = this.SelectionStart, length = this.SelectionLength;
+            this.Select(0, 0);   // Mono 换 RTF 时先清空文档，滚动条随之回退时会按旧的选择计算长度而出错
             painting = true;
             try
             {
