@@ -228,6 +228,27 @@ namespace DEAdjuvant.Tests
         }
 
         [Fact]
+        public void SchemeSavedWhileTheSettingsDialogIsOpenClosesTheCodeWindow()
+        {
+            MainFormTests.RunSta(delegate ()
+            {
+                using (FrmMain main = MainFormTests.CreateMain())
+                {
+                    Choose(main, ord, 3);
+                    main.GenerateCode(null, GenerateCodeModes.Simple);
+                    WhenShown<FrmConfig>(delegate (FrmConfig frm)
+                    {
+                        DESchemes.Changed();   //保存方案（ConfigManager.SaveDESchemes）时引发
+                        frm.Close();
+                    });
+                    main.Open系统设置(false);
+
+                    Assert.Null(Child<FrmGenerateCode>(main));
+                }
+            });
+        }
+
+        [Fact]
         public void BatchOverTheRelatedTablesWritesEveryLayerOfBothAndOneFactory()
         {
             scheme.BLLAbstract = true;

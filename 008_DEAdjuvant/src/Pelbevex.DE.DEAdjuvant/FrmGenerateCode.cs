@@ -58,7 +58,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
 			pmCode = new PMCode(this, barManager1, null);
 
-			this.FormClosed += new FormClosedEventHandler(FrmGenerateCode_FormClosed);
+			this.Disposed += new EventHandler(FrmGenerateCode_FormClosed);
 		}
 
 		public void GenerateCode(List<string> spList)
@@ -406,7 +406,7 @@ namespace Pelbevex.DE.DEAdjuvant
 			pmCode.GetBarItem(PMCode.Keys.载入代码.ToString()).Enabled = codeProgramme;
 		}
 
-		private void FrmGenerateCode_FormClosed(object sender, FormClosedEventArgs e)
+		private void FrmGenerateCode_FormClosed(object sender, EventArgs e)
 		{
 			DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.写入解决方案.ToString(), false);
 		}

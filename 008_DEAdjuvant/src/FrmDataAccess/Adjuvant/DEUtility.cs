@@ -35,6 +35,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 }
                 frm.frmClosedConfirm = false;
                 frm.Close();
+                //系统配置等模式对话框打开时 Mono 不处理 WM_CLOSE，窗口仍在：释放它
+                frm.Dispose();
             }
         }
 
