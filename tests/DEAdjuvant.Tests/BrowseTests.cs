@@ -6,12 +6,16 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
+using DevExpress.XtraTab;
 using Pelbevex.DE.BLL;
 using Pelbevex.DE.Common;
+using Pelbevex.DE.Components;
 using Pelbevex.DE.Configuration;
 using Pelbevex.DE.DEAdjuvant;
 using Pelbevex.DE.Model;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -23,8 +27,7 @@ namespace DEAdjuvant.Tests
         private static string NewTable(string columns)
         {
             string t = "br_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            Assert.NotEmpty(ConfigManager.PluginPath);
-            Assert.True(PluginManager.Plugin_Dataaccess.ExecuteNonQuery("CREATE TABLE " + t + " (" + columns + ") COMMENT '浏览测试'", false));
+            Assert.True(Dal.ExecuteNonQuery("CREATE TABLE " + t + " (" + columns + ") COMMENT '浏览测试'", false));
             return t;
         }
 
@@ -32,13 +35,8 @@ namespace DEAdjuvant.Tests
         {
             foreach (string t in tables)
             {
-                PluginManager.Plugin_Dataaccess.ExecuteNonQuery("DROP TABLE IF EXISTS " + t, false);
+                Dal.ExecuteNonQuery("DROP TABLE IF EXISTS " + t, false);
             }
-        }
-
-        private static T Find<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
         }
 
         private static List<string> Texts(CheckedListBoxControl list)
@@ -54,7 +52,7 @@ namespace DEAdjuvant.Tests
         private static FrmWorkaround OpenProject(FrmMain main, string table)
         {
             main.CreateNewProject();
-            FrmWorkaround workaround = (FrmWorkaround)Array.Find(main.MdiChildren, delegate (Form f) { return f is FrmWorkaround; });
+            FrmWorkaround workaround = Child<FrmWorkaround>(main);
             CheckedListBoxControl tables = Find<CheckedListBoxControl>(workaround, "chkboxTable");
             tables.SelectedIndex = Texts(tables).IndexOf(table);
             Application.DoEvents();
@@ -62,25 +60,11 @@ namespace DEAdjuvant.Tests
         }
 
         /// <summary>
-        /// 对接下来弹出的消息框回答“是”
+        /// 主页面的「SQL预览」
         /// </summary>
-        private static void AnswerYes()
+        private static string SqlPreview(FrmWorkaround workaround)
         {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Modal)
-                    {
-                        timer.Dispose();
-                        f.DialogResult = DialogResult.Yes;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
+            return Find<TextEditorEx>(Find<Control>(workaround, "gcSQL")).Text;
         }
 
         private static TasksRow LastTask(FrmMain main)
@@ -97,9 +81,9 @@ namespace DEAdjuvant.Tests
             string t2 = NewTable("x int");
             try
             {
-                MainFormTests.RunSta(delegate ()
+                RunSta(delegate ()
                 {
-                    using (FrmMain main = MainFormTests.CreateMain())
+                    using (FrmMain main = CreateMain())
                     {
                         FrmWorkaround workaround = OpenProject(main, t1);
                         List<string> tables = Texts(Find<CheckedListBoxControl>(workaround, "chkboxTable"));
@@ -124,55 +108,147 @@ namespace DEAdjuvant.Tests
         }
 
         [Fact]
-        public void LoadingTheTemporaryColumnsAppendsTheOnesSavedBesideTheScheme()
+        public void ChoosingATableListsItsProceduresWhoseSourceIsInTheSqlPreviewAndSearchAndRefreshRelist()
         {
-            string t = NewTable("id int PRIMARY KEY, title varchar(20)");
-            //DEConfigs.SchemePath：<程序目录>/<当前方案>
-            string scheme = (string)typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.DEConfigs").GetProperty("SchemePath").GetValue(null, null);
-            string path = Path.Combine(scheme, t + ".tableex");
+            string t = NewTable("id int PRIMARY KEY"), other = NewTable("id int");
+            string insert = "UP_Ins_" + t, select = "UP_Sel_" + t + "_PrimaryKey";
+            Assert.True(Dal.ExecuteNonQuery("CREATE PROCEDURE " + insert + "(IN p_id int) BEGIN INSERT INTO " + t + " VALUES (p_id); END;"
+                + " CREATE PROCEDURE UP_Ins_" + other + "() BEGIN END", false));
             try
             {
-                MainFormTests.RunSta(delegate ()
+                RunSta(delegate ()
                 {
-                    using (FrmMain main = MainFormTests.CreateMain())
+                    using (FrmMain main = CreateMain())
                     {
                         FrmWorkaround workaround = OpenProject(main, t);
+                        CheckedListBoxControl procedures = Find<CheckedListBoxControl>(workaround, "chkboxProcedure");
+                        Until(delegate () { return string.Join(" ", Texts(procedures)) == insert; });
 
-                        //表设计器以 DataTransfer.SerializeObject 保存的临时列：字段表中可写的列
-                        DataTable temp = PluginManager.Plugin_Dataaccess.GetColumns(t).Tables[0].Copy();
-                        temp.Constraints.Clear();
-                        temp.Columns.Remove("Index");
-                        temp.Rows.RemoveAt(0);
-                        temp.Rows[0]["name"] = "tmp_note";
-                        DataSet saved = new DataSet();
-                        saved.Tables.Add(temp);
-                        Directory.CreateDirectory(scheme);
-                        DataTransfer.SerializeObject(saved, path);
+                        procedures.SelectedIndex = 0;
+                        Assert.Contains("INSERT INTO " + t + " VALUES (p_id);", SqlPreview(workaround));
+                        Assert.Equal(new string[] { "p_id" }, Texts(Find<CheckedListBoxControl>(workaround, "chkboxMembers")));
 
-                        workaround.载入临时列();
-                        Assert.Equal(new string[] { "id", "title", "tmp_note" }, Texts(Find<CheckedListBoxControl>(workaround, "chkboxMembers")));
+                        //搜索：按关键字，不限于选中的表
+                        WhenShown<FrmDialog>(delegate (FrmDialog dialog)
+                        {
+                            Find<Control>(dialog, "txtName").Text = other;
+                            Find<Button>(dialog, "btOk").PerformClick();
+                        });
+                        workaround.SearchProcedure();
+                        Until(delegate () { return string.Join(" ", Texts(procedures)) == "UP_Ins_" + other; });
+
+                        //刷新：选中的表的存储过程，连同此后创建的
+                        Assert.True(Dal.ExecuteNonQuery("CREATE PROCEDURE " + select + "() BEGIN END", false));
+                        procedures.Focus();
+                        workaround.Refurbish();
+                        Until(delegate () { return string.Join(" ", Texts(procedures)) == insert + " " + select; });
                     }
                 });
             }
             finally
             {
-                File.Delete(path);
+                Dal.ExecuteNonQuery("DROP PROCEDURE IF EXISTS " + insert + "; DROP PROCEDURE IF EXISTS " + select + "; DROP PROCEDURE IF EXISTS UP_Ins_" + other, false);
+                Drop(t, other);
+            }
+        }
+
+        [Fact]
+        public void DeletingAProcedureAndThenAllDropsThemAndTheirWizardSettings()
+        {
+            string t = NewTable("id int PRIMARY KEY");
+            string[] names = { "UP_Del_" + t + "_PrimaryKey", "UP_Ins_" + t, "UP_Sel_" + t + "_PrimaryKey" };
+            //向导保存的设置：<方案>/<表>.xml 中每个存储过程一个 Procedure
+            string settings = Path.Combine(Path.Combine(Application.StartupPath, "MariaDB"), t + ".xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(settings));
+            File.WriteAllText(settings, "<Procedures>" + string.Join("", Array.ConvertAll(names, n => "<Procedure Name=\"" + n + "\" />")) + "</Procedures>");
+            foreach (string name in names) Assert.True(Dal.ExecuteNonQuery("CREATE PROCEDURE " + name + "() BEGIN END", false));
+            try
+            {
+                RunSta(delegate ()
+                {
+                    using (FrmMain main = CreateMain())
+                    using (Answerer answers = new Answerer())
+                    {
+                        FrmWorkaround workaround = OpenProject(main, t);
+                        CheckedListBoxControl procedures = Find<CheckedListBoxControl>(workaround, "chkboxProcedure");
+                        Until(delegate () { return procedures.Items.Count == 3; });
+                        procedures.Focus();
+                        procedures.SelectedIndex = 1;
+
+                        workaround.Delete();
+                        Assert.Equal(new string[] { names[0], names[2] }, Texts(procedures));
+                        Assert.Equal(2, Dal.GetProcedures(t, "").Count);
+                        Assert.DoesNotContain(names[1], File.ReadAllText(settings));
+                        Assert.Contains(names[2], File.ReadAllText(settings));
+
+                        procedures.Focus();
+                        workaround.DeleteAll();
+                        Assert.Empty(procedures.Items);
+                        Assert.Empty(Dal.GetProcedures(t, ""));
+                        Assert.DoesNotContain("Procedure Name", File.ReadAllText(settings));
+                        Assert.Equal(new string[] { "你将要删除选中的存储过程,是否确定？", "你将要删除当前列表中所有存储过程,是否确定？" }, answers.Messages);
+                        Assert.Equal("ok，已成功删除所有存储过程", LastTask(main).Title);
+                    }
+                });
+            }
+            finally
+            {
+                foreach (string name in names) Dal.ExecuteNonQuery("DROP PROCEDURE IF EXISTS " + name, false);
+                File.Delete(settings);
                 Drop(t);
             }
         }
 
         [Fact]
-        public void TableMembersWithNoTableChosenLeaveTheMembersEmpty()
+        public void ViewsAndFunctionsAreListedShowTheirSourceAndMembersAndAreDeleted()
         {
-            MainFormTests.RunSta(delegate ()
+            string t = NewTable("id int PRIMARY KEY, title varchar(20)");
+            string view = "v_" + t, function = "f_" + t;
+            Assert.True(Dal.ExecuteNonQuery("CREATE VIEW " + view + " AS SELECT id, title FROM " + t + ";"
+                + " CREATE FUNCTION " + function + "(a int) RETURNS int DETERMINISTIC RETURN a + 1", false));
+            try
             {
-                using (FrmMain main = MainFormTests.CreateMain())
+                RunSta(delegate ()
                 {
-                    FrmWorkaround workaround = OpenProject(main, string.Empty);
-                    workaround.BindObjectParms(MemberTypes.table);
-                    Assert.Empty(Texts(Find<CheckedListBoxControl>(workaround, "chkboxMembers")));
-                }
-            });
+                    using (FrmMain main = CreateMain())
+                    using (Answerer answers = new Answerer())
+                    {
+                        FrmWorkaround workaround = OpenProject(main, string.Empty);
+                        CheckedListBoxControl views = Find<CheckedListBoxControl>(workaround, "chkViews");
+                        CheckedListBoxControl functions = Find<CheckedListBoxControl>(workaround, "chkFunctions");
+                        CheckedListBoxControl members = Find<CheckedListBoxControl>(workaround, "chkboxMembers");
+                        XtraTabControl tabs = Find<XtraTabControl>(workaround);
+
+                        tabs.SelectedTabPage = Find<XtraTabPage>(workaround, "tpViews");
+                        views.SelectedIndex = Texts(views).IndexOf(view);
+                        Assert.Contains("VIEW `" + view + "`", SqlPreview(workaround));
+                        Assert.Equal(new string[] { "id", "title" }, Texts(members));
+                        //「数据表成员」：没有选中数据表时成员区清空
+                        workaround.BindObjectParms(MemberTypes.table);
+                        Assert.Empty(members.Items);
+                        views.Focus();
+                        workaround.Delete();
+                        Assert.DoesNotContain(view, Texts(views));
+
+                        tabs.SelectedTabPage = Find<XtraTabPage>(workaround, "tpFunctions");
+                        functions.SelectedIndex = Texts(functions).IndexOf(function);
+                        Assert.Contains("RETURN a + 1", SqlPreview(workaround));
+                        Assert.Equal(new string[] { "[返回值]", "a" }, Texts(members));
+                        functions.Focus();
+                        workaround.Delete();
+                        Assert.DoesNotContain(function, Texts(functions));
+
+                        Assert.Empty(Dal.GetViews().Tables[0].Select("name = '" + view + "'"));
+                        Assert.Empty(Dal.GetFunctions().Tables[0].Select("name = '" + function + "'"));
+                        Assert.Equal(new string[] { "你将要删除选中的视图，是否确定？", "你将要删除选中的自定义函数，是否确定？" }, answers.Messages);
+                    }
+                });
+            }
+            finally
+            {
+                Dal.ExecuteNonQuery("DROP VIEW IF EXISTS " + view + "; DROP FUNCTION IF EXISTS " + function, false);
+                Drop(t);
+            }
         }
 
         [Fact]
@@ -181,18 +257,17 @@ namespace DEAdjuvant.Tests
             string t = NewTable("id int");
             try
             {
-                MainFormTests.RunSta(delegate ()
+                RunSta(delegate ()
                 {
-                    using (FrmMain main = MainFormTests.CreateMain())
+                    using (FrmMain main = CreateMain())
                     {
                         FrmWorkaround workaround = OpenProject(main, t);
                         CheckedListBoxControl tables = Find<CheckedListBoxControl>(workaround, "chkboxTable");
                         tables.Focus();
-                        AnswerYes();
-                        workaround.Delete();
+                        using (new Answerer()) workaround.Delete();
 
                         Assert.DoesNotContain(t, Texts(tables));
-                        Assert.Empty(PluginManager.Plugin_Dataaccess.GetTables().Tables[0].Select("name = '" + t + "'"));
+                        Assert.Empty(Dal.GetTables().Tables[0].Select("name = '" + t + "'"));
                         Assert.Equal("ok，已成功删除数据表", LastTask(main).Title);
                     }
                 });
@@ -206,13 +281,12 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void ShrinkingTheDatabaseLogsItsResult()
         {
-            MainFormTests.RunSta(delegate ()
+            RunSta(delegate ()
             {
-                using (FrmMain main = MainFormTests.CreateMain())
+                using (FrmMain main = CreateMain())
                 {
                     FrmWorkaround workaround = OpenProject(main, string.Empty);
-                    AnswerYes();
-                    workaround.收缩数据库();
+                    using (new Answerer()) workaround.收缩数据库();
                     Assert.Equal("ok，收缩数据库成功", LastTask(main).Title);
                 }
             });
@@ -225,14 +299,14 @@ namespace DEAdjuvant.Tests
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), t + ".htm");
             try
             {
-                MainFormTests.RunSta(delegate ()
+                RunSta(delegate ()
                 {
-                    using (FrmMain main = MainFormTests.CreateMain())
+                    using (FrmMain main = CreateMain())
                     {
                         OpenProject(main, t).浏览数据结构();
 
                         Assert.Contains("<td>编号&nbsp;</td>", File.ReadAllText(file));
-                        FrmWebBrowser page = (FrmWebBrowser)Array.Find(main.MdiChildren, delegate (Form f) { return f is FrmWebBrowser; });
+                        FrmWebBrowser page = Child<FrmWebBrowser>(main);
                         Assert.Equal(file, page.Url);
                         Assert.Equal("表「" + t + "」的结构", page.Text);
                     }
@@ -254,12 +328,12 @@ namespace DEAdjuvant.Tests
             string file = Path.Combine(Path.GetTempPath(), t1 + ".htm");
             try
             {
-                MainFormTests.RunSta(delegate ()
+                RunSta(delegate ()
                 {
-                    using (FrmMain main = MainFormTests.CreateMain())
+                    using (FrmMain main = CreateMain())
                     {
                         main.ExportDocument(t1);
-                        FrmExportDocument export = (FrmExportDocument)Array.Find(main.MdiChildren, delegate (Form f) { return f is FrmExportDocument; });
+                        FrmExportDocument export = Child<FrmExportDocument>(main);
                         CheckedListBoxControl tables = Find<CheckedListBoxControl>(export, "chkTables");
                         List<string> names = Texts(tables);
                         Assert.Equal(CheckState.Checked, tables.Items[names.IndexOf(t1)].CheckState);
@@ -271,18 +345,14 @@ namespace DEAdjuvant.Tests
                         DataTable tasks = ((DataSet)grid.DataSource).Tables[grid.DataMember];
                         int count = tasks.Rows.Count;
                         Find<SimpleButton>(export, "btExport").PerformClick();
-                        DateTime until = DateTime.Now.AddSeconds(30);
-                        while (tasks.Rows.Count == count && DateTime.Now < until)
-                        {
-                            Application.DoEvents();
-                        }
+                        Until(delegate () { return tasks.Rows.Count > count; });
 
                         string html = File.ReadAllText(file);
                         Assert.Contains("数据表「" + t1 + "」", html);
                         Assert.Contains("一号表的列", html);
                         Assert.Contains("数据表「" + t2 + "」", html);
                         Assert.DoesNotContain(t3, html);
-                        Assert.Equal(file, ((FrmWebBrowser)Array.Find(main.MdiChildren, delegate (Form f) { return f is FrmWebBrowser; })).Url);
+                        Assert.Equal(file, Child<FrmWebBrowser>(main).Url);
                         Assert.Equal("ok，已成功导出文档", LastTask(main).Title);
                     }
                 });

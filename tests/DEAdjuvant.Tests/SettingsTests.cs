@@ -2,19 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
-using Pelbevex.APIEncase;
 using Pelbevex.DE.Common;
 using Pelbevex.DE.Components;
 using Pelbevex.DE.Configuration;
 using Pelbevex.DE.DEAdjuvant;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -27,62 +25,9 @@ namespace DEAdjuvant.Tests
         private const string Caption = " -- .net项目开发工具(V2.2.0.3)";
         private static readonly Type DEConfigs = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.DEConfigs");
 
-        /// <summary>程序弹出的模态框：消息框记下文字并答「是」；打开文件框选 FileToOpen 并按「打开」</summary>
-        private sealed class Answerer : IDisposable
-        {
-            public readonly List<string> Messages = new List<string>();
-            public string FileToOpen;
-            private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-
-            public Answerer()
-            {
-                timer.Interval = 20;
-                timer.Tick += new EventHandler(Tick);
-                timer.Start();
-            }
-
-            private void Tick(object sender, EventArgs e)
-            {
-                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
-                {
-                    Form form = Application.OpenForms[i];
-                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    FieldInfo owner = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance);
-                    if (!form.Visible) continue;
-                    if (text != null)
-                    {
-                        Messages.Add((string)text.GetValue(form));
-                        form.DialogResult = DialogResult.Yes;
-                    }
-                    else if (owner != null && owner.GetValue(form) is FileDialog)
-                    {
-                        // Mono 的文件框：在「文件名」框里填上完整路径，按「打开」
-                        Control(owner.GetValue(form), "fileNameComboBox").Text = FileToOpen;
-                        ((Button)Control(owner.GetValue(form), "openSaveButton")).PerformClick();
-                    }
-                }
-            }
-
-            private static Control Control(object dialog, string field)
-            {
-                return (Control)typeof(FileDialog).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-            }
-
-            public void Dispose() { timer.Dispose(); }
-        }
-
         private static void WithMain(Action<FrmMain, string, Answerer> body, params string[] extraSchemes)
         {
-            Exception error = null;
-            Thread thread = new Thread(delegate ()
-            {
-                try { WithMainOnSta(body, extraSchemes); }
-                catch (Exception e) { error = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            MainFormTests.RunSta(delegate () { WithMainOnSta(body, extraSchemes); });
         }
 
         private static void WithMainOnSta(Action<FrmMain, string, Answerer> body, string[] extraSchemes)
@@ -111,16 +56,9 @@ namespace DEAdjuvant.Tests
                 pluginChanged.SetValue(null, null);
                 mdi[1].SetValue(null, null, null);
                 DESchemes.SchemeList.AddRange(Array.ConvertAll(extraSchemes, CopyOfCurrent));
-                FieldInfo sharedMemory = typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.Program").GetField("sharedMemory");
-                if (sharedMemory.GetValue(null) == null)
-                {
-                    sharedMemory.SetValue(null, MemoryMappedFile.CreateMMF("Local\\sharedMemory_DEAdjuvant.Tests", MemoryMappedFile.FileAccess.ReadWrite, 8));
-                }
-                using (FrmMain main = new FrmMain())
+                using (FrmMain main = MainFormTests.CreateMain())
                 using (Answerer answers = new Answerer())
                 {
-                    main.Show();
-                    Application.DoEvents();
                     ConfigManager.InitConfig(path);
                     body(main, path, answers);
                 }
@@ -171,11 +109,6 @@ namespace DEAdjuvant.Tests
             ToolStripItem item = Item(root, text);
             Assert.NotNull(item);
             item.PerformClick();
-        }
-
-        private static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true)[0];
         }
 
         private static XmlNode Node(string config, string xpath)
@@ -236,6 +169,8 @@ namespace DEAdjuvant.Tests
                 {
                     frm.Show();
                     UCSchemeManager page = NewScheme(frm, "SettingsNew", projectPath);
+                    string connection = DESchemes.CurrentScheme.DataBase_ConnectionString + ";Application Name=a&b";
+                    Find<ComboBoxEdit>(page, "txtDBConnstring").Text = connection;
                     Find<CheckEdit>(page, "chkApply").Checked = true;
 
                     Find<SimpleButton>(page, "btSave").PerformClick();
@@ -252,6 +187,10 @@ namespace DEAdjuvant.Tests
                     Form workaround = Array.Find(main.MdiChildren, f => f is FrmWorkaround);
                     Assert.True(workaround.Enabled);
                     Assert.NotNull(Item(frm, "2. SettingsNew"));
+                    //下次启动时读取：连接字符串中的 & 照旧
+                    DESchemes.SchemeList.Clear();
+                    new DESchemesSectionManager().Create(null, null, Node(config, "/configuration/DESchemes"));
+                    Assert.Equal(connection, DESchemes.CurrentScheme.DataBase_ConnectionString);
                 }
             });
         }
@@ -379,6 +318,41 @@ namespace DEAdjuvant.Tests
         }
 
         [Fact]
+        public void RemovingThePluginTheCurrentSchemeUsesTakesItOutOfTheSavedScheme()
+        {
+            WithMain(delegate (FrmMain main, string config, Answerer answers)
+            {
+                Scheme scheme = DESchemes.CurrentScheme;
+                string id = scheme.Handlers_CodeProgramme_PluginsID;
+                try
+                {
+                    using (FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGPlugins))
+                    {
+                        frm.Show();
+                        Click(frm, "生成程序代码");
+                        UCPlugins page = Find<UCPlugins>(frm, "UCPlugins");
+                        Find<TreeList>(page, "treeList1").Items[0].Selected = true;
+
+                        page.PluginRemove();
+
+                        Assert.Equal("ok，已成功删除当前插件。", answers.Messages[1]);
+                        Assert.Equal("", Node(config, "//DESchemes/Scheme[@name='MariaDB']/Handlers/CodeProgramme/@PluginsID").Value);
+                        Assert.Null(Node(config, "//DEPlugins/CodeProgramme/add"));
+                    }
+                }
+                finally
+                {
+                    scheme.Handlers_CodeProgramme_PluginsID = id;   //方案不合法时 CurrentScheme 为 null
+                }
+            });
+        }
+
+        private static void ReadPaintStyle()
+        {
+            AppDomain.CurrentDomain.SetData("PaintStyle", ConfigManager.PaintStyle);
+        }
+
+        [Fact]
         public void PaintStyleChosenInTheMenuIsAppliedAndSaved()
         {
             WithMain(delegate (FrmMain main, string config, Answerer answers)
@@ -387,9 +361,20 @@ namespace DEAdjuvant.Tests
 
                 Assert.Equal("Skin: Caramel", ConfigManager.PaintStyle);
                 Assert.Equal("Skin: Caramel", AppSetting(config, ConfigManager.AppSettingsKey_PaintStyle));
-                UserLookAndFeel lookAndFeel = LookAndFeelDesigner.Instance.DefaultLookAndFeelObj.LookAndFeel;
-                Assert.Equal(LookAndFeelStyle.Skin, lookAndFeel.Style);
-                Assert.Equal("Caramel", lookAndFeel.SkinName);
+                //下次启动：新的应用程序域里的 ConfigManager 从保存的配置读取
+                AppDomainSetup setup = new AppDomainSetup();
+                setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+                setup.ConfigurationFile = config;
+                AppDomain next = AppDomain.CreateDomain("next start", null, setup);
+                try
+                {
+                    next.DoCallBack(ReadPaintStyle);
+                    Assert.Equal("Skin: Caramel", next.GetData("PaintStyle"));
+                }
+                finally
+                {
+                    AppDomain.Unload(next);
+                }
             });
         }
 
@@ -412,6 +397,31 @@ namespace DEAdjuvant.Tests
                     Assert.True(main.StateBar.SoftAutoUpdate);
                 }
             });
+        }
+
+        [Fact]
+        public void SoftUpgradeStartsSmartUpBesideTheProgramWithTheWindowAndQuietMode()
+        {
+            string smartUp = Path.Combine(Application.StartupPath, "SmartUp.exe");
+            try
+            {
+                RunSta(delegate ()
+                {
+                    using (FrmMain main = CreateMain())
+                    {
+                        ((IMain)main).SoftUpgrade();   //没有 SmartUp.exe：什么也不做
+                        FakeProgram(smartUp);
+                        ((IMain)main).SoftUpgrade();
+                        Until(delegate () { return File.Exists(smartUp + ".txt"); });
+                        Assert.Equal(main.Handle + " 1 .net项目开发工具 DEAdjuvant.exe", File.ReadAllText(smartUp + ".txt"));
+                    }
+                });
+            }
+            finally
+            {
+                File.Delete(smartUp);
+                File.Delete(smartUp + ".txt");
+            }
         }
     }
 }
