@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
@@ -12,8 +11,9 @@ using Pelbevex.DE.Configuration;
 using Pelbevex.DE.DEAdjuvant;
 using Pelbevex.DE.IBase;
 using Pelbevex.DE.ICode;
-using Pelbevex.DE.IDAL;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -31,7 +31,6 @@ namespace DEAdjuvant.Tests
             + "  <ItemGroup>\r\n    <Reference Include=\"System\" />\r\n  </ItemGroup>\r\n  <ItemGroup>\r\n    <Compile Include=\"Properties\\AssemblyInfo.cs\" />\r\n  </ItemGroup>\r\n</Project>";
         private const string SdkProj = "<Project Sdk=\"Microsoft.NET.Sdk\">\r\n  <ItemGroup>\r\n    <Compile Remove=\"Old/**\" />\r\n  </ItemGroup>\r\n</Project>";
 
-        private readonly IDataaccess dal = PluginManager.Plugin_Dataaccess;
         private readonly Scheme scheme = DESchemes.CurrentScheme;
         private readonly SortedList<string, string> shippedPaths = DESchemes.CurrentScheme.ProjectpathList;
         private readonly bool shippedAbstract = DESchemes.CurrentScheme.BLLAbstract;
@@ -42,8 +41,8 @@ namespace DEAdjuvant.Tests
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             ord = "cg" + id + "_ord";
             item = "cg" + id + "_item";
-            dal.ExecuteNonQuery("CREATE TABLE `" + ord + "` (`id` int NOT NULL AUTO_INCREMENT PRIMARY KEY, `name` varchar(30) NOT NULL, `price` decimal(10,2) NULL)", false);
-            dal.ExecuteNonQuery("CREATE TABLE `" + item + "` (`id` int NOT NULL AUTO_INCREMENT PRIMARY KEY, `pid` int NOT NULL, FOREIGN KEY (`pid`) REFERENCES `" + ord + "`(`id`))", false);
+            Dal.ExecuteNonQuery("CREATE TABLE `" + ord + "` (`id` int NOT NULL AUTO_INCREMENT PRIMARY KEY, `name` varchar(30) NOT NULL, `price` decimal(10,2) NULL)", false);
+            Dal.ExecuteNonQuery("CREATE TABLE `" + item + "` (`id` int NOT NULL AUTO_INCREMENT PRIMARY KEY, `pid` int NOT NULL, FOREIGN KEY (`pid`) REFERENCES `" + ord + "`(`id`))", false);
             Procedure(SPTypes.Insert, "select", false);
             Procedure(SPTypes.SelectByPrimary, "select", true);
             Procedure(SPTypes.DeleteByPrimary, null, true);
@@ -66,9 +65,9 @@ namespace DEAdjuvant.Tests
             scheme.BLLAbstract = shippedAbstract;
             foreach (SPTypes spType in new SPTypes[] { SPTypes.Insert, SPTypes.SelectByPrimary, SPTypes.DeleteByPrimary })
             {
-                dal.ExecuteNonQuery("DROP PROCEDURE IF EXISTS `" + BIUtility.GetProcedureName(spType, ord) + "`", false);
+                Dal.ExecuteNonQuery("DROP PROCEDURE IF EXISTS `" + BIUtility.GetProcedureName(spType, ord) + "`", false);
             }
-            dal.ExecuteNonQuery("DROP TABLE IF EXISTS `" + item + "`, `" + ord + "`", false);
+            Dal.ExecuteNonQuery("DROP TABLE IF EXISTS `" + item + "`, `" + ord + "`", false);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
         }
 
@@ -77,7 +76,7 @@ namespace DEAdjuvant.Tests
         /// </summary>
         private void Procedure(SPTypes spType, string flag, bool primaryOnly)
         {
-            DataSet columns = dal.GetColumns(ord);
+            DataSet columns = Dal.GetColumns(ord);
             foreach (string c in new string[] { "set", "where", "select", "paramIsnullable" }) columns.Tables[0].Columns.Add(c, typeof(bool)).DefaultValue = false;
             columns.Tables[0].Columns.Add("condition", typeof(string)).DefaultValue = "=";
             columns.Tables[0].Columns.Add("sort", typeof(short)).DefaultValue = -1;
@@ -91,47 +90,7 @@ namespace DEAdjuvant.Tests
             ICodeSqlscript sqlscript = PluginManager.Plugin_CodeSqlscript;
             string script = spType == SPTypes.Insert ? sqlscript.Create_Procedure_Insert(parm)
                 : spType == SPTypes.DeleteByPrimary ? sqlscript.Create_Procedure_Delete(parm) : sqlscript.Create_Procedure_Select(parm);
-            dal.ExecuteNonQuery(script, false);
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 300 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            Assert.True(done());
-        }
-
-        /// <summary>
-        /// 模式对话框出现后在其消息循环中执行 act
-        /// </summary>
-        private static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (!(f is T) || !f.Visible) continue;
-                    timer.Dispose();
-                    act((T)f);
-                    return;
-                }
-            };
-            timer.Start();
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
-        private static T Child<T>(FrmMain main) where T : Form
-        {
-            return (T)Array.Find(main.MdiChildren, delegate (Form f) { return f is T; });
+            Dal.ExecuteNonQuery(script, false);
         }
 
         /// <summary>
@@ -146,7 +105,7 @@ namespace DEAdjuvant.Tests
                 if (tables.Items[i].ToString() == table) tables.SelectedIndex = i;
             }
             CheckedListBoxControl list = Find<CheckedListBoxControl>(Child<FrmWorkaround>(main), "chkboxProcedure");
-            WaitFor(delegate { return list.Items.Count == procedures; });
+            Until(delegate { return list.Items.Count == procedures; });
         }
 
         /// <summary>
@@ -244,7 +203,7 @@ namespace DEAdjuvant.Tests
                     Assert.Equal(new string[] { item, ord }, checkedTables);
 
                     Find<SimpleButton>(batch, "btGenerateCode").PerformClick();
-                    WaitFor(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("共生成 9 个文件"); });
+                    Until(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("共生成 9 个文件"); });
 
                     foreach (string t in new string[] { ord, item })
                     {
@@ -278,7 +237,7 @@ namespace DEAdjuvant.Tests
                         if (t.ToString() != ord) t.CheckState = CheckState.Unchecked;
                     }
                     Find<SimpleButton>(Child<FrmGenerateCodeBatch>(main), "btGenerateCode").PerformClick();
-                    WaitFor(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("Sorry，生成代码失败"); });
+                    Until(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("Sorry，生成代码失败"); });
 
                     Assert.Contains("项目「Model」的路径「」不存在", main.Controls.Find("txtOutput", true)[0].Text);
                     Assert.Empty(Directory.GetFiles(dir, "*.cs", SearchOption.AllDirectories));

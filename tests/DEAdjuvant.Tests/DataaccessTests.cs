@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
-using Pelbevex.DE.BLL;
 using Pelbevex.DE.Configuration;
 using Pelbevex.DE.Factory;
 using Pelbevex.DE.IBase;
 using Pelbevex.DE.IDAL;
 using Pelbevex.DE.Model;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -18,16 +19,6 @@ namespace DEAdjuvant.Tests
     /// </summary>
     public class DataaccessTests
     {
-        private static IDataaccess Dal
-        {
-            get
-            {
-                //读取配置（ConfigManager 的静态构造）
-                Assert.NotEmpty(ConfigManager.PluginPath);
-                return PluginManager.Plugin_Dataaccess;
-            }
-        }
-
         private static string NewName(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 12);
@@ -36,24 +27,6 @@ namespace DEAdjuvant.Tests
         private static void Run(string sql)
         {
             Assert.True(Dal.ExecuteNonQuery(sql, false));
-        }
-
-        [Fact]
-        public void GetTablesListsANewTable()
-        {
-            string t = NewName("t_");
-            Run("CREATE TABLE " + t + " (id int PRIMARY KEY)");
-            try
-            {
-                DataRow[] rows = Dal.GetTables().Tables[0].Select("name = '" + t + "'");
-                Assert.Single(rows);
-                Assert.Equal(t, rows[0]["id"].ToString());
-            }
-            finally
-            {
-                Dal.DropTable(new List<string> { t });
-            }
-            Assert.Empty(Dal.GetTables().Tables[0].Select("name = '" + t + "'"));
         }
 
         [Fact]

@@ -49,6 +49,12 @@ namespace DEAdjuvant.Tests
             }
             FrmMain main = new FrmMain();
             Assert.False(main.FrmClose);
+            //程序只有一个主窗体；测试中释放后即退订配置的静态事件，以后保存配置时不再调到它
+            main.Disposed += delegate
+            {
+                DESchemes.SchemeChanged -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "DESchemes_SchemeChanged");
+                DEPlugins.PluginChanged -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "DEPlugins_PluginChanged");
+            };
             main.Show();
             Application.DoEvents();
             return main;

@@ -44,16 +44,10 @@ namespace DEAdjuvant.Tests
             List<bool> defaults = schemes.ConvertAll(s => s.IsDefault);
             List<ParmPluginsinfo>[] plugins = { DEPlugins.DataaccessList, DEPlugins.CodesqlscriptList, DEPlugins.CodeprogrammeList, DEPlugins.CodeotherList };
             List<ParmPluginsinfo>[] saved = Array.ConvertAll(plugins, l => new List<ParmPluginsinfo>(l));
-            FieldInfo schemeChanged = typeof(DESchemes).GetField("SchemeChanged", BindingFlags.NonPublic | BindingFlags.Static);
-            FieldInfo pluginChanged = typeof(DEPlugins).GetField("PluginChanged", BindingFlags.NonPublic | BindingFlags.Static);
-            object schemeHandlers = schemeChanged.GetValue(null), pluginHandlers = pluginChanged.GetValue(null);
             PropertyInfo[] mdi = { DEConfigs.GetProperty("MdiParent"), DEConfigs.GetProperty("Workaround") };
             object[] mdiForms = Array.ConvertAll(mdi, p => p.GetValue(null, null));
             try
             {
-                // 先前测试的主窗体已释放，但仍挂在静态事件上
-                schemeChanged.SetValue(null, null);
-                pluginChanged.SetValue(null, null);
                 mdi[1].SetValue(null, null, null);
                 DESchemes.SchemeList.AddRange(Array.ConvertAll(extraSchemes, CopyOfCurrent));
                 using (FrmMain main = MainFormTests.CreateMain())
@@ -73,8 +67,6 @@ namespace DEAdjuvant.Tests
                 DESchemes.SchemeList.AddRange(schemes);
                 for (int i = 0; i < schemes.Count; i++) schemes[i].IsDefault = defaults[i];
                 for (int i = 0; i < plugins.Length; i++) { plugins[i].Clear(); plugins[i].AddRange(saved[i]); }
-                schemeChanged.SetValue(null, schemeHandlers);
-                pluginChanged.SetValue(null, pluginHandlers);
                 for (int i = 0; i < mdi.Length; i++) mdi[i].SetValue(null, mdiForms[i], null);
                 ConfigManager.InitConfig(configPath);
                 File.Delete(path);

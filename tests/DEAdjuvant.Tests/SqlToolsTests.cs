@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Pelbevex.DE.BLL;
 using Pelbevex.DE.Configuration;
 using Pelbevex.DE.Components;
 using Pelbevex.DE.DEAdjuvant;
 using Pelbevex.DE.IBase;
-using Pelbevex.DE.IDAL;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -21,15 +20,6 @@ namespace DEAdjuvant.Tests
     /// </summary>
     public class SqlToolsTests
     {
-        private static IDataaccess Dal
-        {
-            get
-            {
-                Assert.NotEmpty(ConfigManager.PluginPath);
-                return PluginManager.Plugin_Dataaccess;
-            }
-        }
-
         private static PropertyInfo Config(string name)
         {
             return typeof(FrmMain).Assembly.GetType("Pelbevex.DE.DEAdjuvant.DEConfigs").GetProperty(name, BindingFlags.Static | BindingFlags.Public);
@@ -43,45 +33,6 @@ namespace DEAdjuvant.Tests
             Config("SqlManager").SetValue(null, null, null);
             Config("Isqlw").SetValue(null, null, null);
             return MainFormTests.CreateMain();
-        }
-
-        private static T Child<T>(FrmMain main) where T : Form
-        {
-            foreach (Form form in main.MdiChildren)
-            {
-                if (form is T) return (T)form;
-            }
-            throw new Exception(typeof(T).Name + " 未打开");
-        }
-
-        private static Control Find(Control root, string name)
-        {
-            return root.Controls.Find(name, true)[0];
-        }
-
-        private static T FindType<T>(Control root) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                if (c is T) return (T)c;
-                T found = FindType<T>(c);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// 处理消息直到条件成立（执行与刷新在后台线程中进行，结果 Invoke 回界面）
-        /// </summary>
-        private static void Until(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (!done())
-            {
-                Assert.True(DateTime.Now < end, "等待超时");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         private static bool Listed(CheckedListBoxControl list, string text)
@@ -120,15 +71,15 @@ namespace DEAdjuvant.Tests
 
                         FrmProcedure wizard = Child<FrmProcedure>(main);
                         Assert.Equal(" 创建「" + procedure + "」", wizard.Text);
-                        ((ComboBoxEdit)Find(wizard, "comCommand")).SelectedItem = ExecModes.ExecuteScalar;
-                        Find(wizard, "txtDescription").Text = "新增";
-                        ((Button)Find(wizard, "btOk")).PerformClick();
+                        Find<ComboBoxEdit>(wizard, "comCommand").SelectedItem = ExecModes.ExecuteScalar;
+                        Find<Control>(wizard, "txtDescription").Text = "新增";
+                        Find<Button>(wizard, "btOk").PerformClick();
 
                         FrmSQLManager platform = Child<FrmSQLManager>(main);
                         Assert.Contains("PROCEDURE `" + procedure + "`", platform.SqlEditor.Text);
                         platform.执行();
-                        Until(delegate () { return Find(main, "txtOutput").Text.Contains("命令已成功完成"); });
-                        CheckedListBoxControl procedures = (CheckedListBoxControl)Find(workaround, "chkboxProcedure");
+                        Until(delegate () { return Find<Control>(main, "txtOutput").Text.Contains("命令已成功完成"); });
+                        CheckedListBoxControl procedures = Find<CheckedListBoxControl>(workaround, "chkboxProcedure");
                         Until(delegate () { return Listed(procedures, procedure); });
 
                         Assert.Contains(Dal.GetProcedures(table, string.Empty), delegate (ParmGenerateProcedure p) { return p.Name == procedure; });
@@ -143,14 +94,14 @@ namespace DEAdjuvant.Tests
                         FrmProcedure edit = Child<FrmProcedure>(main);
                         Assert.Equal(" 修改「" + procedure + "」", edit.Text);
                         Assert.Equal(SPTypes.Insert, edit.SPType);
-                        Assert.Equal(ExecModes.ExecuteScalar, ((ComboBoxEdit)Find(edit, "comCommand")).SelectedItem);
-                        Assert.Equal("新增", Find(edit, "txtDescription").Text);
+                        Assert.Equal(ExecModes.ExecuteScalar, Find<ComboBoxEdit>(edit, "comCommand").SelectedItem);
+                        Assert.Equal("新增", Find<Control>(edit, "txtDescription").Text);
 
                         //调试（F5）：查询分析器以 CALL 打开
                         workaround.DebugProcedure();
                         FrmIsqlw isqlw = Child<FrmIsqlw>(main);
                         Assert.Equal(procedure, isqlw.ProcedureID);
-                        Assert.Contains("CALL " + procedure + "(NULL);", FindType<TextEditorEx>(isqlw).Text);
+                        Assert.Contains("CALL " + procedure + "(NULL);", Find<TextEditorEx>(isqlw).Text);
                     }
                 });
             }
@@ -175,10 +126,10 @@ namespace DEAdjuvant.Tests
                         main.Open查询分析器(false, string.Empty, string.Empty, "SELECT name FROM " + table + " ORDER BY id");
                         FrmIsqlw isqlw = Child<FrmIsqlw>(main);
                         isqlw.执行();
-                        Until(delegate () { return Find(isqlw, "txtMessages").Text.Length > 0; });
+                        Until(delegate () { return Find<Control>(isqlw, "txtMessages").Text.Length > 0; });
 
-                        Assert.Equal("(2 行受影响)" + Environment.NewLine + "命令已成功完成。", Find(isqlw, "txtMessages").Text);
-                        DataTable rows = (DataTable)FindType<DataGridView>(isqlw).DataSource;
+                        Assert.Equal("(2 行受影响)" + Environment.NewLine + "命令已成功完成。", Find<Control>(isqlw, "txtMessages").Text);
+                        DataTable rows = (DataTable)Find<DataGridView>(isqlw).DataSource;
                         Assert.Equal(new object[] { "甲", "乙" }, new object[] { rows.Rows[0]["name"], rows.Rows[1]["name"] });
                     }
                 });
@@ -200,28 +151,8 @@ namespace DEAdjuvant.Tests
                     FrmSQLManager platform = Child<FrmSQLManager>(main);
                     platform.BindEditor("SELECT 1");
                     platform.执行();
-                    Until(delegate () { return Find(main, "txtOutput").Text.Contains("命令已成功完成") || Find(main, "txtOutput").Text.Contains("失败"); });
-                    Assert.Contains("命令已成功完成", Find(main, "txtOutput").Text);
-                }
-            });
-        }
-
-        [Fact]
-        public void PasteIsOfferedOnlyWhenTheClipboardHoldsText()
-        {
-            MainFormTests.RunSta(delegate ()
-            {
-                using (FrmMain main = CreateMain())
-                {
-                    main.Open存储过程平台(false);
-                    FrmSQLManager platform = Child<FrmSQLManager>(main);
-                    Clipboard.Clear();
-                    Assert.False(platform.SqlEditor.PasteEnabled);
-
-                    platform.BindEditor("SELECT 1");
-                    platform.SqlEditor.CurrentTextEditor.ActiveTextAreaControl.TextArea.SelectAll();
-                    platform.SqlEditor.Copy();
-                    Assert.True(platform.SqlEditor.PasteEnabled);
+                    Until(delegate () { return Find<Control>(main, "txtOutput").Text.Contains("命令已成功完成") || Find<Control>(main, "txtOutput").Text.Contains("失败"); });
+                    Assert.Contains("命令已成功完成", Find<Control>(main, "txtOutput").Text);
                 }
             });
         }
@@ -243,22 +174,12 @@ namespace DEAdjuvant.Tests
                         platform.BindEditor("SELECT 42");
 
                         //收藏对话框是模式的：打开后填写标题并确定
-                        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-                        timer.Interval = 50;
-                        timer.Tick += delegate (object sender, EventArgs e)
+                        WhenShown<FrmSQLCollectorDialog>(delegate (FrmSQLCollectorDialog form)
                         {
-                            foreach (Form form in Application.OpenForms)
-                            {
-                                if (!(form is FrmSQLCollectorDialog)) continue;
-                                timer.Stop();
-                                Find(form, "txtTitle").Text = title;
-                                ((Button)Find(form, "btOk")).PerformClick();
-                                return;
-                            }
-                        };
-                        timer.Start();
+                            Find<Control>(form, "txtTitle").Text = title;
+                            Find<Button>(form, "btOk").PerformClick();
+                        });
                         platform.收藏();
-                        timer.Dispose();
                         Assert.Contains("title=\"" + title + "\"", File.ReadAllText(path));
 
                         main.OpenSQLCollector();

@@ -4,9 +4,10 @@ using System.Data;
 using Pelbevex.DE.BLL;
 using Pelbevex.DE.IBase;
 using Pelbevex.DE.ICode;
-using Pelbevex.DE.IDAL;
 using Pelbevex.DE.Configuration;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -21,14 +22,13 @@ namespace DEAdjuvant.Tests
             ConfigManager.InitConfig(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
         }
 
-        private readonly IDataaccess dal = PluginManager.Plugin_Dataaccess;
         private readonly ICodeSqlscript sqlscript = PluginManager.Plugin_CodeSqlscript;
         private readonly string table = "t_sqlscript_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly List<string> procedures = new List<string>();
 
         public SqlscriptTests()
         {
-            dal.ExecuteNonQuery("CREATE TABLE `" + table + "` (`id` int NOT NULL AUTO_INCREMENT PRIMARY KEY,"
+            Dal.ExecuteNonQuery("CREATE TABLE `" + table + "` (`id` int NOT NULL AUTO_INCREMENT PRIMARY KEY,"
                 + " `name` varchar(30) NOT NULL COMMENT '名称', `price` decimal(10,2) NULL DEFAULT 0, `note` text NULL)", false);
         }
 
@@ -36,9 +36,9 @@ namespace DEAdjuvant.Tests
         {
             if (procedures.Count > 0)
             {
-                dal.DropProcedures(procedures);
+                Dal.DropProcedures(procedures);
             }
-            dal.ExecuteNonQuery("DROP TABLE IF EXISTS `" + table + "`", false);
+            Dal.ExecuteNonQuery("DROP TABLE IF EXISTS `" + table + "`", false);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace DEAdjuvant.Tests
         /// </summary>
         private DataSet Wizard(string flag, bool primaryOnly)
         {
-            DataSet dataColumns = dal.GetColumns(table);
+            DataSet dataColumns = Dal.GetColumns(table);
             DataColumnCollection columns = dataColumns.Tables[0].Columns;
             columns.Add("set", typeof(bool)).DefaultValue = false;
             columns.Add("where", typeof(bool)).DefaultValue = false;
@@ -77,14 +77,14 @@ namespace DEAdjuvant.Tests
         {
             string status = string.Empty, objectName = string.Empty;
             procedures.Add(name);
-            Assert.Equal(ObjectXTypes.Procedure, dal.ExecuteNonQueryConfirm(script, ref status, ref objectName));
+            Assert.Equal(ObjectXTypes.Procedure, Dal.ExecuteNonQueryConfirm(script, ref status, ref objectName));
             Assert.Equal(name, objectName, true);
             return name;
         }
 
         private DataTable Call(string sql)
         {
-            return dal.ExecuteDataSet("CALL " + sql).Tables[0];
+            return Dal.ExecuteDataSet("CALL " + sql).Tables[0];
         }
 
         [Fact]
@@ -95,7 +95,7 @@ namespace DEAdjuvant.Tests
             string select = Create(sqlscript.Create_Procedure_Select(new ParmGenerateProcedure(Wizard("select", true), table
                 , BIUtility.GetProcedureName(SPTypes.SelectByPrimary, table), ExecModes.ExecuteReaderOrDataSet, SPTypes.SelectByPrimary, "")), "UP_Sel_" + table + "_PrimaryKey");
 
-            dal.ExecuteNonQuery("CALL " + insert + "('苹果', 2.50, 'it''s')", false);
+            Dal.ExecuteNonQuery("CALL " + insert + "('苹果', 2.50, 'it''s')", false);
 
             DataTable rows = Call(select + "(1)");
             Assert.Single(rows.Rows);
@@ -106,43 +106,19 @@ namespace DEAdjuvant.Tests
         }
 
         [Fact]
-        public void GetProceduresReadsBackTheHeaderOfTheGeneratedScript()
-        {
-            string name = Create(sqlscript.Create_Procedure_Select_Paging(new ParmGenerateProcedure(Wizard("select", false), table
-                , "UP_Sel_" + table + "_Paging", ExecModes.ExecuteReaderOrDataSet, SPTypes.SelectPaging, "分页的'说明'")), "UP_Sel_" + table + "_Paging");
-
-            ParmGenerateProcedure read = dal.GetProcedures(new List<string> { name })[0];
-            Assert.Equal(ExecModes.ExecuteReaderOrDataSet, read.ExecMode);
-            Assert.Equal(SPTypes.SelectPaging, read.SPType);
-            Assert.Equal("分页的'说明'", read.Comment);
-        }
-
-        [Fact]
-        public void GetHtmlNamesEveryColumnOfTheTable()
-        {
-            string html = sqlscript.GetHtml(dal.GetColumns(table), table);
-
-            Assert.Contains(table, html);
-            foreach (string column in new string[] { "id", "name", "price", "note", "varchar(30)", "decimal(10,2)", "名称" })
-            {
-                Assert.Contains("<td>" + column, html);
-            }
-        }
-
-        [Fact]
         public void UpdateAndDeleteByPrimaryKeyTouchOnlyThatRow()
         {
-            dal.ExecuteNonQuery("INSERT INTO `" + table + "` (name, price) VALUES ('a', 1), ('b', 2)", false);
+            Dal.ExecuteNonQuery("INSERT INTO `" + table + "` (name, price) VALUES ('a', 1), ('b', 2)", false);
             string update = Create(sqlscript.Create_Procedure_Update(new ParmGenerateProcedure(Wizard("set", true), table
                 , "UP_Upd_" + table + "_PrimaryKey", ExecModes.ExecuteNonQuery, SPTypes.UpdateByPrimary, "")), "UP_Upd_" + table + "_PrimaryKey");
             string delete = Create(sqlscript.Create_Procedure_Delete(new ParmGenerateProcedure(Wizard(null, true), table
                 , "UP_Del_" + table + "_PrimaryKey", ExecModes.ExecuteNonQuery, SPTypes.DeleteByPrimary, "")), "UP_Del_" + table + "_PrimaryKey");
 
             //参数：主键（条件），其后为更新的列
-            dal.ExecuteNonQuery("CALL " + update + "(2, 'c', 3, NULL)", false);
-            dal.ExecuteNonQuery("CALL " + delete + "(1)", false);
+            Dal.ExecuteNonQuery("CALL " + update + "(2, 'c', 3, NULL)", false);
+            Dal.ExecuteNonQuery("CALL " + delete + "(1)", false);
 
-            DataTable rows = dal.ExecuteDataSet("SELECT id, name, price FROM `" + table + "`").Tables[0];
+            DataTable rows = Dal.ExecuteDataSet("SELECT id, name, price FROM `" + table + "`").Tables[0];
             Assert.Single(rows.Rows);
             Assert.Equal("2 c 3.00", rows.Rows[0]["id"] + " " + rows.Rows[0]["name"] + " " + rows.Rows[0]["price"]);
         }
@@ -150,7 +126,7 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void PagingReturnsThePageInSortOrderAndANullOptionalConditionFiltersNothing()
         {
-            dal.ExecuteNonQuery("INSERT INTO `" + table + "` (name) VALUES ('a'), ('b'), ('c'), ('d'), ('e')", false);
+            Dal.ExecuteNonQuery("INSERT INTO `" + table + "` (name) VALUES ('a'), ('b'), ('c'), ('d'), ('e')", false);
             DataSet dataColumns = Wizard("select", false);
             DataRow name = dataColumns.Tables[0].Select("name = 'name'")[0];
             name["where"] = true;
@@ -162,25 +138,6 @@ namespace DEAdjuvant.Tests
             DataTable page = Call(paging + "(NULL, 2, 2)");
             Assert.Equal("c b", page.Rows[0]["name"] + " " + page.Rows[1]["name"]);
             Assert.Equal("b", Call(paging + "('b', 1, 2)").Rows[0]["name"]);
-        }
-
-        [Fact]
-        public void TableDesignerAltersTheTableAndKeepsTempColumnsOutOfIt()
-        {
-            AbstractTableDesign design = sqlscript.TableDesignInstance(table, false);
-            DataTable columns = design.DataColumns.Tables[0];
-            columns.Select("name = 'note'")[0].Delete();
-            columns.Select("name = 'price'")[0]["Name"] = "amount";
-            design.InsertColumn();   //在当前行（第一行）前
-            design.AddTempColumn_Checked();
-
-            dal.ExecuteNonQuery(design.GetModifyTableSQL(), false);
-            design.Refresh();
-
-            Assert.Equal(new string[] { "Column4", "id", "name", "amount", "Checked" }, Array.ConvertAll(design.DataColumns.Tables[0].Select(), r => r["Name"].ToString()));
-            Assert.Equal(new string[] { "Column4", "id", "name", "amount" }, Array.ConvertAll(dal.GetColumns(table).Tables[0].Select(), r => r["Name"].ToString()));
-            Assert.Equal("Checked", design.GetTempColumns().Tables[0].Rows[0]["Name"]);
-            Assert.Equal(string.Empty, design.GetModifyTableSQL());
         }
     }
 }

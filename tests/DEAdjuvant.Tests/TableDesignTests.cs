@@ -1,16 +1,15 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Pelbevex.DE.BLL;
 using Pelbevex.DE.Common;
 using Pelbevex.DE.DEAdjuvant;
 using Pelbevex.DE.ICode;
-using Pelbevex.DE.IDAL;
 using Xunit;
+
+using static DEAdjuvant.Tests.MainFormTests;
 
 namespace DEAdjuvant.Tests
 {
@@ -23,7 +22,7 @@ namespace DEAdjuvant.Tests
 
         public void Dispose()
         {
-            PluginManager.Plugin_Dataaccess.ExecuteNonQuery("DROP TABLE IF EXISTS `" + table + "`", false);
+            Dal.ExecuteNonQuery("DROP TABLE IF EXISTS `" + table + "`", false);
         }
 
         /// <summary>
@@ -35,22 +34,6 @@ namespace DEAdjuvant.Tests
             main.CreateNewProject();
             Application.DoEvents();
             return main;
-        }
-
-        private static T Child<T>(FrmMain main) where T : Form
-        {
-            Application.DoEvents();
-            return (T)Array.Find(main.MdiChildren, delegate (Form f) { return f is T; });
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                T found = c as T ?? Find<T>(c);
-                if (found != null) return found;
-            }
-            return null;
         }
 
         private static string Output(FrmMain main)
@@ -73,7 +56,7 @@ namespace DEAdjuvant.Tests
 
         private DataTable Rows(string sql)
         {
-            return PluginManager.Plugin_Dataaccess.ExecuteDataSet(sql).Tables[0];
+            return Dal.ExecuteDataSet(sql).Tables[0];
         }
 
         [Fact]
@@ -100,7 +83,7 @@ namespace DEAdjuvant.Tests
                     design.保存数据表();
 
                     Assert.Contains("ok，已成功保存数据表「" + table + "」", Output(main));
-                    DataTable columns = PluginManager.Plugin_Dataaccess.GetColumns(table).Tables[0];
+                    DataTable columns = Dal.GetColumns(table).Tables[0];
                     Assert.Equal("id int True, title varchar False", string.Join(", ", Array.ConvertAll(columns.Select(),
                         r => r["Name"] + " " + r["Types"] + " " + r["Primarykey"])));
                     Assert.Equal(table, design.Table);
@@ -139,7 +122,7 @@ namespace DEAdjuvant.Tests
         /// </summary>
         private FrmWorkaround SelectTable(FrmMain main, string columns)
         {
-            PluginManager.Plugin_Dataaccess.ExecuteNonQuery("CREATE TABLE `" + table + "` (" + columns + ")", false);
+            Dal.ExecuteNonQuery("CREATE TABLE `" + table + "` (" + columns + ")", false);
             FrmWorkaround workaround = Child<FrmWorkaround>(main);
             workaround.BindDBTables(table);
             Application.DoEvents();
@@ -171,7 +154,7 @@ namespace DEAdjuvant.Tests
                     try
                     {
                         workaround.载入临时列();
-                        Assert.Equal(new string[] { "name" }, Array.ConvertAll(PluginManager.Plugin_Dataaccess.GetColumns(table).Tables[0].Select(), r => r["Name"].ToString()));
+                        Assert.Equal(new string[] { "name" }, Array.ConvertAll(Dal.GetColumns(table).Tables[0].Select(), r => r["Name"].ToString()));
                         CheckedListBoxItemCollection members = ((CheckedListBoxControl)workaround.Controls.Find("chkboxMembers", true)[0]).Items;
                         Assert.Equal("name Checked", ((ParmItem)members[0].Value).TextField + " " + ((ParmItem)members[1].Value).TextField);
                     }
@@ -191,7 +174,7 @@ namespace DEAdjuvant.Tests
                 using (FrmMain main = CreateMain())
                 {
                     FrmWorkaround workaround = SelectTable(main, "`id` int NOT NULL PRIMARY KEY, `name` varchar(20) NULL");
-                    PluginManager.Plugin_Dataaccess.ExecuteNonQuery("INSERT INTO `" + table + "` VALUES (1, 'alpha'), (2, 'beta'), (3, 'gamma')", false);
+                    Dal.ExecuteNonQuery("INSERT INTO `" + table + "` VALUES (1, 'alpha'), (2, 'beta'), (3, 'gamma')", false);
                     workaround.ViewTable();
                     FrmDataViwer viewer = Child<FrmDataViwer>(main);
                     DataGridView grid = (DataGridView)Find<AbstractDataViewer>(viewer).DesignControl;
