@@ -18,7 +18,7 @@ namespace DEAdjuvant.Tests
 {
     /// <summary>
     /// 系统配置（issue 13）：方案、插件管理、界面风格与升级模式，经 FrmMain 打开的 FrmConfig 与主菜单。
-    /// 配置写入临时副本；共享的静态状态（方案、插件、事件、外观）在测试后还原。
+    /// 配置写入临时副本；共享的静态状态（方案、插件、外观）在测试后还原。
     /// </summary>
     public class SettingsTests
     {
