@@ -65,7 +65,8 @@ namespace Pelbevex.DE.CodeCSharp
 
         //生成时的上下文
         private string table = string.Empty;
-        private string cacheClass = string.Empty;
+        private string cacheClass = "global::System.Web.HttpRuntime.Cache";
+        private string commonNamespace = string.Empty;
         private bool bllAbstract;
         private bool enableCaching;
         private List<string[]> columns;
@@ -149,7 +150,8 @@ namespace Pelbevex.DE.CodeCSharp
                 }
                 item.Namdspace = string.Join(".", parts.ToArray());
             }
-            cacheClass = commonNamespace == null || commonNamespace.Trim().Length == 0 ? "global::System.Web.HttpRuntime.Cache" : commonNamespace.Trim();
+            //方案中的是 Common 层的命名空间：BLL 引用它，数据缓存用 System.Web 的 HttpRuntime.Cache
+            this.commonNamespace = commonNamespace == null ? string.Empty : commonNamespace.Trim();
             columns = ReadColumns(dataColumns);
             functions = ReadFunctions(spList, plugin_Dataaccess);
 
@@ -442,8 +444,9 @@ namespace Pelbevex.DE.CodeCSharp
         {
             ParmGenerateCode layer = Layer(BLLLayer);
             StringBuilder sb = new StringBuilder();
-            sb.Append("using System;" + NL + "using System.Collections.Generic;" + NL + NL);
-            sb.Append("namespace " + layer.Namdspace + NL + "{" + NL);
+            sb.Append("using System;" + NL + "using System.Collections.Generic;" + NL);
+            if (enableCaching && commonNamespace.Length > 0) sb.Append("using " + commonNamespace + ";" + NL);
+            sb.Append(NL + "namespace " + layer.Namdspace + NL + "{" + NL);
             Summary(sb, "    ", "数据表 " + table + " 的业务逻辑类");
             sb.Append("    public class " + layer.ClassName + NL + "    {" + NL);
             if (bllAbstract)

@@ -35,7 +35,7 @@ namespace Pelbevex.DE.DataaccessDAL
             + @"(?<verb>CREATE|ALTER|DROP)\s+(?:OR\s+REPLACE\s+)?"
             + @"(?:(?:ONLINE|IGNORE|TEMPORARY|AGGREGATE|ALGORITHM\s*=\s*\w+|DEFINER\s*=\s*\S+|SQL\s+SECURITY\s+\w+)\s+)*"
             + @"(?<kind>TABLE|VIEW|PROCEDURE|FUNCTION|TRIGGER|EVENT)\s+(?:IF\s+(?:NOT\s+)?EXISTS\s+)?"
-            + @"(?:(?:`(?:[^`]|``)+`|[\w$]+)\s*\.\s*)?(?<name>`(?:[^`]|``)+`|[\w$]+)", RegexOptions.IgnoreCase);
+            + @"(?:(?<schema>`(?:[^`]|``)+`|[\w$]+)\s*\.\s*)?(?<name>`(?:[^`]|``)+`|[\w$]+)", RegexOptions.IgnoreCase);
 
         private static readonly Regex ExecModeLine = new Regex(@"--\s*Execute\s*[：:]\s*<([^>]+)>", RegexOptions.IgnoreCase);
 
@@ -517,7 +517,7 @@ namespace Pelbevex.DE.DataaccessDAL
                     if (kind == "TRIGGER" || kind == "EVENT") continue;
                     if (m.Success && m.Groups["verb"].Value.ToUpper() == "CREATE" && (kind == "PROCEDURE" || kind == "FUNCTION"))
                     {
-                        ParseRoutine(conn, statement, kind, m.Groups["name"]);
+                        ParseRoutine(conn, statement, kind, m.Groups["schema"], m.Groups["name"]);
                     }
                     else
                     {
@@ -529,9 +529,9 @@ namespace Pelbevex.DE.DataaccessDAL
         }
 
         /// <summary>
-        /// 以临时名称创建存储过程或函数的副本，然后删除
+        /// 以临时名称创建存储过程或函数的副本，然后删除（副本在脚本所指定的数据库中）
         /// </summary>
-        private static void ParseRoutine(DbConnection conn, string statement, string kind, Group name)
+        private static void ParseRoutine(DbConnection conn, string statement, string kind, Group schema, Group name)
         {
             string scratch = Quote("de_parse_" + Guid.NewGuid().ToString("N"));
             try
@@ -540,7 +540,7 @@ namespace Pelbevex.DE.DataaccessDAL
             }
             finally
             {
-                Command(conn, "DROP " + kind + " IF EXISTS " + scratch).ExecuteNonQuery();
+                Command(conn, "DROP " + kind + " IF EXISTS " + (schema.Success ? schema.Value + "." : string.Empty) + scratch).ExecuteNonQuery();
             }
         }
 

@@ -89,7 +89,7 @@ namespace Pelbevex.DE.Components
 		public void Dispose()
 		{
 			Dispose(true);
-			GC.SuppressFinalize(true);
+			GC.SuppressFinalize(this);
 		}
 
 	

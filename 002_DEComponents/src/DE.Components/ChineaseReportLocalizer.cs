@@ -132,9 +132,9 @@ namespace Pelbevex.DE.Components
                 case PreviewStringId.TB_TTip_Map:
                     return "文档视图";
                 case PreviewStringId.WMForm_Direction_BackwardDiagonal:
-                    return "前对角线";
-                case PreviewStringId.WMForm_Direction_ForwardDiagonal:
                     return "后对角线";
+                case PreviewStringId.WMForm_Direction_ForwardDiagonal:
+                    return "前对角线";
                 case PreviewStringId.WMForm_Direction_Horizontal:
                     return "水平对齐";
                 case PreviewStringId.WMForm_Direction_Vertical:

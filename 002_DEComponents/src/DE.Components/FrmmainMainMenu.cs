@@ -158,7 +158,7 @@ namespace Pelbevex.DE.Components
                 return;
             }
 
-            if (tag.IndexOf("S") > -1)
+            if (tag.StartsWith("S") && e.Item is BarCheckItem)
             {
                 imain.SetPaintStyle(e.Item.Caption.Trim());
                 this.SetBarCheckItemChecked(e);

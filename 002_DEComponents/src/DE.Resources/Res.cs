@@ -50,7 +50,7 @@ namespace Pelbevex.DE.Resources
 </MainMenu>";
 
         /// <summary>
-        /// 说明文档的 HTML 页面模板：{0} 为标题，{1} 为正文
+        /// 说明文档的 HTML 页面模板：{0} 为标题，{1} 为正文，以 Replace 替换（样式中的花括号使它不能用于 string.Format）
         /// </summary>
         public const string DocumentChars = @"<!DOCTYPE html>
 <html>

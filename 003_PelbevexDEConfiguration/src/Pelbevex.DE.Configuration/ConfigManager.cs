@@ -11,9 +11,9 @@ namespace Pelbevex.DE.Configuration
     {
         static ConfigManager()
         {
-            //在此处添加任何区段配置以便在程序中使用
-            new DESchemesSectionManager();
-            new DEPluginsSectionManager();
+            //在此处添加任何区段配置以便在程序中使用（由配置系统创建各区段的处理程序并载入一次）
+            ConfigurationManager.GetSection("DESchemes");
+            ConfigurationManager.GetSection("DEPlugins");
             AppSettingsReader();
         }
 
@@ -198,7 +198,7 @@ namespace Pelbevex.DE.Configuration
                     string strUpgraderMode = ConfigurationManager.AppSettings[AppSettingsKey_UpgraderMode].Trim();
                     if (strUpgraderMode.Trim().Length > 0)
                     {
-                        upgraderMode = (UpgraderModes)Convert.ToInt32(strUpgraderMode);
+                        upgraderMode = (UpgraderModes)Enum.Parse(typeof(UpgraderModes), strUpgraderMode, true);
                     }
                 }
          

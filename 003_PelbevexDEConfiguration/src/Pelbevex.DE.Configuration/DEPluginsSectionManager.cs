@@ -10,11 +10,6 @@ namespace Pelbevex.DE.Configuration
     /// </summary>
     public class DEPluginsSectionManager : IConfigurationSectionHandler
     {
-        static DEPluginsSectionManager()
-        {
-            ConfigurationManager.GetSection("DEPlugins");
-        }
-
         #region IConfigurationSectionHandler 成员
 
         public Object Create(Object parent, Object configContext, XmlNode section)

@@ -110,7 +110,8 @@ namespace Pelbevex.DE.Configuration
         /// <param name="isDefault">是否把加入的配置方案设置为当前配置方案</param>
         public static void AddScheme(Scheme newScheme, bool overwrite, bool isDefault)
         {
-            if (isDefault)
+            //同名方案已存在且不允许覆盖时，下面产生异常，此前不改动原方案的默认标志
+            if (isDefault && (overwrite || !schemeList.Exists(delegate (Scheme s) { return s.Name.Trim().ToLower() == newScheme.Name.Trim().ToLower(); })))
             {
                 foreach (Scheme scheme in schemeList)
                 {

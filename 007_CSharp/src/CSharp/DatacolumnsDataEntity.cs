@@ -85,6 +85,7 @@ namespace Pelbevex.DE.Model{
 			this.columnIndex.AutoIncrementStep=1;
 			this.columnIndex.ReadOnly=true;
 			this.Columns.Add(this.columnIndex);
+			this.PrimaryKey=new DataColumn[]{this.columnIndex};
 
 			this.columnName=new DataColumn(NAME_FIELD,typeof(string));
 			this.columnName.DefaultValue="";
@@ -184,11 +185,14 @@ namespace Pelbevex.DE.Model{
 		//克隆此表结构。
 		public new DatacolumnsDataEntity Clone(){
 			DatacolumnsDataEntity cln=(DatacolumnsDataEntity)base.Clone(); 
+			cln.InitVars();
             return cln;
         }
 		//复制此表结构及数据。
 		public new DatacolumnsDataEntity Copy(){
-            return (DatacolumnsDataEntity)base.Copy();
+			DatacolumnsDataEntity cpy=(DatacolumnsDataEntity)base.Copy();
+			cpy.InitVars();
+            return cpy;
         }
 		//向此表中加入新行
 		public void Add(DatacolumnsRow row){

@@ -11,7 +11,10 @@ namespace Pelbevex.DE.Model{
 		//数据实体属性声明
 		private TasksDataEntity tableTasksDataEntity;
 
-		public TasksBusinessEntity(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):base(info, context){}
+		public TasksBusinessEntity(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):this(){
+			//先建好类型化的数据实体，再读入序列化的数据
+			this.GetSerializationData(info, context);
+		}
 
 		/// <summary>
 		/// 构造函数。

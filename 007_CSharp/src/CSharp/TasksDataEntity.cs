@@ -85,11 +85,14 @@ namespace Pelbevex.DE.Model{
 		//克隆此表结构。
 		public new TasksDataEntity Clone(){
 			TasksDataEntity cln=(TasksDataEntity)base.Clone(); 
+			cln.InitVars();
             return cln;
         }
 		//复制此表结构及数据。
 		public new TasksDataEntity Copy(){
-            return (TasksDataEntity)base.Copy();
+			TasksDataEntity cpy=(TasksDataEntity)base.Copy();
+			cpy.InitVars();
+            return cpy;
         }
 		//向此表中加入新行
 		public void Add(TasksRow row){

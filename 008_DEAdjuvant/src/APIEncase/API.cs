@@ -28,8 +28,10 @@ namespace Pelbevex.APIEncase
             info.WindowStyle = showCmd == 0 ? ProcessWindowStyle.Hidden : ProcessWindowStyle.Normal;
             try
             {
-                Process.Start(info);
-                return 33;
+                using (Process.Start(info))
+                {
+                    return 33;
+                }
             }
             catch (Win32Exception)
             {

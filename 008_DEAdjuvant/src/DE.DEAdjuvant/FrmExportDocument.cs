@@ -34,6 +34,10 @@ namespace Pelbevex.DE.DEAdjuvant
         private List<string> exportList;
         private StringBuilder sb;
         private string table = string.Empty;
+        /// <summary>
+        /// 文档保存路径（导出开始时从界面读取，供导出线程使用）
+        /// </summary>
+        private string path = string.Empty;
 
         public FrmExportDocument(string table)
         {
@@ -90,7 +94,7 @@ namespace Pelbevex.DE.DEAdjuvant
         private void CreateDocument()
         {
             int num = 1;
-            int sub = 0;
+            float sub = 0;
             string docTitle = "数据库「" + PluginManager.Plugin_Dataaccess.CurrentDatabase + "」的文档";
             this.controlState = false;
             base.Invoke(new MethodInvoker(this.SetControlEnabled));
@@ -99,10 +103,10 @@ namespace Pelbevex.DE.DEAdjuvant
                 try
                 {
                     this.sb = new StringBuilder();
-                    sub = 90 / this.exportList.Count;
+                    sub = 90f / this.exportList.Count;
                     foreach (string table in this.exportList)
                     {
-                        this.SendMessages("正在导出数据表「" + table + "」...", 2 + (sub * num));
+                        this.SendMessages("正在导出数据表「" + table + "」...", 2 + (int)(sub * num));
                         Thread.Sleep(50);
                         DataSet columns = PluginManager.Plugin_Dataaccess.GetColumns(table);
                         if (columns != null)
@@ -115,14 +119,14 @@ namespace Pelbevex.DE.DEAdjuvant
                             num++;
                         }
                     }
-                    this.sb.Append("\t\t<div style=\"height:45px;font-size:13px;margin-left:7px;\">ok，已成功导出 <u>" + this.exportList.Count.ToString() + "</u> 个数据表。</div>\n");
+                    this.sb.Append("\t\t<div style=\"height:45px;font-size:13px;margin-left:7px;\">ok，已成功导出 <u>" + (num - 1).ToString() + "</u> 个数据表。</div>\n");
                     this.sb.Append("\t\t<div style=\"height:35px;text-align:right;font-size:13px;margin:0px 35px 0px 0px;\">Powered by：" + ConfigManager.Caption + " " + DateTime.Now.ToString() + "</div>\n");
                     this.SendMessages("正在保存文档...", 0x5c);
                     Thread.Sleep(500);
-                    DEUtility.SaveFileWithoutDialog(DEUtility.CreateExplorerDocument(docTitle, this.sb.ToString()), this.txtPath.Text.Trim());
+                    DEUtility.SaveFileWithoutDialog(DEUtility.CreateExplorerDocument(docTitle, this.sb.ToString()), this.path);
                     base.Invoke(new MethodInvoker(this.OpenWebBrowser));
                     this.SendMessages("ok，已完成。", 100);
-                    this.outputString = "ok，已成功导出文档(共导出" + this.exportList.Count.ToString() + "个数据表)。" + System.Environment.NewLine + "位于：" + this.txtPath.Text.Trim();
+                    this.outputString = "ok，已成功导出文档(共导出" + (num - 1).ToString() + "个数据表)。" + System.Environment.NewLine + "位于：" + this.path;
                     base.taskImageIndex = 1;
                     base.taskTitle = "ok，已成功导出文档";
                 }
@@ -137,9 +141,23 @@ namespace Pelbevex.DE.DEAdjuvant
             finally
             {
                 this.controlState = true;
-                base.Invoke(new MethodInvoker(this.SetControlEnabled));
+                try
+                {
+                    base.Invoke(new MethodInvoker(this.SetControlEnabled));
+                }
+                catch (InvalidOperationException)
+                {
+                    //导出时窗体已关闭
+                }
             }
-            base.Invoke(new MethodInvoker(base.Output));
+            try
+            {
+                base.Invoke(new MethodInvoker(base.Output));
+            }
+            catch (InvalidOperationException)
+            {
+                //导出时窗体已关闭
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -183,6 +201,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 {
                     this.SendMessages("正准备生成文档...", 2);
                     Thread.Sleep(500);
+                    this.path = this.txtPath.Text.Trim();
                     Thread thread = new Thread(new ThreadStart(this.CreateDocument)) {
                         IsBackground = true
                     };
@@ -363,6 +382,12 @@ namespace Pelbevex.DE.DEAdjuvant
 
         private void SendMessages(string messages, int numCompleted)
         {
+            //导出线程的消息交给界面线程显示
+            if (base.InvokeRequired)
+            {
+                base.Invoke(new Action<string, int>(this.SendMessages), messages, numCompleted);
+                return;
+            }
             this.lblMessages.Text = messages;
             this.progressBarControl1.EditValue = numCompleted;
             this.progressBarControl1.Update();

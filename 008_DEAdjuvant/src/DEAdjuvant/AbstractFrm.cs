@@ -216,7 +216,7 @@ namespace Pelbevex.DE.DEAdjuvant
 			foreach(XtraMdiTabPage mdiTabPage in xtraTabbedMdiManager.Pages)
 			{
 				tmpFrm = (AbstractMDIChildFrm)mdiTabPage.MdiChild;
-				if(tmpFrm.GetType() == targetType)
+				if(tmpFrm.GetType() == targetType && (targetRowID < 0 || tmpFrm.DataRowId == targetRowID))
 				{
 					if(closePrev)
 					{

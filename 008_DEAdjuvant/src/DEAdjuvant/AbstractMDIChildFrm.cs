@@ -98,6 +98,16 @@ namespace Pelbevex.DE.DEAdjuvant
 		{
 			get{return lastStateBarMessages;}
 		}
+
+		private int dataRowId = 0;
+		/// <summary>
+		/// 页面对应记录的编号(MdiChildIsOpen的targetRowID>=0时按此查找页面)
+		/// </summary>
+		public int DataRowId
+		{
+			get{return dataRowId;}
+			set{dataRowId = value;}
+		}
 		#endregion
 		#region 公开方法
 		/// <summary>

@@ -419,7 +419,9 @@ namespace Pelbevex.DE.DEAdjuvant
         void picTooltip_Resize(object sender, EventArgs e)
         {
             Bitmap bitmap = new Bitmap(Pelbevex.DE.DEAdjuvant.Properties.Resources.tooltip, this.picTooltip.Size);
+            Image previous = this.picTooltip.BackgroundImage;
             this.picTooltip.BackgroundImage = bitmap;
+            if (previous != null) previous.Dispose();
         }
         #endregion
 
@@ -702,16 +704,16 @@ namespace Pelbevex.DE.DEAdjuvant
                 outputString = "ok，已成功创建存储过程「" + procedureName + "」的代码。";
                 //完成通知
                 taskImageIndex = 1;
-                taskTitle = "ok，已成功创建存储过程「" + this.procedureName + "」的代码";
+                taskTitle = "ok，已成功创建存储过程「" + procedureName + "」的代码";
             }
             catch (Exception ex)
             {
-                outputString = "Sorry，创建存储过程「" + this.procedureName + "」的代码失败：" + Environment.NewLine + ex.Message;
+                outputString = "Sorry，创建存储过程「" + procedureName + "」的代码失败：" + Environment.NewLine + ex.Message;
                 //完成通知
                 taskImageIndex = 0;
-                taskTitle = "Sorry，创建存储过程「" + this.procedureName + "」的代码失败";
+                taskTitle = "Sorry，创建存储过程「" + procedureName + "」的代码失败";
 
-                LogManager.Log(this.GetType(), "创建存储过程「" + this.procedureName + "」的代码失败", ex);
+                LogManager.Log(this.GetType(), "创建存储过程「" + procedureName + "」的代码失败", ex);
             }
 
             Output();

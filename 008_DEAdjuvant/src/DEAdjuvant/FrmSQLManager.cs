@@ -343,8 +343,12 @@ namespace Pelbevex.DE.DEAdjuvant
 			} finally {
 				thdExecuteSQL = null;
 				buttonAbortEnabled = false;
-				this.Invoke(new System.Windows.Forms.MethodInvoker(SetActionButtonEnabled));
-				this.Invoke(new System.Windows.Forms.MethodInvoker(this.Output));
+				try {
+					this.Invoke(new System.Windows.Forms.MethodInvoker(SetActionButtonEnabled));
+					this.Invoke(new System.Windows.Forms.MethodInvoker(this.Output));
+				} catch (InvalidOperationException) {
+					//执行时窗体已关闭
+				}
 			}
 		}
 
@@ -396,14 +400,20 @@ namespace Pelbevex.DE.DEAdjuvant
 			} finally {
 				thdExecuteSQL = null;
 				buttonAbortEnabled = false;
-				this.Invoke(new System.Windows.Forms.MethodInvoker(SetActionButtonEnabled));
-				this.Invoke(new System.Windows.Forms.MethodInvoker(this.Output));
+				try {
+					this.Invoke(new System.Windows.Forms.MethodInvoker(SetActionButtonEnabled));
+					this.Invoke(new System.Windows.Forms.MethodInvoker(this.Output));
+				} catch (InvalidOperationException) {
+					//执行时窗体已关闭
+				}
 			}
 		}
 
 		private void Abort() {
-			if (thdExecuteSQL != null) {
-				thdExecuteSQL.Abort();
+			//执行线程结束时会把 thdExecuteSQL 置空：只读取一次
+			Thread thread = thdExecuteSQL;
+			if (thread != null) {
+				thread.Abort();
 			} else {
 				buttonAbortEnabled = false;
 				this.SetActionButtonEnabled();

@@ -34,6 +34,7 @@ namespace Pelbevex.DE.DEAdjuvant
             catch (Exception)
             {
                 Application.Exit();
+                return;
             }
             if (ret)
             {

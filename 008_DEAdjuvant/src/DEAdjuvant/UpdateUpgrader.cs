@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 
@@ -28,6 +29,10 @@ namespace Pelbevex.DE.DEAdjuvant
             catch (IOException)
             {
                 //升级程序正在运行，下次再替换
+            }
+            catch (UnauthorizedAccessException)
+            {
+                //Windows 上删除正在运行的程序时拒绝访问：下次再替换
             }
         }
     }

@@ -50,8 +50,12 @@ namespace Pelbevex.DE.DEAdjuvant
 								new Point(6, 7)
 							};
 			path1.AddLines(parr1);
-			e.Graphics.DrawPath(new Pen(Color.Transparent), path1);
+			using (Pen pen = new Pen(Color.Transparent))
+			{
+				e.Graphics.DrawPath(pen, path1);
+			}
 			this.Region = new Region(path1);
+			path1.Dispose();
 		}
 
 		private void FrmAbort_Click(object sender, EventArgs e)

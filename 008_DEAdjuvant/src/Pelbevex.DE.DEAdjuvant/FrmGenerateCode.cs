@@ -158,7 +158,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
 				CreateControls(plugin_CodeOther.Codetype, plugin_CodeOther.GenerateCodeList);
 
-				this.Text = plugInfo.Name;
+				if (plugInfo != null) this.Text = plugInfo.Name;
 
 				this.outputString = "ok，已成功生成代码。";
 				if (plugInfo != null)
@@ -354,7 +354,9 @@ namespace Pelbevex.DE.DEAdjuvant
 			{
 				for (int j = xtraTabControl1.TabPages.Count - 1; j >= 0; j--)
 				{
+					XtraTabPage surplus = xtraTabControl1.TabPages[j];
 					xtraTabControl1.TabPages.RemoveAt(j);
+					surplus.Dispose();
 					if (xtraTabControl1.TabPages.Count == generateCodeList.Count)
 						break;
 				}

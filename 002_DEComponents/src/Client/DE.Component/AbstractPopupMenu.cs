@@ -263,6 +263,7 @@ namespace Pelbevex.DE.Components
 			//定义区域
 			LinearGradientBrush brush=new LinearGradientBrush(boundedRect,Color.DarkBlue,Color.White,-90.0F);                
 			e.Graphics.FillRectangle(brush,e.Bounds);                
+			brush.Dispose();
            
 			//进行矩形转换
 			boundedRect=this.CaptionTransform(e.Graphics,e.Bounds);   
@@ -279,6 +280,7 @@ namespace Pelbevex.DE.Components
 
 			//绘制白色文本
 			e.Graphics.DrawString(this.caption,caption,Brushes.White,boundedRect);
+			caption.Dispose();
 			e.Graphics.ResetTransform();                
 
 			//修改标志         

@@ -103,7 +103,11 @@ namespace Pelbevex.DE.Components
 				reader = asm.GetManifestResourceStream(name);
 				if (reader == null) return null;
 
-				return Image.FromStream(reader);
+				//复制一份：Image.FromStream 所得的图像在其流关闭后不能再用
+				using (Image image = Image.FromStream(reader))
+				{
+					return new Bitmap(image);
+				}
 			}
 			catch (Exception e)
 			{

@@ -121,7 +121,7 @@ namespace Pelbevex.DE.Components
 
                     return "分组区";
                 default:
-                    return "";
+                    return base.GetLocalizedString(id);
             }
         }
     }

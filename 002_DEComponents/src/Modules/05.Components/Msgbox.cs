@@ -38,7 +38,7 @@ namespace Pelbevex.DE.Components
 
 		public DialogResult Error(string text,string caption, Exception ex)
 		{
-			return XtraMessageBox.Show(text,caption,MessageBoxButtons.OK, MessageBoxIcon.Error);
+			return XtraMessageBox.Show(text + "\n" + ex.Message,caption,MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 		
 		public DialogResult Warning(string text,string caption)

@@ -6,10 +6,6 @@ namespace Pelbevex.DE.Configuration
 {
 	public class DESchemesSectionManager:System.Configuration.IConfigurationSectionHandler
 	{
-		static DESchemesSectionManager()
-		{
-			System.Configuration.ConfigurationSettings.GetConfig("DESchemes");
-		}
 		#region IConfigurationSectionHandler 成员
 
 		public object Create(object parent, object configContext, System.Xml.XmlNode section)
@@ -60,17 +56,17 @@ namespace Pelbevex.DE.Configuration
 				scheme.TableTagPrefix = node.Attributes["Value"].Value.Trim();
 			}
 			node = targetNode.SelectSingleNode("Handlers");
-			node1 = node.SelectSingleNode("DataAccess");
+			node1 = node == null ? null : node.SelectSingleNode("DataAccess");
 			if(node1 != null)
 			{
 				scheme.Handlers_DataAccess_PluginsID = node1.Attributes["PluginsID"].Value.Trim();
 			}
-			node1 = node.SelectSingleNode("CodeSQLScript");
+			node1 = node == null ? null : node.SelectSingleNode("CodeSQLScript");
 			if(node1 != null)
 			{
 				scheme.Handlers_CodeSQLScript_PluginsID = node1.Attributes["PluginsID"].Value.Trim();
 			}
-			node1 = node.SelectSingleNode("CodeProgramme");
+			node1 = node == null ? null : node.SelectSingleNode("CodeProgramme");
 			if(node1 != null)
 			{
 				scheme.Handlers_CodeProgramme_PluginsID = node1.Attributes["PluginsID"].Value.Trim();
@@ -115,12 +111,12 @@ namespace Pelbevex.DE.Configuration
 				}
 			}
 			node = targetNode.SelectSingleNode("Remark");
-			node1 = node.SelectSingleNode("Description");
+			node1 = node == null ? null : node.SelectSingleNode("Description");
 			if(node1 != null)
 			{
 				scheme.Remark_Description = Common.Utility.XMLDataRevivification(node1.Attributes["description"].Value);
 			}
-			node1 = node.SelectSingleNode("Applicability");
+			node1 = node == null ? null : node.SelectSingleNode("Applicability");
 			if(node1 != null)
 			{
 				scheme.Remark_Applicability_Database = node1.Attributes["Database"].Value;

@@ -264,7 +264,7 @@ namespace Pelbevex.DE.DEAdjuvant
                             filepath = tempPath + "/" + genCode.Caption + "/" + genCode.ClassName + PluginManager.Plugin_CodeProgramme.FileExtension;
                             DEUtility.SaveFileWithoutDialog(fileContent, filepath);
 
-                            progressValue = preProgressValue + (int)(tmpValue * (CompletedTable * PluginManager.Plugin_CodeProgramme.GenerateCodeList.Count + fileIndex));
+                            progressValue = preProgressValue + (int)(tmpValue * ((CompletedTable - 1) * PluginManager.Plugin_CodeProgramme.GenerateCodeList.Count + fileIndex + 1));
                             SendMessages("正在为数据表「" + tableName + "」生成代码「" + System.IO.Path.GetFileName(filepath) + "」...", progressValue);
                         }
 
@@ -327,17 +327,37 @@ namespace Pelbevex.DE.DEAdjuvant
             finally
             {
                 controlState = true;
-                Invoke(new MethodInvoker(SetControlEnabled));
+                try
+                {
+                    Invoke(new MethodInvoker(SetControlEnabled));
+                }
+                catch (InvalidOperationException)
+                {
+                    //生成时窗体已关闭
+                }
                 if (System.IO.Directory.Exists(tempPath))
                     System.IO.Directory.Delete(tempPath, true);
             }
-            Invoke(new MethodInvoker(Output));
+            try
+            {
+                Invoke(new MethodInvoker(Output));
+            }
+            catch (InvalidOperationException)
+            {
+                //生成时窗体已关闭
+            }
         }
         #endregion
 
         #region 发生消息
         private void SendMessages(string messages, int numCompleted)
         {
+            //生成线程的消息交给界面线程显示
+            if (InvokeRequired)
+            {
+                Invoke(new Action<string, int>(SendMessages), messages, numCompleted);
+                return;
+            }
             lblMessages.Text = messages;
             if (numCompleted >= 0)
             {

@@ -617,7 +617,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     {
                         foreach (XmlNode item in refernceNode.ChildNodes)
                         {
-                            if (item.Attributes["Include"].Value.Trim().ToLower() == relFilePath.Trim().ToLower())
+                            if (item.Attributes != null && item.Attributes["Include"] != null && item.Attributes["Include"].Value.Trim().ToLower() == relFilePath.Trim().ToLower())
                             {
                                 return;
                             }
@@ -627,7 +627,7 @@ namespace Pelbevex.DE.DEAdjuvant
                         {
                             content += item.OuterXml;
                         }
-                        content += "<Compile Include=\"" + relFilePath + "\" />";
+                        content += "<Compile Include=\"" + Utility.XMLDataTransferred(relFilePath) + "\" />";
                         refernceNode.InnerXml = content;
                         xmldoc.Save(projFile);
                         return;

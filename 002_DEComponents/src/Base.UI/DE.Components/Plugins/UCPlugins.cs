@@ -219,14 +219,16 @@ namespace Pelbevex.DE.Components
 
             try
             {
-                OpenFileDialog fileDialog = new OpenFileDialog();
-                fileDialog.Filter = "(*.dll)|*.dll";
-                if (fileDialog.ShowDialog() != DialogResult.OK) { return; }
+                using (OpenFileDialog fileDialog = new OpenFileDialog())
+                {
+                    fileDialog.Filter = "(*.dll)|*.dll";
+                    if (fileDialog.ShowDialog() != DialogResult.OK) { return; }
+                    pluginFullPath = fileDialog.FileName;
+                }
 
                 #region 安装插件
 
                 //开始检测是否为合法的插件
-                pluginFullPath = fileDialog.FileName;
                 pluginDefaultPath = Path.Combine(Application.StartupPath, ConfigManager.PluginPath.Trim());
                 //将文件拷贝到默认的文件目录下
                 if (pluginDefaultPath != Path.GetDirectoryName(pluginFullPath).Trim())
@@ -270,6 +272,7 @@ namespace Pelbevex.DE.Components
                                 DialogResult result = Msgbox.Instance.Question("插件「" + plugin.Name + "」已经存在，是否覆盖？", "覆盖插件确认");
                                 if (result != DialogResult.Yes)
                                 {
+                                    plugin = null;
                                     continue;
                                 }
 

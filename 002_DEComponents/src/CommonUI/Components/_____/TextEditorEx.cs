@@ -383,7 +383,8 @@ namespace Pelbevex.DE.Components
             {
                 foreach (ParameterKeywordsmatchItem pk in matchColl)
                 {
-                    pk.Word.SyntaxColor = defaultHc;
+                    //只去掉匹配的背景色，保留语法着色
+                    pk.Word.SyntaxColor = new HighlightColor(pk.Word.SyntaxColor.Color, defaultHc.BackgroundColor, pk.Word.SyntaxColor.Bold, pk.Word.SyntaxColor.Italic);
                 }
 
                 matchColl.Clear();

@@ -213,10 +213,25 @@ namespace Pelbevex.DE.Components
         #endregion
 
         #region 创建方案内置命名空间输入控件的方法
+        /// <summary>
+        /// 重建前释放容器中动态创建的控件，以及标签的粗体字体
+        /// </summary>
+        private static void DisposeControls(System.Windows.Forms.Control parent)
+        {
+            for (int n = parent.Controls.Count - 1; n >= 0; n--)
+            {
+                System.Windows.Forms.Control c = parent.Controls[n];
+                System.Drawing.Font font = c.Font;
+                c.Dispose();
+                if (c is System.Windows.Forms.Label) font.Dispose();
+            }
+        }
+
         private void CreateControls_NamespaceValue(List<string> captionList, List<string> valueList)
         {
             if (captionList == null || valueList == null || captionList.Count == 0 || valueList.Count == 0)
             { return; }
+            DisposeControls(gcNamespace);
             gcNamespace.Controls.Clear();
             TextEdit txtEditName = null;
             RadioGroup rg = null;
@@ -298,6 +313,7 @@ namespace Pelbevex.DE.Components
             if (captionList == null || valueList == null || captionList.Count == 0 || valueList.Count == 0)
             { return; }
             int i = 0;
+            DisposeControls(gcPath);
             gcPath.Controls.Clear();
             TextEdit txtEditName = null;
             SimpleButton buttonDelete = null;
@@ -364,6 +380,7 @@ namespace Pelbevex.DE.Components
         {
             if (captionList == null || valueList == null || captionList.Count == 0 || valueList.Count == 0)
             { return; }
+            DisposeControls(this.gcNamingRules);
             this.gcNamingRules.Controls.Clear();
             TextEdit textEditName = null;
             RadioGroup rg = null;
@@ -430,7 +447,7 @@ namespace Pelbevex.DE.Components
             textEditName.Text = string.Empty;
             if (Convert.ToInt32(rgg.Properties.Items[rgg.SelectedIndex].Value) == 0)
             {
-                textEditName.Properties.Mask.EditMask = "[0-9a-zA-Z_]{3,20}";
+                textEditName.Properties.Mask.EditMask = "[0-9a-zA-Z_]{3,30}";
             }
             else
             {

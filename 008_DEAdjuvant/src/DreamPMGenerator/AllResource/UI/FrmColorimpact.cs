@@ -55,11 +55,12 @@ namespace Pelbevex.DE.DEAdjuvant
         /// </summary>
         public void Start()
         {
-            if (frmScreen != null)
+            if (frmScreen != null && !frmScreen.IsDisposed)
             {
                 frmScreen.Activate();
                 return;
             }
+            CloseScreen();      //快照窗体已由系统按键关闭：释放其快照
             try
             {
                 Rectangle bounds = SystemInformation.VirtualScreen;

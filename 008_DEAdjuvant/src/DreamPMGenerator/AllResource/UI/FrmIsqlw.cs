@@ -201,7 +201,14 @@ namespace Pelbevex.DE.DEAdjuvant
                 LogManager.Log(this.GetType(), "执行查询时发生错误", ex);
             }
             outputString = messages;
-            this.Invoke(new MethodInvoker(ShowResult));
+            try
+            {
+                this.Invoke(new MethodInvoker(ShowResult));
+            }
+            catch (InvalidOperationException)
+            {
+                //执行时窗体已关闭
+            }
         }
 
         private void TestSQL()
@@ -229,7 +236,14 @@ namespace Pelbevex.DE.DEAdjuvant
                 LogManager.Log(this.GetType(), "分析SQL时发生错误", ex);
             }
             outputString = messages;
-            this.Invoke(new MethodInvoker(ShowResult));
+            try
+            {
+                this.Invoke(new MethodInvoker(ShowResult));
+            }
+            catch (InvalidOperationException)
+            {
+                //执行时窗体已关闭
+            }
         }
 
         /// <summary>
@@ -430,7 +444,9 @@ namespace Pelbevex.DE.DEAdjuvant
             this.xtraTabControl1 = new XtraTabControl();
             this.tpMessages = new XtraTabPage();
             this.txtMessages = new MemoEdit();
+            this.components = new System.ComponentModel.Container();
             this.barManager1 = new BarManager();
+            this.components.Add(this.barManager1);
             this.barDockControlTop = new BarDockControl();
             this.barDockControlBottom = new BarDockControl();
             this.barDockControlLeft = new BarDockControl();

@@ -401,6 +401,11 @@ namespace Pelbevex.DE.DEAdjuvant
             }
             catch (Exception e)
             {
+                if (frmStart != null)
+                {
+                    frmStart.Close();
+                    frmStart.Dispose();
+                }
                 this.frmClose = true;
                 this.Text = "系统初始化时出错";
                 notifyIcon1.Text = this.Text;
@@ -755,8 +760,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 FrmConfig frm = new FrmConfig(FrmConfig.ActiveObjects.NBGSchemes);
                 if (!frm.FrmClose)
                 {
-                    frm.ShowDialog();
                     frm.OpenCurrentScheme();
+                    frm.ShowDialog();
                     frm.Dispose();
                     frm = null;
                 }
@@ -1719,9 +1724,15 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 return;
             }
+            if (this.InvokeRequired)
+            {
+                //循环线程调用：主窗体的句柄在界面线程中读取
+                this.Invoke(new MethodInvoker(delegate { SmartUpdate(modes); }));
+                return;
+            }
             Process.Start(filename, this.Handle.ToString() +//传入参数1
                 "  " + Convert.ToInt32(modes).ToString() +//传入参数2
-                "  " + ConfigManager.Caption +//传入参数3
+                "  \"" + ConfigManager.Caption + "\"" +//传入参数3
                 "  DEAdjuvant.exe");
         }
 

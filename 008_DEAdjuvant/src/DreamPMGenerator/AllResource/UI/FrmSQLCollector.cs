@@ -389,7 +389,9 @@ namespace Pelbevex.DE.DEAdjuvant
             this.colDateCreated = new GridColumn();
             this.splitterControl2 = new SplitterControl();
             this.gcContent = new GroupControl();
+            this.components = new System.ComponentModel.Container();
             this.barManager1 = new BarManager();
+            this.components.Add(this.barManager1);
             this.barDockControlTop = new BarDockControl();
             this.barDockControlBottom = new BarDockControl();
             this.barDockControlLeft = new BarDockControl();

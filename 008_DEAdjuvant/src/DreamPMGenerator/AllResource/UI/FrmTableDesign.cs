@@ -248,7 +248,9 @@ namespace Pelbevex.DE.DEAdjuvant
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.barManager1 = new BarManager();
+            this.components.Add(this.barManager1);
             this.barDockControlTop = new BarDockControl();
             this.barDockControlBottom = new BarDockControl();
             this.barDockControlLeft = new BarDockControl();

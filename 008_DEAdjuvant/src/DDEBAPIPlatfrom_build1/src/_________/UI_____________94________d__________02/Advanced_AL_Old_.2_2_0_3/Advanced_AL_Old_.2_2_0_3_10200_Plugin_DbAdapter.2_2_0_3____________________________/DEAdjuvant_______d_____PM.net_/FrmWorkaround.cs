@@ -86,6 +86,11 @@ namespace Pelbevex.DE.DEAdjuvant
         /// </summary>
         internal string currentLoadKeywords = string.Empty;
 
+        /// <summary>
+        /// 载入存储过程的线程所用的锁。
+        /// </summary>
+        private readonly object procedureLoading = new object();
+
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -93,9 +98,12 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
-            if (disposing && (components != null))
+            if (disposing)
             {
-                components.Dispose();
+                if (components != null)
+                {
+                    components.Dispose();
+                }
 
                 Dispose2();
             }
@@ -626,6 +634,9 @@ namespace Pelbevex.DE.DEAdjuvant
         public void BindDBTables(string selectedTable)
         {
             this.ResetForm();
+            //ResetForm 也清空了视图与函数：重新载入
+            this.BindDBViews();
+            this.BindDBFunctions();
 
             System.Data.DataSet ds = PluginManager.Plugin_Dataaccess.GetTables();
             if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return;
@@ -684,13 +695,25 @@ namespace Pelbevex.DE.DEAdjuvant
         /// </summary>
         public void BindProcedures()
         {
-            List<ParmGenerateProcedure> plist = PluginManager.Plugin_Dataaccess.GetProcedures(this.currentLoadTable, this.currentLoadKeywords);
-            if (plist == null) return;
-            this.Invoke(new MethodInvoker(this.ClearCheckedListBox_Procedure));      //清除数据
-            if (plist.Count == 0) return;
-            foreach (ParmGenerateProcedure pgp in plist)
+            //一次只有一个线程载入，后选的数据表的存储过程不与先前的混在一起
+            lock (this.procedureLoading)
             {
-                this.Invoke(new AddCheckedListBoxItemInvoker(this.AddCheckedListBoxItem_Procedure), new ParmItem(pgp.Name, pgp.ID), false);
+                try
+                {
+                    List<ParmGenerateProcedure> plist = PluginManager.Plugin_Dataaccess.GetProcedures(this.currentLoadTable, this.currentLoadKeywords);
+                    if (plist == null) return;
+                    this.Invoke(new MethodInvoker(this.ClearCheckedListBox_Procedure));      //清除数据
+                    if (plist.Count == 0) return;
+                    foreach (ParmGenerateProcedure pgp in plist)
+                    {
+                        this.Invoke(new AddCheckedListBoxItemInvoker(this.AddCheckedListBoxItem_Procedure), new ParmItem(pgp.Name, pgp.ID), false);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    //后台线程中的异常（数据库出错、窗体已关闭）不能让程序退出
+                    LogManager.Log(this.GetType(), "载入存储过程时发生错误", ex);
+                }
             }
         }
 
@@ -1003,7 +1026,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// </summary>
         private void FrmWorkaround_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Shift)
+            if (e.KeyCode == Keys.ShiftKey)
             {
                 this.shiftKey = false;
             }
@@ -1014,7 +1037,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// </summary>
         private void FrmWorkaround_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Shift)
+            if (e.KeyCode == Keys.ShiftKey)
             {
                 this.shiftKey = true;
             }
@@ -1526,6 +1549,23 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 this.pmProcedures.Dispose();
                 this.pmProcedures = null;
+            }
+
+            //视图、函数、成员
+            if (this.pmView != null)
+            {
+                this.pmView.Dispose();
+                this.pmView = null;
+            }
+            if (this.pmFunctionm != null)
+            {
+                this.pmFunctionm.Dispose();
+                this.pmFunctionm = null;
+            }
+            if (this.pmMembers != null)
+            {
+                this.pmMembers.Dispose();
+                this.pmMembers = null;
             }
         }
 
@@ -2039,16 +2079,16 @@ namespace Pelbevex.DE.DEAdjuvant
             if (selectedList.Count == 0) return;
 
 
-            FrmSPSelectDialog fspsd = new FrmSPSelectDialog(selectedList);
-            if (fspsd.FrmClose) return;
-            if (DialogResult.OK != fspsd.ShowDialog()) return;
-            if (fspsd.CheckedProcedureList.Count == 0)
-                return;
+            using (FrmSPSelectDialog fspsd = new FrmSPSelectDialog(selectedList))
+            {
+                if (fspsd.FrmClose) return;
+                if (DialogResult.OK != fspsd.ShowDialog()) return;
+                if (fspsd.CheckedProcedureList.Count == 0)
+                    return;
 
 
-            DEConfigs.MdiParent.GenerateCode(fspsd.CheckedProcedureList, GenerateCodeModes.Simple);
-            fspsd.Dispose();
-            fspsd = null;
+                DEConfigs.MdiParent.GenerateCode(fspsd.CheckedProcedureList, GenerateCodeModes.Simple);
+            }
         }
 
 
@@ -2146,7 +2186,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 return;
             }
-            string text = ((ParmItem)(cli.Value)).ValueField;
+            string text = ((ParmItem)(cli.Value)).TextField;
             string s = PluginManager.Plugin_Dataaccess.GetComments(text);
 
             DEConfigs.MdiParent.Open存储过程平台(false);
@@ -2271,7 +2311,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 return;
             }
-            string text = ((ParmItem)(cli.Value)).ValueField;
+            string text = ((ParmItem)(cli.Value)).TextField;
             string s = PluginManager.Plugin_Dataaccess.GetComments(text);
 
             DEConfigs.MdiParent.Open存储过程平台(false);
