@@ -37,6 +37,7 @@ namespace DevExpress.XtraGrid
 		private RepositoryItemCollection repositoryItems = new RepositoryItemCollection();
 		private ViewRepositoryCollection viewCollection = new ViewRepositoryCollection();
 		private bool rebinding;
+		private int focusedRow = -1;
 
 		public GridControl()
 		{
@@ -161,6 +162,17 @@ namespace DevExpress.XtraGrid
 			return base.ProcessDataGridViewKey(e);
 		}
 
+		/// <summary>当前行一变即为视图的焦点行改变</summary>
+		protected override void OnCurrentCellChanged(EventArgs e)
+		{
+			base.OnCurrentCellChanged(e);
+			int row = CurrentCell == null ? -1 : CurrentCell.RowIndex;
+			if (row == focusedRow) return;
+			int previous = focusedRow;
+			focusedRow = row;
+			if (View != null) View.OnFocusedRowChanged(previous, row);
+		}
+
 		protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
 		{
 			e.ThrowException = false;
@@ -260,6 +272,16 @@ namespace DevExpress.XtraGrid
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+	public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+	public class FocusedRowChangedEventArgs : EventArgs
+	{
+		private int prevFocusedRowHandle, focusedRowHandle;
+		public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { this.prevFocusedRowHandle = prevFocusedRowHandle; this.focusedRowHandle = focusedRowHandle; }
+		public int PrevFocusedRowHandle { get { return prevFocusedRowHandle; } }
+		public int FocusedRowHandle { get { return focusedRowHandle; } }
+	}
+
 	public class BaseView : Component, ISupportInitialize
 	{
 		private GridControl gridControl;
@@ -306,6 +328,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		private GridOptionsView optionsView = new GridOptionsView();
 
 		public GridView() { columns = new GridColumnCollection(this); }
+
+		/// <summary>焦点行改变（GridControl 的当前行改变时引发）</summary>
+		public event FocusedRowChangedEventHandler FocusedRowChanged;
+
+		internal void OnFocusedRowChanged(int previous, int focused)
+		{
+			if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, focused));
+		}
 
 		public GridColumnCollection Columns { get { return columns; } }
 		public GridOptionsMenu OptionsMenu { get { return optionsMenu; } }

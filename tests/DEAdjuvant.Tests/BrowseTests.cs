@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -87,6 +88,9 @@ namespace DEAdjuvant.Tests
                         List<string> tables = Texts(Find<CheckedListBoxControl>(workaround, "chkboxTable"));
                         Assert.Contains(t1, tables);
                         Assert.Contains(t2, tables);
+                        //按记录编号找已打开的页：主页面的编号为 0
+                        Assert.True(main.MdiChildIsOpen(typeof(FrmWorkaround), false, 0));
+                        Assert.False(main.MdiChildIsOpen(typeof(FrmWorkaround), false, 1));
 
                         CheckedListBoxControl members = Find<CheckedListBoxControl>(workaround, "chkboxMembers");
                         Assert.Equal(new string[] { "id", "title" }, Texts(members));
@@ -140,6 +144,27 @@ namespace DEAdjuvant.Tests
                         procedures.Focus();
                         workaround.Refurbish();
                         Until(delegate () { return string.Join(" ", Texts(procedures)) == insert + " " + select; });
+
+                        //后台载入时数据库出错：记入日志，程序照常
+                        System.Reflection.FieldInfo connection = Dal.GetType().GetField("connectionString", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                        string connectionString = (string)connection.GetValue(Dal);
+                        string log = Path.Combine(Application.StartupPath, "DEAdjuvant.log");
+                        int logged = File.Exists(log) ? File.ReadAllBytes(log).Length : 0;
+                        connection.SetValue(Dal, connectionString.Replace("Password=deadjuvant", "Password=wrong"));
+                        try
+                        {
+                            workaround.BindProceduresByAsync();
+                            Until(delegate ()
+                            {
+                                byte[] bytes = File.Exists(log) ? File.ReadAllBytes(log) : new byte[0];
+                                return bytes.Length > logged && Encoding.UTF8.GetString(bytes, logged, bytes.Length - logged).Contains("载入存储过程时发生错误");
+                            });
+                        }
+                        finally
+                        {
+                            connection.SetValue(Dal, connectionString);
+                        }
+                        Assert.Equal(insert + " " + select, string.Join(" ", Texts(procedures)));
                     }
                 });
             }
@@ -216,6 +241,10 @@ namespace DEAdjuvant.Tests
                         CheckedListBoxControl functions = Find<CheckedListBoxControl>(workaround, "chkFunctions");
                         CheckedListBoxControl members = Find<CheckedListBoxControl>(workaround, "chkboxMembers");
                         XtraTabControl tabs = Find<XtraTabControl>(workaround);
+                        //刷新数据表区：视图与函数照旧列出
+                        workaround.RefurbishTable();
+                        Assert.Contains(view, Texts(views));
+                        Assert.Contains(function, Texts(functions));
 
                         tabs.SelectedTabPage = Find<XtraTabPage>(workaround, "tpViews");
                         views.SelectedIndex = Texts(views).IndexOf(view);
@@ -342,8 +371,17 @@ namespace DEAdjuvant.Tests
                         GridControl grid = Find<GridControl>(main, "gridTask");
                         DataTable tasks = ((DataSet)grid.DataSource).Tables[grid.DataMember];
                         int count = tasks.Rows.Count;
-                        Find<SimpleButton>(export, "btExport").PerformClick();
-                        Until(delegate () { return tasks.Rows.Count > count; });
+                        //导出线程不直接改动界面控件
+                        Control.CheckForIllegalCrossThreadCalls = true;
+                        try
+                        {
+                            Find<SimpleButton>(export, "btExport").PerformClick();
+                            Until(delegate () { return tasks.Rows.Count > count; });
+                        }
+                        finally
+                        {
+                            Control.CheckForIllegalCrossThreadCalls = false;
+                        }
 
                         string html = File.ReadAllText(file);
                         Assert.Contains("数据表「" + t1 + "」", html);
@@ -352,6 +390,11 @@ namespace DEAdjuvant.Tests
                         Assert.DoesNotContain(t3, html);
                         Assert.Equal(file, Child<FrmWebBrowser>(main).Url);
                         Assert.Equal("ok，已成功导出文档", LastTask(main).Title);
+
+                        //导出时关闭窗体：导出线程随之结束，程序照常
+                        Find<SimpleButton>(export, "btExport").PerformClick();
+                        DateTime end = DateTime.Now.AddSeconds(2);
+                        CloseWhileRunning(export, delegate () { return DateTime.Now > end; });
                     }
                 });
             }

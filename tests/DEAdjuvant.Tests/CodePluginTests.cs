@@ -43,6 +43,28 @@ namespace DEAdjuvant.Tests
             return ds;
         }
 
+        /// <summary>
+        /// 编译插件生成的各层代码（引用 MySqlConnector 与 references），不得有错误
+        /// </summary>
+        private static CompilerResults Compile(ICodeProgramme plugin, params string[] references)
+        {
+            List<string> sources = new List<string>();
+            foreach (ParmGenerateCode item in plugin.GenerateCodeList)
+            {
+                sources.Add(item.SaveBySelf ? item.Code : item.Code.Replace(item.BittyCodeReplacemen, item.BittyCode));
+            }
+            CompilerParameters parms = new CompilerParameters(new string[] { "System.dll", "System.Data.dll", "System.Configuration.dll" });
+            parms.ReferencedAssemblies.Add(Path.Combine(ConfigManager.PluginPath, "MySqlConnector.dll"));
+            parms.ReferencedAssemblies.AddRange(references);
+            parms.GenerateInMemory = true;
+            CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parms, sources.ToArray());
+            foreach (CompilerError error in results.Errors)
+            {
+                Assert.True(error.IsWarning, error.ToString() + "\n" + string.Join("\n", sources.ToArray()));
+            }
+            return results;
+        }
+
         [Fact]
         public void GeneratedLayersCompileAndTheModelHasOnePropertyPerColumn()
         {
@@ -57,19 +79,7 @@ namespace DEAdjuvant.Tests
                 ParmGenerateCode model = BIUtility.GetParmGenerateCode("Model", plugin.GenerateCodeList);
                 Assert.Equal("GoodsInfo", model.ClassName);
 
-                List<string> sources = new List<string>();
-                foreach (ParmGenerateCode item in plugin.GenerateCodeList)
-                {
-                    sources.Add(item.SaveBySelf ? item.Code : item.Code.Replace(item.BittyCodeReplacemen, item.BittyCode));
-                }
-                CompilerParameters parms = new CompilerParameters(new string[] { "System.dll", "System.Data.dll", "System.Configuration.dll" });
-                parms.ReferencedAssemblies.Add(Path.Combine(ConfigManager.PluginPath, "MySqlConnector.dll"));
-                parms.GenerateInMemory = true;
-                CompilerResults results = new CSharpCodeProvider().CompileAssemblyFromSource(parms, sources.ToArray());
-                foreach (CompilerError error in results.Errors)
-                {
-                    Assert.True(error.IsWarning, error.ToString() + "\n" + string.Join("\n", sources.ToArray()));
-                }
+                CompilerResults results = Compile(plugin);
 
                 Type type = results.CompiledAssembly.GetType(model.Namdspace + "." + model.ClassName);
                 Assert.Equal("deadjuvant.Model", model.Namdspace);
@@ -77,6 +87,11 @@ namespace DEAdjuvant.Tests
                 Assert.NotNull(type.GetProperty("Price"));
                 string dal = BIUtility.GetParmGenerateCode("DAL", plugin.GenerateCodeList).Code;
                 Assert.All(procedures, p => Assert.Contains("\"" + p.Substring(0, p.IndexOf('(')) + "\"", dal));
+
+                //启用数据缓存，方案中填有 Common 层的命名空间：BLL 引用该命名空间，以 HttpRuntime.Cache 缓存
+                plugin.Generate(Columns(), "tb_Goods", null, DESchemes.CurrentScheme.NamespaceList, DESchemes.CurrentScheme.NamingrulesList, MainFormTests.Dal, true, true, "System.Web.Caching", "t_|tb_");
+                Compile(plugin, "System.Web.dll");
+                Assert.Contains("using System.Web.Caching;", BIUtility.GetParmGenerateCode("BLL", plugin.GenerateCodeList).Code);
             }
             finally
             {

@@ -226,8 +226,17 @@ namespace DEAdjuvant.Tests
                     checkedTables.Sort();
                     Assert.Equal(new string[] { item, ord }, checkedTables);
 
-                    Find<SimpleButton>(batch, "btGenerateCode").PerformClick();
-                    Until(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("共生成 9 个文件"); });
+                    //生成线程不直接改动界面控件
+                    Control.CheckForIllegalCrossThreadCalls = true;
+                    try
+                    {
+                        Find<SimpleButton>(batch, "btGenerateCode").PerformClick();
+                        Until(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("共生成 9 个文件"); });
+                    }
+                    finally
+                    {
+                        Control.CheckForIllegalCrossThreadCalls = false;
+                    }
 
                     foreach (string t in new string[] { ord, item })
                     {
@@ -240,6 +249,11 @@ namespace DEAdjuvant.Tests
                     }
                     Assert.Contains("<Compile Include=\"DataAccess.cs\" />", Read("DALFactory/DALFactory.csproj"));
                     Assert.Equal(SdkProj, Read("DAL/DAL.csproj"));
+
+                    //生成时关闭窗体：生成线程随之结束，程序照常
+                    Find<SimpleButton>(batch, "btGenerateCode").PerformClick();
+                    DateTime end = DateTime.Now.AddSeconds(2);
+                    CloseWhileRunning(batch, delegate () { return DateTime.Now > end; });
                 }
             });
         }
@@ -272,20 +286,35 @@ namespace DEAdjuvant.Tests
         [Fact]
         public void OtherCodePluginReplacesTheLayersWithItsOwnTab()
         {
-            MainFormTests.RunSta(delegate ()
+            //插件菜单按插件的标识分派：标识中有大写 S 也是插件
+            ParmPluginsinfo html = DEPlugins.CodeotherList[0];
+            DEPlugins.CodeotherList[0] = new ParmPluginsinfo("S-" + html.ID, html.Name, html.Copyright, html.Version, html.Author, html.Webpage, html.Description, html.FullClassName, html.AssemblyName);
+            try
             {
-                using (FrmMain main = MainFormTests.CreateMain())
+                MainFormTests.RunSta(delegate ()
                 {
-                    Choose(main, ord, 3);
-                    main.GenerateCode(null, GenerateCodeModes.Simple);
-                    main.ExecPlugin(DEPlugins.CodeotherList[0].ID);
+                    using (FrmMain main = MainFormTests.CreateMain())
+                    {
+                        Choose(main, ord, 3);
+                        main.GenerateCode(null, GenerateCodeModes.Simple);
+                        SettingsTests.Click(main, "HTML 录入表单");
 
-                    SortedList<string, string> tabs = Tabs(main);
-                    Assert.Equal(new string[] { "HTML 录入表单" }, tabs.Keys);
-                    Assert.Contains("name=\"price\"", tabs["HTML 录入表单"]);
-                    Assert.Equal("HTML 录入表单", Child<FrmGenerateCode>(main).Text);
-                }
-            });
+                        SortedList<string, string> tabs = Tabs(main);
+                        Assert.Equal(new string[] { "HTML 录入表单" }, tabs.Keys);
+                        Assert.Contains("name=\"price\"", tabs["HTML 录入表单"]);
+                        Assert.Equal("HTML 录入表单", Child<FrmGenerateCode>(main).Text);
+
+                        //不带插件信息也能生成
+                        FrmGenerateCode code = Child<FrmGenerateCode>(main);
+                        code.GenerateCodeOther(PluginManager.GetPlugIn_CodeOther(DEPlugins.CodeotherList[0].ID), null);
+                        Assert.False(code.FrmClose);
+                    }
+                });
+            }
+            finally
+            {
+                DEPlugins.CodeotherList[0] = html;
+            }
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Xml;
+using Pelbevex.DE.Common;
 using Pelbevex.DE.Configuration;
 using Xunit;
 
@@ -39,6 +41,12 @@ namespace DEAdjuvant.Tests
                 Assert.Equal("MariaDB", DESchemes.CurrentScheme.Name);
                 Assert.Equal(schemesXml, DESchemes.ToXml());
                 Assert.Equal(pluginsXml, DEPlugins.ToXml());
+
+                //同名方案不允许覆盖：产生异常，当前方案不变
+                Scheme same = new Scheme();
+                same.Name = "mariadb";
+                Assert.Throws<DEException>(() => DESchemes.AddScheme(same, false, true));
+                Assert.Equal("MariaDB", DESchemes.CurrentScheme.Name);
             }
             finally
             {
@@ -47,6 +55,16 @@ namespace DEAdjuvant.Tests
                 for (int i = 0; i < plugins.Length; i++) { plugins[i].Clear(); plugins[i].AddRange(saved[i]); }
                 File.Delete(path);
             }
+
+            //新启动的程序中，配置系统先求取插件区段（而不是 ConfigManager）时，插件只载入一次
+            Assert.Equal(1, SettingsTests.NextStart(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, ReadPluginsSectionFirst, "Dataaccess"));
+        }
+
+        private static void ReadPluginsSectionFirst()
+        {
+            ConfigurationManager.GetSection("DEPlugins");
+            string pluginPath = ConfigManager.PluginPath;   //随后 ConfigManager 载入配置
+            AppDomain.CurrentDomain.SetData("Dataaccess", DEPlugins.DataaccessList.Count);
         }
     }
 }

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using Pelbevex.DE.Configuration;
 using Pelbevex.DE.Factory;
 using Pelbevex.DE.IBase;
@@ -57,6 +59,15 @@ namespace DEAdjuvant.Tests
                 Assert.Equal(0, Convert.ToInt32(table.Rows[2]["length"]));
                 Assert.Equal(10, table[2].Precisionvalue);
                 Assert.Equal(2, table[2].Decimaldigitvalue);
+
+                //按主键（Index）查找；复制的表与序列化后读回的实体，其行照样可读
+                Assert.Equal("title", table.Find(table[1].Index).Name);
+                Assert.Equal("amount", table.Copy()[2].Name);
+                MemoryStream stream = new MemoryStream();
+                new BinaryFormatter().Serialize(stream, columns);
+                stream.Position = 0;
+                DatacolumnsBUSEntity read = (DatacolumnsBUSEntity)new BinaryFormatter().Deserialize(stream);
+                Assert.Equal("编号", read.TableDatacolumnsDataEntity[0].Columnremark);
             }
             finally
             {

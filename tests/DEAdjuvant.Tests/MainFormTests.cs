@@ -6,6 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
@@ -106,6 +107,29 @@ namespace DEAdjuvant.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
+        }
+
+        /// <summary>
+        /// 关闭正在后台运行的页面，处理消息直到 finished（其后台线程结束）；其间后台线程中未处理的异常令测试失败
+        /// </summary>
+        internal static void CloseWhileRunning(AbstractMDIChildFrm form, Func<bool> finished)
+        {
+            List<object> unhandled = new List<object>();
+            UnhandledExceptionEventHandler record = delegate (object sender, UnhandledExceptionEventArgs e) { unhandled.Add(e.ExceptionObject); };
+            AppDomain.CurrentDomain.UnhandledException += record;
+            try
+            {
+                form.frmClosedConfirm = false;
+                form.Close();
+                Until(finished);
+                Application.DoEvents();
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.UnhandledException -= record;
+            }
+            Assert.True(form.IsDisposed);
+            Assert.Empty(unhandled);
         }
 
         /// <summary>
@@ -210,6 +234,13 @@ namespace DEAdjuvant.Tests
                     Assert.Equal(1, tasks.Rows.Count);
                     Assert.Equal("ok，执行成功", ((TasksRow)tasks.Rows[0]).Title);
                     Assert.Equal("ok，已成功执行。", ((TasksRow)tasks.Rows[0]).Description);
+
+                    //任务列表序列化后读回
+                    MemoryStream stream = new MemoryStream();
+                    new BinaryFormatter().Serialize(stream, tasks.DataSet);
+                    stream.Position = 0;
+                    TasksBusinessEntity read = (TasksBusinessEntity)new BinaryFormatter().Deserialize(stream);
+                    Assert.Equal("ok，执行成功", read.TableTasksDataEntity[0].Title);
                 }
             });
         }

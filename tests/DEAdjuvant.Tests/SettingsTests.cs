@@ -96,7 +96,7 @@ namespace DEAdjuvant.Tests
             return null;
         }
 
-        private static void Click(Control root, string text)
+        internal static void Click(Control root, string text)
         {
             ToolStripItem item = Item(root, text);
             Assert.NotNull(item);
@@ -344,6 +344,29 @@ namespace DEAdjuvant.Tests
             AppDomain.CurrentDomain.SetData("PaintStyle", ConfigManager.PaintStyle);
         }
 
+        private static void ReadUpgraderMode()
+        {
+            AppDomain.CurrentDomain.SetData("UpgraderMode", ConfigManager.UpgraderMode);
+        }
+
+        /// <summary>下次启动：在以 config 为配置的新应用程序域里执行 read，取回它存入 key 的值</summary>
+        internal static object NextStart(string config, CrossAppDomainDelegate read, string key)
+        {
+            AppDomainSetup setup = new AppDomainSetup();
+            setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
+            setup.ConfigurationFile = config;
+            AppDomain next = AppDomain.CreateDomain("next start", null, setup);
+            try
+            {
+                next.DoCallBack(read);
+                return next.GetData(key);
+            }
+            finally
+            {
+                AppDomain.Unload(next);
+            }
+        }
+
         [Fact]
         public void PaintStyleChosenInTheMenuIsAppliedAndSaved()
         {
@@ -354,19 +377,7 @@ namespace DEAdjuvant.Tests
                 Assert.Equal("Skin: Caramel", ConfigManager.PaintStyle);
                 Assert.Equal("Skin: Caramel", AppSetting(config, ConfigManager.AppSettingsKey_PaintStyle));
                 //下次启动：新的应用程序域里的 ConfigManager 从保存的配置读取
-                AppDomainSetup setup = new AppDomainSetup();
-                setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
-                setup.ConfigurationFile = config;
-                AppDomain next = AppDomain.CreateDomain("next start", null, setup);
-                try
-                {
-                    next.DoCallBack(ReadPaintStyle);
-                    Assert.Equal("Skin: Caramel", next.GetData("PaintStyle"));
-                }
-                finally
-                {
-                    AppDomain.Unload(next);
-                }
+                Assert.Equal("Skin: Caramel", NextStart(config, ReadPaintStyle, "PaintStyle"));
             });
         }
 
@@ -387,6 +398,10 @@ namespace DEAdjuvant.Tests
                     Assert.Equal(UpgraderModes.Auto, ConfigManager.UpgraderMode);
                     Assert.Equal("0", AppSetting(config, ConfigManager.AppSettingsKey_UpgraderMode));
                     Assert.True(main.StateBar.SoftAutoUpdate);
+
+                    //以名称保存的升级方式，下次启动时照样读出
+                    ConfigManager.SaveAppSettings(ConfigManager.AppSettingsKey_UpgraderMode, "安静模式");
+                    Assert.Equal(UpgraderModes.安静模式, NextStart(config, ReadUpgraderMode, "UpgraderMode"));
                 }
             });
         }

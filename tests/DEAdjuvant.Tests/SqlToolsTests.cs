@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Pelbevex.DE.Configuration;
@@ -33,6 +34,15 @@ namespace DEAdjuvant.Tests
             Config("SqlManager").SetValue(null, null, null);
             Config("Isqlw").SetValue(null, null, null);
             return MainFormTests.CreateMain();
+        }
+
+        /// <summary>
+        /// 窗体正在执行 SQL 的线程是否已结束
+        /// </summary>
+        private static Func<bool> Finished(Form form)
+        {
+            Thread thread = (Thread)form.GetType().GetField("thdExecuteSQL", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return delegate () { return !thread.IsAlive; };
         }
 
         private static bool Listed(CheckedListBoxControl list, string text)
@@ -138,6 +148,11 @@ namespace DEAdjuvant.Tests
                         isqlw.执行();
                         Until(delegate () { return Find<Control>(isqlw, "txtMessages").Text.Length > 0; });
                         Assert.Equal("(1 行受影响)" + Environment.NewLine + "命令已成功完成。", Find<Control>(isqlw, "txtMessages").Text);
+
+                        //执行时关闭窗体：执行线程结束，程序照常
+                        isqlw.SQLText = "SELECT SLEEP(1)";
+                        isqlw.执行();
+                        CloseWhileRunning(isqlw, Finished(isqlw));
                     }
                 });
             }
@@ -160,6 +175,11 @@ namespace DEAdjuvant.Tests
                     platform.执行();
                     Until(delegate () { return Find<Control>(main, "txtOutput").Text.Contains("命令已成功完成") || Find<Control>(main, "txtOutput").Text.Contains("失败"); });
                     Assert.Contains("命令已成功完成", Find<Control>(main, "txtOutput").Text);
+
+                    //执行时关闭窗体：执行线程结束，程序照常
+                    platform.BindEditor("DO SLEEP(1)");
+                    platform.执行();
+                    CloseWhileRunning(platform, Finished(platform));
                 }
             });
         }
@@ -203,6 +223,25 @@ namespace DEAdjuvant.Tests
                         Assert.Single(rows);
                         Assert.Equal("SELECT 42", rows[0]["content"]);
                         Assert.NotNull(rows[0].GetParentRow(SQLCollector.RELATION_Category));
+
+                        //在收藏列表中换一行（方向键或单击）：内容区显示该行的 SQL
+                        FrmSQLCollector collector = Child<FrmSQLCollector>(main);
+                        DataRow second = SQLCollector.SQLDataTable.NewRow();
+                        second["title"] = title + "_2";
+                        second["categoryID"] = rows[0]["categoryID"];
+                        second["content"] = "SELECT 43";
+                        SQLCollector.SQLDataTable.Rows.Add(second);
+                        Find<ListBox>(collector, "lstCategory").SelectedValue = rows[0]["categoryID"];
+                        DataGridView grid = Find<DataGridView>(collector, "gridSQL");
+                        foreach (string content in new string[] { "SELECT 43", "SELECT 42" })
+                        {
+                            foreach (DataGridViewRow row in grid.Rows)
+                            {
+                                if (((DataRowView)row.DataBoundItem)["content"].ToString() == content) grid.CurrentCell = row.Cells[0];
+                            }
+                            Application.DoEvents();
+                            Assert.Equal(content, Find<TextEditorEx>(collector).Text);
+                        }
                     }
                 });
             }

@@ -16,6 +16,11 @@ namespace Pelbevex.DE.Configuration
         {
             try
             {
+                //区段每求取一次就处理一次（Mono 不缓存处理程序的结果）：列表只含区段中的插件
+                DEPlugins.DataaccessList.Clear();
+                DEPlugins.CodeprogrammeList.Clear();
+                DEPlugins.CodesqlscriptList.Clear();
+                DEPlugins.CodeotherList.Clear();
                 LoadAllPlugins(section);
             }
             catch (Exception e)

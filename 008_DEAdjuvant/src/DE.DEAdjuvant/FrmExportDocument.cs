@@ -97,11 +97,11 @@ namespace Pelbevex.DE.DEAdjuvant
             float sub = 0;
             string docTitle = "数据库「" + PluginManager.Plugin_Dataaccess.CurrentDatabase + "」的文档";
             this.controlState = false;
-            base.Invoke(new MethodInvoker(this.SetControlEnabled));
             try
             {
                 try
                 {
+                    base.Invoke(new MethodInvoker(this.SetControlEnabled));
                     this.sb = new StringBuilder();
                     sub = 90f / this.exportList.Count;
                     foreach (string table in this.exportList)

@@ -12,6 +12,8 @@ namespace Pelbevex.DE.Configuration
 		{
 			try
 			{
+				//区段每求取一次就处理一次（Mono 不缓存处理程序的结果）：列表只含区段中的方案
+				DESchemes.SchemeList.Clear();
 				XmlNodeList l = section.SelectNodes("Scheme");
 				foreach(XmlNode n in l)
 				{

@@ -189,10 +189,10 @@ namespace Pelbevex.DE.DEAdjuvant
             SortedList<string, string> slBittyCodes = new SortedList<string, string>();
 
             controlState = false;
-            Invoke(new MethodInvoker(SetControlEnabled));
 
             try
             {
+                Invoke(new MethodInvoker(SetControlEnabled));
                 DataSet dsTableColumns;
 
                 foreach (string tableName in generateCodeTablelist)

@@ -86,7 +86,7 @@ namespace Pelbevex.DE.DEAdjuvant
             lstCategory.SelectedIndexChanged += new EventHandler(lstCategory_SelectedIndexChanged);
             lstCategory.MouseDown += new MouseEventHandler(SetControlFocus);
             gridSQL.MouseDown += new MouseEventHandler(SetControlFocus);
-            gridSQL.SelectionChanged += new EventHandler(gridSQL_SelectionChanged);
+            gridView1.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(gridView1_FocusedRowChanged);
             gridSQL.DoubleClick += new EventHandler(gridSQL_DoubleClick);
             BindSQL();
         }
@@ -124,7 +124,7 @@ namespace Pelbevex.DE.DEAdjuvant
             BindSQL();
         }
 
-        private void gridSQL_SelectionChanged(object sender, EventArgs e)
+        private void gridView1_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
             ShowContent();
         }
