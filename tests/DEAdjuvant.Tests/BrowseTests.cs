@@ -372,16 +372,11 @@ namespace DEAdjuvant.Tests
                         DataTable tasks = ((DataSet)grid.DataSource).Tables[grid.DataMember];
                         int count = tasks.Rows.Count;
                         //导出线程不直接改动界面控件
-                        Control.CheckForIllegalCrossThreadCalls = true;
-                        try
+                        WithCrossThreadCheck(delegate ()
                         {
                             Find<SimpleButton>(export, "btExport").PerformClick();
                             Until(delegate () { return tasks.Rows.Count > count; });
-                        }
-                        finally
-                        {
-                            Control.CheckForIllegalCrossThreadCalls = false;
-                        }
+                        });
 
                         string html = File.ReadAllText(file);
                         Assert.Contains("数据表「" + t1 + "」", html);

@@ -227,16 +227,11 @@ namespace DEAdjuvant.Tests
                     Assert.Equal(new string[] { item, ord }, checkedTables);
 
                     //生成线程不直接改动界面控件
-                    Control.CheckForIllegalCrossThreadCalls = true;
-                    try
+                    WithCrossThreadCheck(delegate ()
                     {
                         Find<SimpleButton>(batch, "btGenerateCode").PerformClick();
                         Until(delegate { return main.Controls.Find("txtOutput", true)[0].Text.Contains("共生成 9 个文件"); });
-                    }
-                    finally
-                    {
-                        Control.CheckForIllegalCrossThreadCalls = false;
-                    }
+                    });
 
                     foreach (string t in new string[] { ord, item })
                     {

@@ -110,6 +110,22 @@ namespace DEAdjuvant.Tests
         }
 
         /// <summary>
+        /// 执行 act，其间后台线程直接访问界面控件即产生异常
+        /// </summary>
+        internal static void WithCrossThreadCheck(Action act)
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                act();
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+        }
+
+        /// <summary>
         /// 关闭正在后台运行的页面，处理消息直到 finished（其后台线程结束）；其间后台线程中未处理的异常令测试失败
         /// </summary>
         internal static void CloseWhileRunning(AbstractMDIChildFrm form, Func<bool> finished)
