@@ -21,7 +21,7 @@ GRANT RELOAD ON *.* TO 'deadjuvant'@'127.0.0.1';
 SQL
 [ "$1" = db ] && exit 0
 
-EXE=008_DEAdjuvant/bin/Debug/net48/DEAdjuvant.exe
+EXE=src/bin/Debug/net48/DEAdjuvant.exe
 dotnet build DEAdjuvant.sln
 cd "$(dirname "$EXE")"
 if [ -n "$DISPLAY" ]; then exec mono DEAdjuvant.exe; else MONO_WINFORMS_XIM_STYLE=disabled exec xvfb-run -a mono DEAdjuvant.exe; fi
