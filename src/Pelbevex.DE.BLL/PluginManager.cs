@@ -134,7 +134,7 @@ namespace Pelbevex.DE.BLL
 
             if (plugin_CodeProgramme != null)
             {
-                ((IDisposable)plugin_CodeProgramme).Dispose();
+                plugin_CodeProgramme.Dispose();
                 plugin_CodeProgramme = null;
 
             }
