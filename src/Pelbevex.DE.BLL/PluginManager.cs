@@ -104,19 +104,19 @@ namespace Pelbevex.DE.BLL
         {
             Pelbevex.DE.ICode.ICodeOther iCodeOther;
 
-            foreach (string strvar in plugin_CodeOtherList.Keys)
+            foreach (string pluginID in plugin_CodeOtherList.Keys)
             {
-                if (strvar.Trim() == key.Trim())
+                if (pluginID.Trim() == key.Trim())
                 {
-                    return  plugin_CodeOtherList[strvar];
+                    return  plugin_CodeOtherList[pluginID];
                 }
             }
 
-            foreach (Pelbevex.DE.Configuration.ParmPluginsinfo plugstr in Pelbevex.DE.Configuration.DEPlugins.CodeotherList)
+            foreach (Pelbevex.DE.Configuration.ParmPluginsinfo pluginInfo in Pelbevex.DE.Configuration.DEPlugins.CodeotherList)
             {
-                if (plugstr.ID.Trim() == key.Trim())
+                if (pluginInfo.ID.Trim() == key.Trim())
                 {
-                    iCodeOther = Pelbevex.DE.Factory.Factorys.CreateCodeOther(plugstr.AssemblyName,plugstr.FullClassName);
+                    iCodeOther = Pelbevex.DE.Factory.Factorys.CreateCodeOther(pluginInfo.AssemblyName,pluginInfo.FullClassName);
                     plugin_CodeOtherList.Add(key, iCodeOther);
                     return iCodeOther;
                 }
