@@ -73,20 +73,20 @@ namespace Pelbevex.DE.Configuration
         public static void SetDefault(string name)
         {
             Scheme scheme = null;
-            foreach (Scheme besch in schemeList)
+            foreach (Scheme item in schemeList)
             {
-                if (besch.Name.Trim().ToLower() == name.Trim().ToLower())
+                if (item.Name.Trim().ToLower() == name.Trim().ToLower())
                 {
-                    scheme = besch;
+                    scheme = item;
                     break;
                 }
             }
 
             if (scheme != null)
             {
-                foreach (Scheme beScheme in schemeList)
+                foreach (Scheme item in schemeList)
                 {
-                    beScheme.IsDefault = false;
+                    item.IsDefault = false;
                 }
                 scheme.IsDefault = true;
             }
