@@ -78,11 +78,11 @@ namespace Pelbevex.DE.Factory {
             //插件和对象化SQL脚本接口类所使用的插件ID
             string codesqlscriptID = DESchemes.CurrentScheme.Handlers_CodeSQLScript_PluginsID;
 
-            ParmPluginsinfo DataaccessInfo = null;
+            ParmPluginsinfo CodesqlscriptInfo = null;
 
             foreach (ParmPluginsinfo parm in DEPlugins.CodesqlscriptList) {
                 if (parm.ID.Trim() == codesqlscriptID.Trim()) {
-                    DataaccessInfo = parm;
+                    CodesqlscriptInfo = parm;
                     break;
                 }
             }
@@ -90,9 +90,9 @@ namespace Pelbevex.DE.Factory {
             string assemblyName = string.Empty;
             string fullClassName = string.Empty;
 
-            if (DataaccessInfo != null) {
-                assemblyName = DataaccessInfo.AssemblyName;
-                fullClassName = DataaccessInfo.FullClassName;
+            if (CodesqlscriptInfo != null) {
+                assemblyName = CodesqlscriptInfo.AssemblyName;
+                fullClassName = CodesqlscriptInfo.FullClassName;
             }
 
 #endregion 取参数信息
