@@ -158,7 +158,7 @@ namespace Pelbevex.DE.Model{
 		//构造实体行迭代器
 		#region IEnumerable 成员
 		public IEnumerator GetEnumerator(){
-			return (IEnumerator)this.Rows.GetEnumerator();
+			return this.Rows.GetEnumerator();
 		}
 		#endregion
 
