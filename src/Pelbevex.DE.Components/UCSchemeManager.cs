@@ -738,8 +738,7 @@ namespace Pelbevex.DE.Components
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ParmPluginsinfo info = (ParmPluginsinfo)this.comDataaccess.SelectedItem;
                 IDataaccess da = Factorys.CreateDataAccess(info.AssemblyName, info.FullClassName, null);
-                bool b = da.DBConnect(this.txtDBConnstring.Text.Trim());
-                if (b)
+                if (da.DBConnect(this.txtDBConnstring.Text.Trim()))
                 {
                     Msgbox.Instance.Information("ok，数据库连接成功!", "连接成功");
                 }
