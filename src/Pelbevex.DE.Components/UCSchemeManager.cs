@@ -316,7 +316,7 @@ namespace Pelbevex.DE.Components
             DisposeControls(gcPath);
             gcPath.Controls.Clear();
             TextEdit txtEditName = null;
-            SimpleButton buttonDelete = null;
+            SimpleButton btOpenfolder = null;
             int width = 450;
             int len;
             foreach (string key in captionList)
@@ -338,13 +338,13 @@ namespace Pelbevex.DE.Components
                 txtEditName.Name = "txtPath_" + i.ToString();
                 txtEditName.Tag = key;
                 gcPath.Controls.Add(txtEditName);
-                buttonDelete = new SimpleButton();
-                buttonDelete.Location = new System.Drawing.Point(461, len);
-                buttonDelete.Size = new System.Drawing.Size(49, 23);
-                buttonDelete.Text = "选择";
-                buttonDelete.Tag = txtEditName.Name;
-                buttonDelete.Click += new EventHandler(btOpenfolder_Click);
-                gcPath.Controls.Add(buttonDelete);
+                btOpenfolder = new SimpleButton();
+                btOpenfolder.Location = new System.Drawing.Point(461, len);
+                btOpenfolder.Size = new System.Drawing.Size(49, 23);
+                btOpenfolder.Text = "选择";
+                btOpenfolder.Tag = txtEditName.Name;
+                btOpenfolder.Click += new EventHandler(btOpenfolder_Click);
+                gcPath.Controls.Add(btOpenfolder);
                 i++;
             }
         }
