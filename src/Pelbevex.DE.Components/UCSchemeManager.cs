@@ -504,17 +504,17 @@ namespace Pelbevex.DE.Components
             {
                 if (ctr is TextEdit)
                 {
-                    TextEdit teditbankpath = (TextEdit)ctr;
-                    if (teditbankpath.Text.Trim().Length == 0)
+                    TextEdit txtPath = (TextEdit)ctr;
+                    if (txtPath.Text.Trim().Length == 0)
                     {
-                        Msgbox.Instance.Error("「代码写入路径--" + teditbankpath.Tag.ToString() + "」不能为空。", "输入错误");
-                        teditbankpath.SelectAll();
+                        Msgbox.Instance.Error("「代码写入路径--" + txtPath.Tag.ToString() + "」不能为空。", "输入错误");
+                        txtPath.SelectAll();
                         return false;
                     }
-                    if (!System.IO.Directory.Exists(teditbankpath.Text.Trim()))
+                    if (!System.IO.Directory.Exists(txtPath.Text.Trim()))
                     {
-                        Msgbox.Instance.Error("「代码写入路径--" + teditbankpath.Tag.ToString() + "」的路径不存在。", "输入错误");
-                        teditbankpath.SelectAll();
+                        Msgbox.Instance.Error("「代码写入路径--" + txtPath.Tag.ToString() + "」的路径不存在。", "输入错误");
+                        txtPath.SelectAll();
                         return false;
                     }
 
