@@ -274,14 +274,14 @@ namespace Pelbevex.DE.Components
                     rg.SelectedIndex = 1;
                     txtEditName.Properties.Mask.EditMask = "[0-9a-zA-Z\\.]{0,20}\\.*<数据库>\\.*[0-9a-zA-Z_\\.]{0,20}";
                 }
-                rg.SelectedIndexChanged += new EventHandler(rg_SelectedIndexChanged2);
+                rg.SelectedIndexChanged += new EventHandler(rgNamespace_SelectedIndexChanged);
                 gcNamespace.Controls.Add(rg);
                 i++;
             }
 
         }
 
-        void rg_SelectedIndexChanged2(object sender, EventArgs e)
+        void rgNamespace_SelectedIndexChanged(object sender, EventArgs e)
         {
             RadioGroup rgg = (RadioGroup)sender;
             TextEdit txtEditName = null;
