@@ -6,8 +6,7 @@ namespace Pelbevex.DE.Components
     {
         public override string GetLocalizedString(GridStringId id)
         {
-            GridStringId id2 = id;
-            switch (id2)
+            switch (id)
             { 
                 case GridStringId.FileIsNotFoundError:
                     return "File {0} is not found";
