@@ -274,14 +274,14 @@ namespace Pelbevex.DE.Components
                     rg.SelectedIndex = 1;
                     txtEditName.Properties.Mask.EditMask = "[0-9a-zA-Z\\.]{0,20}\\.*<数据库>\\.*[0-9a-zA-Z_\\.]{0,20}";
                 }
-                rg.SelectedIndexChanged += new EventHandler(rg_SelectedIndexChanged2);
+                rg.SelectedIndexChanged += new EventHandler(rgNamespace_SelectedIndexChanged);
                 gcNamespace.Controls.Add(rg);
                 i++;
             }
 
         }
 
-        void rg_SelectedIndexChanged2(object sender, EventArgs e)
+        void rgNamespace_SelectedIndexChanged(object sender, EventArgs e)
         {
             RadioGroup rgg = (RadioGroup)sender;
             TextEdit txtEditName = null;
@@ -316,7 +316,7 @@ namespace Pelbevex.DE.Components
             DisposeControls(gcPath);
             gcPath.Controls.Clear();
             TextEdit txtEditName = null;
-            SimpleButton buttonDelete = null;
+            SimpleButton btOpenfolder = null;
             int width = 450;
             int len;
             foreach (string key in captionList)
@@ -338,13 +338,13 @@ namespace Pelbevex.DE.Components
                 txtEditName.Name = "txtPath_" + i.ToString();
                 txtEditName.Tag = key;
                 gcPath.Controls.Add(txtEditName);
-                buttonDelete = new SimpleButton();
-                buttonDelete.Location = new System.Drawing.Point(461, len);
-                buttonDelete.Size = new System.Drawing.Size(49, 23);
-                buttonDelete.Text = "选择";
-                buttonDelete.Tag = txtEditName.Name;
-                buttonDelete.Click += new EventHandler(btOpenfolder_Click);
-                gcPath.Controls.Add(buttonDelete);
+                btOpenfolder = new SimpleButton();
+                btOpenfolder.Location = new System.Drawing.Point(461, len);
+                btOpenfolder.Size = new System.Drawing.Size(49, 23);
+                btOpenfolder.Text = "选择";
+                btOpenfolder.Tag = txtEditName.Name;
+                btOpenfolder.Click += new EventHandler(btOpenfolder_Click);
+                gcPath.Controls.Add(btOpenfolder);
                 i++;
             }
         }
@@ -504,17 +504,17 @@ namespace Pelbevex.DE.Components
             {
                 if (ctr is TextEdit)
                 {
-                    TextEdit teditbankpath = (TextEdit)ctr;
-                    if (teditbankpath.Text.Trim().Length == 0)
+                    TextEdit txtPath = (TextEdit)ctr;
+                    if (txtPath.Text.Trim().Length == 0)
                     {
-                        Msgbox.Instance.Error("「代码写入路径--" + teditbankpath.Tag.ToString() + "」不能为空。", "输入错误");
-                        teditbankpath.SelectAll();
+                        Msgbox.Instance.Error("「代码写入路径--" + txtPath.Tag.ToString() + "」不能为空。", "输入错误");
+                        txtPath.SelectAll();
                         return false;
                     }
-                    if (!System.IO.Directory.Exists(teditbankpath.Text.Trim()))
+                    if (!System.IO.Directory.Exists(txtPath.Text.Trim()))
                     {
-                        Msgbox.Instance.Error("「代码写入路径--" + teditbankpath.Tag.ToString() + "」的路径不存在。", "输入错误");
-                        teditbankpath.SelectAll();
+                        Msgbox.Instance.Error("「代码写入路径--" + txtPath.Tag.ToString() + "」的路径不存在。", "输入错误");
+                        txtPath.SelectAll();
                         return false;
                     }
 
@@ -738,8 +738,7 @@ namespace Pelbevex.DE.Components
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ParmPluginsinfo info = (ParmPluginsinfo)this.comDataaccess.SelectedItem;
                 IDataaccess da = Factorys.CreateDataAccess(info.AssemblyName, info.FullClassName, null);
-                bool b = da.DBConnect(this.txtDBConnstring.Text.Trim());
-                if (b)
+                if (da.DBConnect(this.txtDBConnstring.Text.Trim()))
                 {
                     Msgbox.Instance.Information("ok，数据库连接成功!", "连接成功");
                 }
