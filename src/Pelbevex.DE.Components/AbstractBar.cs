@@ -35,7 +35,7 @@ namespace Pelbevex.DE.Components
 			{
 				BarItem[] items=new BarItem[barList.Count];
 				for(int i=0;i<barList.Count;i++)
-					items[i]=(BarItem)barList[i];
+					items[i]=barList[i];
 				return items;
 			}
 		}
