@@ -73,7 +73,7 @@ namespace Pelbevex.DE.Components
         {
             for (int index = this.barList.Count - 1; index >= 0; index--)
             {
-                BarItem bi = (BarItem)this.barList[index];
+                BarItem bi = this.barList[index];
                 if ((bi is BarSubItem) && (bi.Tag.ToString().Trim() == "P"))
                 {
                     barManager.BeginInit();
@@ -111,7 +111,7 @@ namespace Pelbevex.DE.Components
         {
             for (int index = this.barList.Count - 1; index >= 0; index--)
             {
-                BarItem bi = (BarItem)this.barList[index];
+                BarItem bi = this.barList[index];
                 if ((bi is BarSubItem) && (bi.Tag.ToString().Trim() == "FS"))
                 {
                     barManager.BeginInit();
