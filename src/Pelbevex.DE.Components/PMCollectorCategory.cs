@@ -19,10 +19,10 @@ namespace Pelbevex.DE.Components
 
 		protected override void CreatePopupMenu()
 		{
-			base.AddButtonItem(((Keys)Keys.刷新).ToString()+ "(&R)             ", (Keys)Keys.刷新, 33, "CtrlR", false);
-			base.AddButtonItem(((Keys)Keys.添加收藏分类).ToString() + "(&A)", (Keys)Keys.添加收藏分类, 9, "CtrlN", true);
-			base.AddButtonItem(((Keys)Keys.重命名).ToString() + "(&N)", (Keys)Keys.重命名, 78, "CtrlU", false);
-			base.AddButtonItem(((Keys)Keys.删除).ToString() + "(&D)", (Keys)Keys.删除, 31, "Del", false);
+			base.AddButtonItem(Keys.刷新.ToString()+ "(&R)             ", Keys.刷新, 33, "CtrlR", false);
+			base.AddButtonItem(Keys.添加收藏分类.ToString() + "(&A)", Keys.添加收藏分类, 9, "CtrlN", true);
+			base.AddButtonItem(Keys.重命名.ToString() + "(&N)", Keys.重命名, 78, "CtrlU", false);
+			base.AddButtonItem(Keys.删除.ToString() + "(&D)", Keys.删除, 31, "Del", false);
 
 			// 将Root Menu指定给targetControl控件
 			barManager.SetPopupContextMenu(targetControl, popupMenuObj);
