@@ -21,9 +21,9 @@ namespace Pelbevex.DE.Components
 
 		protected override void CreatePopupMenu()
 		{
-			base.AddButtonItem(((Keys)Keys.刷新).ToString()+ "(&R)", (Keys)Keys.刷新, 33, "CtrlR", true);
-			base.AddButtonItem(((Keys)Keys.安装插件).ToString() + "(&A)", (Keys)Keys.安装插件, 2, "CtrlL", true);
-			base.AddButtonItem(((Keys)Keys.删除).ToString() + "(&D)", (Keys)Keys.删除, 31, "Del", false);
+			base.AddButtonItem(Keys.刷新.ToString()+ "(&R)", Keys.刷新, 33, "CtrlR", true);
+			base.AddButtonItem(Keys.安装插件.ToString() + "(&A)", Keys.安装插件, 2, "CtrlL", true);
+			base.AddButtonItem(Keys.删除.ToString() + "(&D)", Keys.删除, 31, "Del", false);
 
 			// 将Root Menu指定给targetControl控件
 			barManager.SetPopupContextMenu(targetControl, popupMenuObj);
