@@ -75,14 +75,14 @@ namespace Pelbevex.DE.Components
         protected virtual void Recursion(XmlNode parentXmlNode, BarItem parentBarItem)
         {
             BarItem vCurrentBarItem;
-            bool hasEight;
+            bool beginGroup;
             foreach (XmlNode currentXmlNode in parentXmlNode.ChildNodes)
             {
                 if (parentBarItem is BarSubItem)
                 {
                     vCurrentBarItem = CreateBarItem(currentXmlNode, true);
-                    hasEight = vCurrentBarItem.Hint.Trim().ToLower() == "true" ? true : false;
-                    ((BarLinkContainerItem)parentBarItem).LinksPersistInfo.Add(new LinkPersistInfo(vCurrentBarItem, hasEight));
+                    beginGroup = vCurrentBarItem.Hint.Trim().ToLower() == "true" ? true : false;
+                    ((BarLinkContainerItem)parentBarItem).LinksPersistInfo.Add(new LinkPersistInfo(vCurrentBarItem, beginGroup));
                     if (!currentXmlNode.HasChildNodes)
                     {
                         vCurrentBarItem.ItemClick += new ItemClickEventHandler(BarItemClick);
