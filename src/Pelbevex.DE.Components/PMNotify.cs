@@ -28,10 +28,10 @@ namespace Pelbevex.DE.Components
 			CreatePopupMenu();
 		}
 
-		#region ??? »??方? ???
-		#endregion ??? »??方? ???
+		#region ＝＝ 公共方法 ＝＝
+		#endregion ＝＝ 公共方法 ＝＝
 
-		#region ??? ç§æ? ???
+		#region ＝＝ 私有 ＝＝
 
 		protected override void CreatePopupMenu()
 		{
