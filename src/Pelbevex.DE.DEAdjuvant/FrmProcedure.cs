@@ -898,14 +898,14 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                 }
 
-                bool kej;
+                bool isPrimaryKey;
 
                 foreach (int rowHandle in rowHandles)
                 {
                     //设定选择的主键
                     row = this.gridView1.GetDataRow(rowHandle);
-                    kej = Convert.ToBoolean(row["PrimaryKey"]);
-                    row["PrimaryKey"] = !kej;
+                    isPrimaryKey = Convert.ToBoolean(row["PrimaryKey"]);
+                    row["PrimaryKey"] = !isPrimaryKey;
                 }
             }
             catch (Exception ex)
