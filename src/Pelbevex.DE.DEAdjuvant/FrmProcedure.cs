@@ -801,11 +801,11 @@ namespace Pelbevex.DE.DEAdjuvant
             List<string> procedures = new List<string>();
             procedures.Add(this.procedureName);
 
-            List<ParmGenerateProcedure> resluts = PluginManager.Plugin_Dataaccess.GetProcedures(procedures);
+            List<ParmGenerateProcedure> results = PluginManager.Plugin_Dataaccess.GetProcedures(procedures);
 
-            if (resluts != null && resluts.Count > 0)
+            if (results != null && results.Count > 0)
             {
-                parmGenerateProcedure = resluts[0];
+                parmGenerateProcedure = results[0];
             }
 
             if (parmGenerateProcedure != null)
