@@ -151,7 +151,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 this.Text = " 修改「" + procedureName + "」";
                 this.gcColumns.Text = this.Text;
 
-                LoadProductInfos();
+                LoadProcedureInfos();
             }
 
             InitGridControlColumns();
@@ -785,11 +785,11 @@ namespace Pelbevex.DE.DEAdjuvant
         }
         #endregion
 
-        #region LoadProductInfos
+        #region LoadProcedureInfos
         /// <summary>
         /// 加载存储过程信息
         /// </summary>
-        private void LoadProductInfos()
+        private void LoadProcedureInfos()
         {
             string comment = string.Empty;
             execMode = ExecModes.None;
