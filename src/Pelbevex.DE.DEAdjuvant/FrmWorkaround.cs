@@ -105,7 +105,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     components.Dispose();
                 }
 
-                Dispose2();
+                DisposePopupMenus();
             }
             base.Dispose(disposing);
         }
@@ -1535,7 +1535,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 释放所有其它对象。
         /// </summary>
-        private void Dispose2()
+        private void DisposePopupMenus()
         {
             if (this.pmTables != null)
             {
