@@ -549,7 +549,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
 
             //窗体关闭
-            this.Closing += new CancelEventHandler(this.frmWorkspaceObj_Closing);
+            this.Closing += new CancelEventHandler(this.FrmWorkaround_Closing);
 
 
             //主菜单
@@ -1396,7 +1396,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 窗体关闭事件。
         /// </summary>
-        private void frmWorkspaceObj_Closing(object sender, CancelEventArgs e)
+        private void FrmWorkaround_Closing(object sender, CancelEventArgs e)
         {
             //用户界面不允许关闭，否则会连锁其他的窗体，诸如Sql编辑器窗体，等等。所以将此窗体设置为不允许关闭。
             e.Cancel = !DEConfigs.MdiParent.FrmClose;
