@@ -642,12 +642,12 @@ namespace Pelbevex.DE.DEAdjuvant
             if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return;
             foreach (System.Data.DataRow dataRow in ds.Tables[0].Rows)
             {
-                bool flag = dataRow["name"].ToString().Trim().ToLower() == selectedTable.Trim().ToLower();
-                CheckedListBoxItem cli = new CheckedListBoxItem(new ParmItem(dataRow["name"].ToString(), dataRow["id"].ToString()), flag);
+                bool selected = dataRow["name"].ToString().Trim().ToLower() == selectedTable.Trim().ToLower();
+                CheckedListBoxItem cli = new CheckedListBoxItem(new ParmItem(dataRow["name"].ToString(), dataRow["id"].ToString()), selected);
                 this.chkboxTable.Items.Add(cli);
 
                 //是否选中此项。
-                if (flag)
+                if (selected)
                 {
                     this.chkboxTable.SelectedItem = cli;
                 }
@@ -973,28 +973,28 @@ namespace Pelbevex.DE.DEAdjuvant
 
             if (e.Button == MouseButtons.Right)
             {
-                bool flag = DEConfigs.Tablename.Trim().Length > 0;
+                bool tableSelected = DEConfigs.Tablename.Trim().Length > 0;
 
                 //判断当前是否选中了数据表。
                 if (sender == this.chkboxTable)
                 {
-                    this.pmTables.GetBarItem(PMTables.Keys.修改表.ToString()).Enabled = flag;
-                    this.pmTables.GetBarItem(PMTables.Keys.打开表.ToString()).Enabled = flag;
-                    this.pmTables.GetBarItem(PMTables.Keys.浏览数据结构.ToString()).Enabled = flag;
+                    this.pmTables.GetBarItem(PMTables.Keys.修改表.ToString()).Enabled = tableSelected;
+                    this.pmTables.GetBarItem(PMTables.Keys.打开表.ToString()).Enabled = tableSelected;
+                    this.pmTables.GetBarItem(PMTables.Keys.浏览数据结构.ToString()).Enabled = tableSelected;
                     return;
                 }
 
                 //判断当前是否选中了存储过程。
                 if (sender == this.chkboxProcedure)
                 {
-                    bool flag1 = this.chkboxProcedure.SelectedIndex >= 0;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.创建存储过程.ToString()).Enabled = flag;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.刷新.ToString()).Enabled = flag;
+                    bool itemSelected = this.chkboxProcedure.SelectedIndex >= 0;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.创建存储过程.ToString()).Enabled = tableSelected;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.刷新.ToString()).Enabled = tableSelected;
 
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.重新编辑.ToString()).Enabled = flag1;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除选中.ToString()).Enabled = flag ? flag1 : false;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.预览.ToString()).Enabled = flag1;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.重新编辑.ToString()).Enabled = itemSelected;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.调试.ToString()).Enabled = itemSelected;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除选中.ToString()).Enabled = tableSelected ? itemSelected : false;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.预览.ToString()).Enabled = itemSelected;
 
                     this.pmProcedures.GetBarItem(PMProcedures.Keys.删除所有.ToString()).Enabled = this.chkboxProcedure.Items.Count > 0;
                     return;
@@ -1002,19 +1002,19 @@ namespace Pelbevex.DE.DEAdjuvant
 
                 if (sender == this.chkViews)
                 {
-                    bool flag1 = this.chkViews.SelectedIndex >= 0;
-                    this.pmView.GetBarItem(PMView.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmView.GetBarItem(PMView.Keys.重新编辑.ToString()).Enabled = flag1;
-                    this.pmView.GetBarItem(PMView.Keys.删除选中.ToString()).Enabled = flag1;
+                    bool itemSelected = this.chkViews.SelectedIndex >= 0;
+                    this.pmView.GetBarItem(PMView.Keys.调试.ToString()).Enabled = itemSelected;
+                    this.pmView.GetBarItem(PMView.Keys.重新编辑.ToString()).Enabled = itemSelected;
+                    this.pmView.GetBarItem(PMView.Keys.删除选中.ToString()).Enabled = itemSelected;
                     return;
                 }
 
                 if (sender == this.chkFunctions)
                 {
-                    bool flag1 = this.chkFunctions.SelectedIndex >= 0;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.重新编辑.ToString()).Enabled = flag1;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.删除选中.ToString()).Enabled = flag1;
+                    bool itemSelected = this.chkFunctions.SelectedIndex >= 0;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.调试.ToString()).Enabled = itemSelected;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.重新编辑.ToString()).Enabled = itemSelected;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.删除选中.ToString()).Enabled = itemSelected;
                     return;
                 }
             }
