@@ -1892,11 +1892,11 @@ namespace Pelbevex.DE.DEAdjuvant
             try
             {
                 string name = "表「" + DEConfigs.Tablename + "」的结构";
-                string sts = DEUtility.CreateExplorerDocument(name, PluginManager.Plugin_CodeSqlscript.GetHtml(DEConfigs.DataColumns, DEConfigs.Tablename));
+                string html = DEUtility.CreateExplorerDocument(name, PluginManager.Plugin_CodeSqlscript.GetHtml(DEConfigs.DataColumns, DEConfigs.Tablename));
 
                 string fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), DEConfigs.Tablename + ".htm");
 
-                DEUtility.SaveFileWithoutDialog(sts, fileName);
+                DEUtility.SaveFileWithoutDialog(html, fileName);
                 DEConfigs.MdiParent.OpenWebBrowser(fileName, name, 80);
             }
             catch (Exception ex)
@@ -2243,10 +2243,10 @@ namespace Pelbevex.DE.DEAdjuvant
             string text = ((ParmItem)(cli.Value)).TextField;
 
 
-            string S = string.Empty;
-            S += "SELECT * FROM " + text + "\n";
+            string sql = string.Empty;
+            sql += "SELECT * FROM " + text + "\n";
 
-            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, S);
+            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, sql);
         }
 
         /// <summary>
@@ -2369,10 +2369,10 @@ namespace Pelbevex.DE.DEAdjuvant
             string text = ((ParmItem)(cli.Value)).TextField;
 
 
-            string S = string.Empty;
-            S += "SELECT " + text + "\n";
+            string sql = string.Empty;
+            sql += "SELECT " + text + "\n";
 
-            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, S);
+            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, sql);
         }
 
         /// <summary>
