@@ -151,7 +151,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 this.Text = " 修改「" + procedureName + "」";
                 this.gcColumns.Text = this.Text;
 
-                LoadProductInfos();
+                LoadProcedureInfos();
             }
 
             InitGridControlColumns();
@@ -785,11 +785,11 @@ namespace Pelbevex.DE.DEAdjuvant
         }
         #endregion
 
-        #region LoadProductInfos
+        #region LoadProcedureInfos
         /// <summary>
         /// 加载存储过程信息
         /// </summary>
-        private void LoadProductInfos()
+        private void LoadProcedureInfos()
         {
             string comment = string.Empty;
             execMode = ExecModes.None;
@@ -801,11 +801,11 @@ namespace Pelbevex.DE.DEAdjuvant
             List<string> procedures = new List<string>();
             procedures.Add(this.procedureName);
 
-            List<ParmGenerateProcedure> resluts = PluginManager.Plugin_Dataaccess.GetProcedures(procedures);
+            List<ParmGenerateProcedure> results = PluginManager.Plugin_Dataaccess.GetProcedures(procedures);
 
-            if (resluts != null && resluts.Count > 0)
+            if (results != null && results.Count > 0)
             {
-                parmGenerateProcedure = resluts[0];
+                parmGenerateProcedure = results[0];
             }
 
             if (parmGenerateProcedure != null)
@@ -898,14 +898,14 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                 }
 
-                bool kej;
+                bool isPrimaryKey;
 
                 foreach (int rowHandle in rowHandles)
                 {
                     //设定选择的主键
                     row = this.gridView1.GetDataRow(rowHandle);
-                    kej = Convert.ToBoolean(row["PrimaryKey"]);
-                    row["PrimaryKey"] = !kej;
+                    isPrimaryKey = Convert.ToBoolean(row["PrimaryKey"]);
+                    row["PrimaryKey"] = !isPrimaryKey;
                 }
             }
             catch (Exception ex)

@@ -105,7 +105,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     components.Dispose();
                 }
 
-                Dispose2();
+                DisposePopupMenus();
             }
             base.Dispose(disposing);
         }
@@ -549,7 +549,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
 
             //窗体关闭
-            this.Closing += new CancelEventHandler(this.frmWorkspaceObj_Closing);
+            this.Closing += new CancelEventHandler(this.FrmWorkaround_Closing);
 
 
             //主菜单
@@ -642,12 +642,12 @@ namespace Pelbevex.DE.DEAdjuvant
             if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return;
             foreach (System.Data.DataRow dataRow in ds.Tables[0].Rows)
             {
-                bool flag = dataRow["name"].ToString().Trim().ToLower() == selectedTable.Trim().ToLower();
-                CheckedListBoxItem cli = new CheckedListBoxItem(new ParmItem(dataRow["name"].ToString(), dataRow["id"].ToString()), flag);
+                bool selected = dataRow["name"].ToString().Trim().ToLower() == selectedTable.Trim().ToLower();
+                CheckedListBoxItem cli = new CheckedListBoxItem(new ParmItem(dataRow["name"].ToString(), dataRow["id"].ToString()), selected);
                 this.chkboxTable.Items.Add(cli);
 
                 //是否选中此项。
-                if (flag)
+                if (selected)
                 {
                     this.chkboxTable.SelectedItem = cli;
                 }
@@ -973,28 +973,28 @@ namespace Pelbevex.DE.DEAdjuvant
 
             if (e.Button == MouseButtons.Right)
             {
-                bool flag = DEConfigs.Tablename.Trim().Length > 0;
+                bool tableSelected = DEConfigs.Tablename.Trim().Length > 0;
 
                 //判断当前是否选中了数据表。
                 if (sender == this.chkboxTable)
                 {
-                    this.pmTables.GetBarItem(PMTables.Keys.修改表.ToString()).Enabled = flag;
-                    this.pmTables.GetBarItem(PMTables.Keys.打开表.ToString()).Enabled = flag;
-                    this.pmTables.GetBarItem(PMTables.Keys.浏览数据结构.ToString()).Enabled = flag;
+                    this.pmTables.GetBarItem(PMTables.Keys.修改表.ToString()).Enabled = tableSelected;
+                    this.pmTables.GetBarItem(PMTables.Keys.打开表.ToString()).Enabled = tableSelected;
+                    this.pmTables.GetBarItem(PMTables.Keys.浏览数据结构.ToString()).Enabled = tableSelected;
                     return;
                 }
 
                 //判断当前是否选中了存储过程。
                 if (sender == this.chkboxProcedure)
                 {
-                    bool flag1 = this.chkboxProcedure.SelectedIndex >= 0;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.创建存储过程.ToString()).Enabled = flag;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.刷新.ToString()).Enabled = flag;
+                    bool itemSelected = this.chkboxProcedure.SelectedIndex >= 0;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.创建存储过程.ToString()).Enabled = tableSelected;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.刷新.ToString()).Enabled = tableSelected;
 
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.重新编辑.ToString()).Enabled = flag1;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除选中.ToString()).Enabled = flag ? flag1 : false;
-                    this.pmProcedures.GetBarItem(PMProcedures.Keys.预览.ToString()).Enabled = flag1;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.重新编辑.ToString()).Enabled = itemSelected;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.调试.ToString()).Enabled = itemSelected;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.删除选中.ToString()).Enabled = tableSelected ? itemSelected : false;
+                    this.pmProcedures.GetBarItem(PMProcedures.Keys.预览.ToString()).Enabled = itemSelected;
 
                     this.pmProcedures.GetBarItem(PMProcedures.Keys.删除所有.ToString()).Enabled = this.chkboxProcedure.Items.Count > 0;
                     return;
@@ -1002,19 +1002,19 @@ namespace Pelbevex.DE.DEAdjuvant
 
                 if (sender == this.chkViews)
                 {
-                    bool flag1 = this.chkViews.SelectedIndex >= 0;
-                    this.pmView.GetBarItem(PMView.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmView.GetBarItem(PMView.Keys.重新编辑.ToString()).Enabled = flag1;
-                    this.pmView.GetBarItem(PMView.Keys.删除选中.ToString()).Enabled = flag1;
+                    bool itemSelected = this.chkViews.SelectedIndex >= 0;
+                    this.pmView.GetBarItem(PMView.Keys.调试.ToString()).Enabled = itemSelected;
+                    this.pmView.GetBarItem(PMView.Keys.重新编辑.ToString()).Enabled = itemSelected;
+                    this.pmView.GetBarItem(PMView.Keys.删除选中.ToString()).Enabled = itemSelected;
                     return;
                 }
 
                 if (sender == this.chkFunctions)
                 {
-                    bool flag1 = this.chkFunctions.SelectedIndex >= 0;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.调试.ToString()).Enabled = flag1;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.重新编辑.ToString()).Enabled = flag1;
-                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.删除选中.ToString()).Enabled = flag1;
+                    bool itemSelected = this.chkFunctions.SelectedIndex >= 0;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.调试.ToString()).Enabled = itemSelected;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.重新编辑.ToString()).Enabled = itemSelected;
+                    this.pmFunctionm.GetBarItem(PMFunctionm.Keys.删除选中.ToString()).Enabled = itemSelected;
                     return;
                 }
             }
@@ -1396,7 +1396,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 窗体关闭事件。
         /// </summary>
-        private void frmWorkspaceObj_Closing(object sender, CancelEventArgs e)
+        private void FrmWorkaround_Closing(object sender, CancelEventArgs e)
         {
             //用户界面不允许关闭，否则会连锁其他的窗体，诸如Sql编辑器窗体，等等。所以将此窗体设置为不允许关闭。
             e.Cancel = !DEConfigs.MdiParent.FrmClose;
@@ -1535,7 +1535,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 释放所有其它对象。
         /// </summary>
-        private void Dispose2()
+        private void DisposePopupMenus()
         {
             if (this.pmTables != null)
             {
@@ -1892,11 +1892,11 @@ namespace Pelbevex.DE.DEAdjuvant
             try
             {
                 string name = "表「" + DEConfigs.Tablename + "」的结构";
-                string sts = DEUtility.CreateExplorerDocument(name, PluginManager.Plugin_CodeSqlscript.GetHtml(DEConfigs.DataColumns, DEConfigs.Tablename));
+                string html = DEUtility.CreateExplorerDocument(name, PluginManager.Plugin_CodeSqlscript.GetHtml(DEConfigs.DataColumns, DEConfigs.Tablename));
 
                 string fileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), DEConfigs.Tablename + ".htm");
 
-                DEUtility.SaveFileWithoutDialog(sts, fileName);
+                DEUtility.SaveFileWithoutDialog(html, fileName);
                 DEConfigs.MdiParent.OpenWebBrowser(fileName, name, 80);
             }
             catch (Exception ex)
@@ -2243,10 +2243,10 @@ namespace Pelbevex.DE.DEAdjuvant
             string text = ((ParmItem)(cli.Value)).TextField;
 
 
-            string S = string.Empty;
-            S += "SELECT * FROM " + text + "\n";
+            string sql = string.Empty;
+            sql += "SELECT * FROM " + text + "\n";
 
-            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, S);
+            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, sql);
         }
 
         /// <summary>
@@ -2369,10 +2369,10 @@ namespace Pelbevex.DE.DEAdjuvant
             string text = ((ParmItem)(cli.Value)).TextField;
 
 
-            string S = string.Empty;
-            S += "SELECT " + text + "\n";
+            string sql = string.Empty;
+            sql += "SELECT " + text + "\n";
 
-            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, S);
+            DEConfigs.MdiParent.Open查询分析器(false, string.Empty, string.Empty, sql);
         }
 
         /// <summary>
