@@ -366,8 +366,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 x = filename.LastIndexOf(".");
                 if (x >= 0)
                 {
-                    string sss = filename.Substring(x, filename.Length - x).ToLower();
-                    switch (sss)
+                    string extension = filename.Substring(x, filename.Length - x).ToLower();
+                    switch (extension)
                     {
                         case ".sql":
                             i = 2;
