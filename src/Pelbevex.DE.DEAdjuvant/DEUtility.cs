@@ -534,11 +534,11 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 创建一个说明文档的内容。
         /// </summary>
-        /// <param name="titlt">文档标题</param>
+        /// <param name="title">文档标题</param>
         /// <param name="bodyContent">文档主体内容</param>
-        public static string CreateExplorerDocument(string titlt, string bodyContent)
+        public static string CreateExplorerDocument(string title, string bodyContent)
         {
-            return Res.DocumentChars.Replace("{0}", titlt).Replace("{1}", bodyContent);
+            return Res.DocumentChars.Replace("{0}", title).Replace("{1}", bodyContent);
         }
 
         /// <summary>
