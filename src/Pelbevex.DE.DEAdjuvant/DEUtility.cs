@@ -175,7 +175,7 @@ namespace Pelbevex.DE.DEAdjuvant
             }
             if (File.Exists(filePath))
             {
-                ModidyFile(dataColumns, filePath, spType, name, execMode, description);
+                ModifyFile(dataColumns, filePath, spType, name, execMode, description);
             }
             else
             {
@@ -251,7 +251,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <param name="filePath">存储过程配置文件</param>
         /// <param name="spType">存储过程类型引用</param>
         /// <param name="execMode">存储过程访问方式引用</param>
-        private static void ModidyFile(DataSet dataColumns, string filePath, SPTypes spType, string name, ExecModes execMode, string description)
+        private static void ModifyFile(DataSet dataColumns, string filePath, SPTypes spType, string name, ExecModes execMode, string description)
         {
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(filePath);
