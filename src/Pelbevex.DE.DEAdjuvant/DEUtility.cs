@@ -600,12 +600,12 @@ namespace Pelbevex.DE.DEAdjuvant
             xmldoc.Load(projFile);
             //SDK 风格的工程默认编译目录下的全部 .cs 文件，再加入即重复
             if (xmldoc.DocumentElement.HasAttribute("Sdk") && xmldoc.InnerXml.IndexOf("<EnableDefaultCompileItems>false", StringComparison.OrdinalIgnoreCase) < 0) return;
-            foreach (XmlNode refernceNode in xmldoc.DocumentElement.ChildNodes)
+            foreach (XmlNode itemGroupNode in xmldoc.DocumentElement.ChildNodes)
             {
-                if (refernceNode.Name.Trim() == "ItemGroup")
+                if (itemGroupNode.Name.Trim() == "ItemGroup")
                 {
                     bool isRight = false;
-                    foreach (XmlNode item in refernceNode.ChildNodes)
+                    foreach (XmlNode item in itemGroupNode.ChildNodes)
                     {
                         if (item.Name.Trim() == "Compile")
                         {
@@ -615,7 +615,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                     if (isRight)
                     {
-                        foreach (XmlNode item in refernceNode.ChildNodes)
+                        foreach (XmlNode item in itemGroupNode.ChildNodes)
                         {
                             if (item.Attributes != null && item.Attributes["Include"] != null && item.Attributes["Include"].Value.Trim().ToLower() == relFilePath.Trim().ToLower())
                             {
@@ -623,12 +623,12 @@ namespace Pelbevex.DE.DEAdjuvant
                             }
                         }
                         string content = string.Empty;
-                        foreach (XmlNode item in refernceNode.ChildNodes)
+                        foreach (XmlNode item in itemGroupNode.ChildNodes)
                         {
                             content += item.OuterXml;
                         }
                         content += "<Compile Include=\"" + Utility.XMLDataTransferred(relFilePath) + "\" />";
-                        refernceNode.InnerXml = content;
+                        itemGroupNode.InnerXml = content;
                         xmldoc.Save(projFile);
                         return;
                     }
