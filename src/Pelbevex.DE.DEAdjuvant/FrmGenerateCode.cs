@@ -40,12 +40,12 @@ namespace Pelbevex.DE.DEAdjuvant
 
 				Initialize();
 			}
-			catch (Exception ee)
+			catch (Exception ex)
 			{
-				Msgbox.Instance.Error("生成代码时发生错误：" + ee.Message, "生成代码时出错");
+				Msgbox.Instance.Error("生成代码时发生错误：" + ex.Message, "生成代码时出错");
 				frmClose = true;
 
-				LogManager.Log(this.GetType(), "生成代码时发生错误", ee);
+				LogManager.Log(this.GetType(), "生成代码时发生错误", ex);
 			}
 		}
 
@@ -264,14 +264,14 @@ namespace Pelbevex.DE.DEAdjuvant
 						outputString += "Sorry，没有找到「" + item.Caption + "」层代码(" + fileName + ")。";
 						outputString += Environment.NewLine;
 					}
-					catch (Exception eee)
+					catch (Exception ex)
 					{
 						item.Code = string.Empty;
 
-						outputString += "Sorry，载入「" + item.Caption + "」层代码(" + fileName + ")失败：" + eee.Message;
+						outputString += "Sorry，载入「" + item.Caption + "」层代码(" + fileName + ")失败：" + ex.Message;
 						outputString += Environment.NewLine;
 
-						LogManager.Log(this.GetType(), "载入代码时发生错误", eee);
+						LogManager.Log(this.GetType(), "载入代码时发生错误", ex);
 					}
 				}
 
