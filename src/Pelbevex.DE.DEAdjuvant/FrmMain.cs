@@ -559,14 +559,14 @@ namespace Pelbevex.DE.DEAdjuvant
                 return;
             }
 
-            AbstractMDIChildFrm activeFrm = (AbstractMDIChildFrm)(object)this.ActiveMdiChild;
+            AbstractMDIChildFrm activeFrm = (AbstractMDIChildFrm)this.ActiveMdiChild;
             createBars.StateBarInstanceObj.Messages = activeFrm.LastStateBarMessages;
         }
 
         //当增加选项卡时
         private void xtraTabbedMdiManager1_PageAdded(object sender, DevExpress.XtraTabbedMdi.MdiTabPageEventArgs e)
         {
-            AbstractMDIChildFrm activeFrm = (AbstractMDIChildFrm)(object)e.Page.MdiChild;
+            AbstractMDIChildFrm activeFrm = (AbstractMDIChildFrm)e.Page.MdiChild;
            
             switch (activeFrm.PageAction)
             {
@@ -961,10 +961,10 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 foreach (Form frm in this.MdiChildren)
                 {
-                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)(object)frm;
+                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmSQLManager))
                     {
-                        DEConfigs.SqlManager = (FrmSQLManager)(object)mdiChild;
+                        DEConfigs.SqlManager = (FrmSQLManager)mdiChild;
                         break;
                     }
                 }
@@ -1012,7 +1012,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 foreach (Form frm in this.MdiChildren)
                 {
 
-                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)(object)frm;
+                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
                         frmGenerateCode = (FrmGenerateCode)mdiChild as FrmGenerateCode;
@@ -1050,7 +1050,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 foreach (Form frm in this.MdiChildren)
                 {
 
-                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)(object)frm;
+                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCodeBatch))
                     {
                         frmGenerateCodeBatch = (FrmGenerateCodeBatch)mdiChild as FrmGenerateCodeBatch;
@@ -1090,7 +1090,7 @@ namespace Pelbevex.DE.DEAdjuvant
                 {
                     if (procedureID.Trim().Length > 0)
                     {
-                        if (((FrmIsqlw)(object)frm).ProcedureID.Trim().ToLower() == procedureID.Trim().ToLower())
+                        if (((FrmIsqlw)frm).ProcedureID.Trim().ToLower() == procedureID.Trim().ToLower())
                         {
                             frm.Activate();
                             return;
@@ -1098,7 +1098,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                     else
                     {
-                        ((FrmIsqlw)(object)frm).SQLText = tsqlContent;
+                        ((FrmIsqlw)frm).SQLText = tsqlContent;
                         frm.Activate();
                         return;
                     }
@@ -1136,7 +1136,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 foreach (Form frm in this.MdiChildren)
                 {
-                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)(object)frm;
+                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
                         frmGenerateCode = (FrmGenerateCode)mdiChild as FrmGenerateCode;
@@ -1171,7 +1171,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 foreach (Form frm in this.MdiChildren)
                 {
-                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)(object)frm;
+                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
                         FrmGenerateCode frmGenerateCode =(FrmGenerateCode) mdiChild as FrmGenerateCode;
@@ -1186,7 +1186,7 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             foreach (Form frm in DEConfigs.MdiParent.MdiChildren)
             {
-                AbstractMDIChildFrm child = (AbstractMDIChildFrm)(object)frm;
+                AbstractMDIChildFrm child = (AbstractMDIChildFrm)frm;
                 if (child is FrmExportDocument)
                 {
                     child.Activate();
@@ -1209,7 +1209,7 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             foreach (Form frm in DEConfigs.MdiParent.MdiChildren)
             {
-                AbstractMDIChildFrm child = (AbstractMDIChildFrm)(object)frm;
+                AbstractMDIChildFrm child = (AbstractMDIChildFrm)frm;
                 if (child is FrmSQLCollector)
                 {
                     child.Activate();
@@ -1234,7 +1234,7 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             foreach (Form frm in this.MdiChildren)
             {
-                if (frm is FrmProcedure && ((FrmProcedure)(object)frm).CurrentTablename.Trim().ToLower() == DEConfigs.Tablename.Trim().ToLower() && ((FrmProcedure)(object)frm).SPType == spType )
+                if (frm is FrmProcedure && ((FrmProcedure)frm).CurrentTablename.Trim().ToLower() == DEConfigs.Tablename.Trim().ToLower() && ((FrmProcedure)frm).SPType == spType )
                 {
                     frm.Activate();
                     return;
@@ -1256,7 +1256,7 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             foreach (Form frm in this.MdiChildren)
             {
-                if (frm is FrmProcedure && ((FrmProcedure)(object)frm).CurrentTablename.Trim().ToLower()== DEConfigs.Tablename.Trim().ToLower() && ((FrmProcedure)(object)frm).ProcedureName.Trim().ToLower() == procedureName.Trim().ToLower())
+                if (frm is FrmProcedure && ((FrmProcedure)frm).CurrentTablename.Trim().ToLower()== DEConfigs.Tablename.Trim().ToLower() && ((FrmProcedure)frm).ProcedureName.Trim().ToLower() == procedureName.Trim().ToLower())
                 {
                     frm.Activate();
                     return;
@@ -1282,8 +1282,8 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             foreach (Form frm in DEConfigs.MdiParent.MdiChildren)
             {
-                AbstractMDIChildFrm child =(AbstractMDIChildFrm) (object)frm;
-                if (child is FrmTableDesign && ((FrmTableDesign)(object)child).Table.Trim().ToLower() == table.Trim().ToLower())
+                AbstractMDIChildFrm child =(AbstractMDIChildFrm) frm;
+                if (child is FrmTableDesign && ((FrmTableDesign)child).Table.Trim().ToLower() == table.Trim().ToLower())
                 {
                     child.Activate();
                     return;
@@ -1309,8 +1309,8 @@ namespace Pelbevex.DE.DEAdjuvant
             }
             foreach (Form frm in DEConfigs.MdiParent.MdiChildren)
             {
-                AbstractMDIChildFrm child = (AbstractMDIChildFrm)(object)frm;
-                if (child is FrmDataViwer && ((FrmDataViwer)(object)child).Table.Trim().ToLower() == table.Trim().ToLower())
+                AbstractMDIChildFrm child = (AbstractMDIChildFrm)frm;
+                if (child is FrmDataViwer && ((FrmDataViwer)child).Table.Trim().ToLower() == table.Trim().ToLower())
                 {
                     child.Activate();
                     return;
@@ -1398,7 +1398,7 @@ namespace Pelbevex.DE.DEAdjuvant
             {
                 foreach (Form frm in this.MdiChildren)
                 {
-                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)(object)frm;
+                    AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
                         frmGenerateCode = (FrmGenerateCode)mdiChild as FrmGenerateCode;
@@ -1643,7 +1643,7 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             foreach (Form frm in this.MdiChildren)
             {
-                if (frm is FrmWebBrowser && ((FrmWebBrowser)(object)frm).Url.Trim().ToLower() == url.Trim().ToLower())
+                if (frm is FrmWebBrowser && ((FrmWebBrowser)frm).Url.Trim().ToLower() == url.Trim().ToLower())
                 {
                     frm.Activate();
                     return;
