@@ -1015,7 +1015,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
-                        frmGenerateCode = (FrmGenerateCode)mdiChild as FrmGenerateCode;
+                        frmGenerateCode = (FrmGenerateCode)mdiChild;
                         break;
                     }
                 }
@@ -1053,7 +1053,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCodeBatch))
                     {
-                        frmGenerateCodeBatch = (FrmGenerateCodeBatch)mdiChild as FrmGenerateCodeBatch;
+                        frmGenerateCodeBatch = (FrmGenerateCodeBatch)mdiChild;
                         break;
                     }
                 }
@@ -1139,7 +1139,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
-                        frmGenerateCode = (FrmGenerateCode)mdiChild as FrmGenerateCode;
+                        frmGenerateCode = (FrmGenerateCode)mdiChild;
                         break;
                     }
                 }
@@ -1174,7 +1174,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
-                        FrmGenerateCode frmGenerateCode =(FrmGenerateCode) mdiChild as FrmGenerateCode;
+                        FrmGenerateCode frmGenerateCode =(FrmGenerateCode) mdiChild;
                         frmGenerateCode.SaveCodes();
                         break;
                     }
@@ -1401,7 +1401,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     AbstractMDIChildFrm mdiChild = (AbstractMDIChildFrm)frm;
                     if (mdiChild.GetType() == typeof(FrmGenerateCode))
                     {
-                        frmGenerateCode = (FrmGenerateCode)mdiChild as FrmGenerateCode;
+                        frmGenerateCode = (FrmGenerateCode)mdiChild;
                         break;
                     }
                 }
