@@ -608,7 +608,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     prevClickTicks = 0;
                     return;
                 }
-                ClickTicks = DateTime.Now.Ticks / 10000;
+                ClickTicks = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
                 if (ClickTicks - prevClickTicks < 250 && this.ActiveMdiChild != null)
                 {
                     this.ActiveMdiChild.Close();
