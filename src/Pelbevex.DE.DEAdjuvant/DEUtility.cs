@@ -175,7 +175,7 @@ namespace Pelbevex.DE.DEAdjuvant
             }
             if (File.Exists(filePath))
             {
-                ModidyFile(dataColumns, filePath, spType, name, execMode, description);
+                ModifyFile(dataColumns, filePath, spType, name, execMode, description);
             }
             else
             {
@@ -251,7 +251,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <param name="filePath">存储过程配置文件</param>
         /// <param name="spType">存储过程类型引用</param>
         /// <param name="execMode">存储过程访问方式引用</param>
-        private static void ModidyFile(DataSet dataColumns, string filePath, SPTypes spType, string name, ExecModes execMode, string description)
+        private static void ModifyFile(DataSet dataColumns, string filePath, SPTypes spType, string name, ExecModes execMode, string description)
         {
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(filePath);
@@ -366,8 +366,8 @@ namespace Pelbevex.DE.DEAdjuvant
                 x = filename.LastIndexOf(".");
                 if (x >= 0)
                 {
-                    string sss = filename.Substring(x, filename.Length - x).ToLower();
-                    switch (sss)
+                    string extension = filename.Substring(x, filename.Length - x).ToLower();
+                    switch (extension)
                     {
                         case ".sql":
                             i = 2;
@@ -534,11 +534,11 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 创建一个说明文档的内容。
         /// </summary>
-        /// <param name="titlt">文档标题</param>
+        /// <param name="title">文档标题</param>
         /// <param name="bodyContent">文档主体内容</param>
-        public static string CreateExplorerDocument(string titlt, string bodyContent)
+        public static string CreateExplorerDocument(string title, string bodyContent)
         {
-            return Res.DocumentChars.Replace("{0}", titlt).Replace("{1}", bodyContent);
+            return Res.DocumentChars.Replace("{0}", title).Replace("{1}", bodyContent);
         }
 
         /// <summary>
@@ -600,12 +600,12 @@ namespace Pelbevex.DE.DEAdjuvant
             xmldoc.Load(projFile);
             //SDK 风格的工程默认编译目录下的全部 .cs 文件，再加入即重复
             if (xmldoc.DocumentElement.HasAttribute("Sdk") && xmldoc.InnerXml.IndexOf("<EnableDefaultCompileItems>false", StringComparison.OrdinalIgnoreCase) < 0) return;
-            foreach (XmlNode refernceNode in xmldoc.DocumentElement.ChildNodes)
+            foreach (XmlNode itemGroupNode in xmldoc.DocumentElement.ChildNodes)
             {
-                if (refernceNode.Name.Trim() == "ItemGroup")
+                if (itemGroupNode.Name.Trim() == "ItemGroup")
                 {
                     bool isRight = false;
-                    foreach (XmlNode item in refernceNode.ChildNodes)
+                    foreach (XmlNode item in itemGroupNode.ChildNodes)
                     {
                         if (item.Name.Trim() == "Compile")
                         {
@@ -615,7 +615,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                     if (isRight)
                     {
-                        foreach (XmlNode item in refernceNode.ChildNodes)
+                        foreach (XmlNode item in itemGroupNode.ChildNodes)
                         {
                             if (item.Attributes != null && item.Attributes["Include"] != null && item.Attributes["Include"].Value.Trim().ToLower() == relFilePath.Trim().ToLower())
                             {
@@ -623,12 +623,12 @@ namespace Pelbevex.DE.DEAdjuvant
                             }
                         }
                         string content = string.Empty;
-                        foreach (XmlNode item in refernceNode.ChildNodes)
+                        foreach (XmlNode item in itemGroupNode.ChildNodes)
                         {
                             content += item.OuterXml;
                         }
                         content += "<Compile Include=\"" + Utility.XMLDataTransferred(relFilePath) + "\" />";
-                        refernceNode.InnerXml = content;
+                        itemGroupNode.InnerXml = content;
                         xmldoc.Save(projFile);
                         return;
                     }
