@@ -155,8 +155,8 @@ namespace Pelbevex.DE.DEAdjuvant
 		{
 			if(targetDlg != null)
 			{
-				((Form)targetDlg).Close();
-				((Component)targetDlg).Dispose();
+				targetDlg.Close();
+				targetDlg.Dispose();
 				targetDlg = null;
 			}
 		}
@@ -186,7 +186,7 @@ namespace Pelbevex.DE.DEAdjuvant
 		public virtual bool MdiChildIsOpen(System.Type targetType,bool closePrev,int targetRowID)
 		{
 			AbstractMDIChildFrm targetForm = null;
-			return this.MdiChildIsOpen(targetType,(AbstractFrm)DEConfigs.MdiParent,closePrev,targetRowID,ref targetForm);
+			return this.MdiChildIsOpen(targetType,DEConfigs.MdiParent,closePrev,targetRowID,ref targetForm);
 		}
 
 		/// <summary>
@@ -197,7 +197,7 @@ namespace Pelbevex.DE.DEAdjuvant
 		/// <param name="targetForm">取已经打开窗体的引用</param>
 		public virtual bool MdiChildIsOpen(System.Type targetType,bool closePrev,int targetRowID,ref AbstractMDIChildFrm targetForm)
 		{
-			return MdiChildIsOpen(targetType,(AbstractFrm)DEConfigs.MdiParent,closePrev,targetRowID,ref targetForm);
+			return MdiChildIsOpen(targetType,DEConfigs.MdiParent,closePrev,targetRowID,ref targetForm);
 		}
 		
 		/// <summary>
@@ -242,7 +242,7 @@ namespace Pelbevex.DE.DEAdjuvant
 		/// </summary>
 		public virtual void OpenMdiChild(AbstractMDIChildFrm targetForm)
 		{
-			this.OpenMdiChild(targetForm,(AbstractFrm)DEConfigs.MdiParent);
+			this.OpenMdiChild(targetForm,DEConfigs.MdiParent);
 		}
 
 		/// <summary>
