@@ -41,21 +41,21 @@ namespace Pelbevex.DE.DEAdjuvant
 		#region Registered methods event handling
 		private void FrmAbort_Paint(object sender, PaintEventArgs e)
 		{
-			GraphicsPath path1 = new GraphicsPath();
-			Point[] parr1 = {
+			GraphicsPath path = new GraphicsPath();
+			Point[] points = {
 								new Point(6, 7),
 								new Point(535, 7),
 								new Point(535, 307),
 								new Point(6, 307),
 								new Point(6, 7)
 							};
-			path1.AddLines(parr1);
+			path.AddLines(points);
 			using (Pen pen = new Pen(Color.Transparent))
 			{
-				e.Graphics.DrawPath(pen, path1);
+				e.Graphics.DrawPath(pen, path);
 			}
-			this.Region = new Region(path1);
-			path1.Dispose();
+			this.Region = new Region(path);
+			path.Dispose();
 		}
 
 		private void FrmAbort_Click(object sender, EventArgs e)
