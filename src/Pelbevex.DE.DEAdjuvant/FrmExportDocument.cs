@@ -111,8 +111,8 @@ namespace Pelbevex.DE.DEAdjuvant
                         DataSet columns = PluginManager.Plugin_Dataaccess.GetColumns(table);
                         if (columns != null)
                         {
-                            string str3 = PluginManager.Plugin_CodeSqlscript.GetHtml(columns, table);
-                            this.sb.Append(str3);
+                            string html = PluginManager.Plugin_CodeSqlscript.GetHtml(columns, table);
+                            this.sb.Append(html);
                             this.sb.Append("\t\t<br/><br/>\n");
                             columns.Dispose();
                             columns = null;
