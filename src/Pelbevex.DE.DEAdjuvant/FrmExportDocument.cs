@@ -121,7 +121,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     }
                     this.sb.Append("\t\t<div style=\"height:45px;font-size:13px;margin-left:7px;\">ok，已成功导出 <u>" + (num - 1).ToString() + "</u> 个数据表。</div>\n");
                     this.sb.Append("\t\t<div style=\"height:35px;text-align:right;font-size:13px;margin:0px 35px 0px 0px;\">Powered by：" + ConfigManager.Caption + " " + DateTime.Now.ToString() + "</div>\n");
-                    this.SendMessages("正在保存文档...", 0x5c);
+                    this.SendMessages("正在保存文档...", 92);
                     Thread.Sleep(500);
                     DEUtility.SaveFileWithoutDialog(DEUtility.CreateExplorerDocument(docTitle, this.sb.ToString()), this.path);
                     base.Invoke(new MethodInvoker(this.OpenWebBrowser));
@@ -214,14 +214,14 @@ namespace Pelbevex.DE.DEAdjuvant
         {
             get
             {
-                return 0x20;
+                return 32;
             }
         }
 
         private void Initialize()
         {
-            this.btExport.Image = Imgs.Instance.ImageList16.Images[0x2e];
-            this.btCancel.Image = Imgs.Instance.ImageList16.Images[0x2f];
+            this.btExport.Image = Imgs.Instance.ImageList16.Images[46];
+            this.btCancel.Image = Imgs.Instance.ImageList16.Images[47];
             this.btSelectPath.Image = Imgs.Instance.ImageList16.Images[50];
             this.BindDBTables();
             this.btCancel.Click += new EventHandler(this.btCancel_Click);
