@@ -72,7 +72,7 @@ namespace Pelbevex.DE.DEAdjuvant
 		static void InitDataSet()
 		{
 			DataTable table = null;
-			DataColumn coloumn = null;
+			DataColumn column = null;
 
 			#region Category(表)：片段分类
 
@@ -81,23 +81,23 @@ namespace Pelbevex.DE.DEAdjuvant
 			//分类表
 			table = new DataTable(TABLE_Category);
 			
-			coloumn = new DataColumn("id",typeof(int));			//编号
-			coloumn.AllowDBNull = false;
-			coloumn.ReadOnly = true;
-			coloumn.AutoIncrement = true;
-			coloumn.AutoIncrementSeed = 1;
-			coloumn.AutoIncrementStep = 1;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("id",typeof(int));			//编号
+			column.AllowDBNull = false;
+			column.ReadOnly = true;
+			column.AutoIncrement = true;
+			column.AutoIncrementSeed = 1;
+			column.AutoIncrementStep = 1;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("orderID",typeof(int));	//排序
-			coloumn.AllowDBNull = false;
-			coloumn.DefaultValue = 1;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("orderID",typeof(int));	//排序
+			column.AllowDBNull = false;
+			column.DefaultValue = 1;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("name",typeof(string));	//名称
-			coloumn.AllowDBNull = false;
-			coloumn.DefaultValue = string.Empty;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("name",typeof(string));	//名称
+			column.AllowDBNull = false;
+			column.DefaultValue = string.Empty;
+			table.Columns.Add(column);
 
 			dataSQLCollector.Tables.Add(table);
 				
@@ -108,37 +108,37 @@ namespace Pelbevex.DE.DEAdjuvant
 			//SQL表
 			table = new DataTable(TABLE_SQL);
 
-			coloumn = new DataColumn("id", typeof(int));		//编号
-			coloumn.AllowDBNull = false;
-			coloumn.ReadOnly = true;
-			coloumn.AutoIncrement = true;
-			coloumn.AutoIncrementSeed = 1;
-			coloumn.AutoIncrementStep = 1;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("id", typeof(int));		//编号
+			column.AllowDBNull = false;
+			column.ReadOnly = true;
+			column.AutoIncrement = true;
+			column.AutoIncrementSeed = 1;
+			column.AutoIncrementStep = 1;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("title", typeof(string));	//标题
-			coloumn.AllowDBNull = false;
-			coloumn.DefaultValue = string.Empty;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("title", typeof(string));	//标题
+			column.AllowDBNull = false;
+			column.DefaultValue = string.Empty;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("categoryID", typeof(int));//分类编号
-			coloumn.AllowDBNull = false;
-			coloumn.DefaultValue = 1;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("categoryID", typeof(int));//分类编号
+			column.AllowDBNull = false;
+			column.DefaultValue = 1;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("keywords", typeof(string));//关键字
-			coloumn.DefaultValue = string.Empty;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("keywords", typeof(string));//关键字
+			column.DefaultValue = string.Empty;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("dateCreated", typeof(DateTime));//日期
-			coloumn.AllowDBNull = false;
-			coloumn.DefaultValue = DateTime.Now;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("dateCreated", typeof(DateTime));//日期
+			column.AllowDBNull = false;
+			column.DefaultValue = DateTime.Now;
+			table.Columns.Add(column);
 
-			coloumn = new DataColumn("content", typeof(string));//sql内容
-			coloumn.AllowDBNull = false;
-			coloumn.DefaultValue = string.Empty;
-			table.Columns.Add(coloumn);
+			column = new DataColumn("content", typeof(string));//sql内容
+			column.AllowDBNull = false;
+			column.DefaultValue = string.Empty;
+			table.Columns.Add(column);
 
 			dataSQLCollector.Tables.Add(table);
 
