@@ -60,7 +60,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     {
                         handle = MemoryMappedFile.ReadHandle(sMMName);
                     }
-                    APIUtility.SendMessages(handle, "ApplicationActived");
+                    APIUtility.SendMessages(handle, DEConfigs.Keys_ApplicationActived);
                 }
                 catch (Exception) { }
                 try
