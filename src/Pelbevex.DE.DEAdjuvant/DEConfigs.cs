@@ -148,7 +148,7 @@ namespace Pelbevex.DE.DEAdjuvant
         /// <summary>
         /// 重置环境变量
         /// </summary>
-        public static void ResetEnvionmentvariables()
+        public static void ResetEnvironmentVariables()
         {
             Pelbevex.DE.BLL.PluginManager.Dispose();
 

@@ -739,7 +739,7 @@ namespace Pelbevex.DE.DEAdjuvant
                     DEConfigs.Workaround.ResetForm();
                 }
 
-                DEConfigs.ResetEnvionmentvariables();
+                DEConfigs.ResetEnvironmentVariables();
                 createBars.MainMenuInstanceObj.AddSchemes(DESchemes.SchemeList);
                 if (DESchemes.CurrentScheme == null)
                 {
