@@ -1695,7 +1695,7 @@ namespace Pelbevex.DE.DEAdjuvant
             this.ShowInTaskbar = true;
             this.WindowState = FormWindowState.Maximized;
             this.Activate();
-            if (this.dictate.IndexOf("ApplicationUpdate") >= 0 && this.dictate.IndexOf("|") > 0)
+            if (this.dictate.IndexOf(DEConfigs.Keys_ApplicationUpdate) >= 0 && this.dictate.IndexOf("|") > 0)
             {
                 char splitChar = '|';
                 string[] orders = this.dictate.Split(splitChar);
@@ -1703,13 +1703,13 @@ namespace Pelbevex.DE.DEAdjuvant
 
                 if (DialogResult.Yes == Msgbox.Instance.Question("应用程序发现服务器上有新的版本，是否马上升级？", "升级确认"))
                 {
-                    APIUtility.SendMessages(caller, "ApplicationUpdate_Reply_Yes");
+                    APIUtility.SendMessages(caller, DEConfigs.Keys_ApplicationUpdate_Reply_Yes);
 
                     this.退出(false);
                 }
                 else
                 {
-                    APIUtility.SendMessages(caller, "ApplicationUpdate_Reply_No");
+                    APIUtility.SendMessages(caller, DEConfigs.Keys_ApplicationUpdate_Reply_No);
                 }
             }
         }
