@@ -58,7 +58,7 @@ namespace Pelbevex.DE.DEAdjuvant
 
 			pmCode = new PMCode(this, barManager1, null);
 
-			this.Disposed += new EventHandler(FrmGenerateCode_FormClosed);
+			this.Disposed += new EventHandler(FrmGenerateCode_Disposed);
 		}
 
 		public void GenerateCode(List<string> spList)
@@ -408,7 +408,7 @@ namespace Pelbevex.DE.DEAdjuvant
 			pmCode.GetBarItem(PMCode.Keys.载入代码.ToString()).Enabled = codeProgramme;
 		}
 
-		private void FrmGenerateCode_FormClosed(object sender, EventArgs e)
+		private void FrmGenerateCode_Disposed(object sender, EventArgs e)
 		{
 			DEConfigs.MdiParent.SetToolBarBarItemEnabled(FrmmainToolBar.Keys.写入解决方案.ToString(), false);
 		}
